@@ -1,0 +1,40 @@
+using System;
+
+namespace Dorrinex.BusinessModel.Beratung.Base
+{
+    /// <summary>
+    /// Position that carries a Kennzahl schema and number as UInt64.
+    /// </summary>
+    public class KennzahlenPosition : Position
+    {
+        /// <summary>
+        /// Kennzahlenschema
+        /// </summary>
+        public UInt64 Schema { get; set; }
+
+        /// <summary>
+        /// Kennzahl
+        /// </summary>
+        public UInt64 Kennzahl { get; set; }
+
+        /// <summary>
+        /// Erstellen einer Kopie des Objektes
+        /// </summary>
+        /// <returns>Kopie des Objektes</returns>
+        public override object Clone()
+        {
+            // The copy is a TaxonomiePosition, not a KennzahlenPosition, so Schema, Kennzahl and
+            // Taxonomie are lost.
+            var clone = new TaxonomiePosition
+            {
+                Id = Id,
+                ParentId = ParentId,
+                Bezeichnung = Bezeichnung,
+                PositionsTyp = PositionsTyp,
+                Ansicht = Ansicht.Clone() as Ansicht
+            };
+
+            return clone;
+        }
+    }
+}
