@@ -31,7 +31,9 @@ namespace Common.Business.ReWe.ExportTool
 
         private string _outputPath;
 
-        private int _debugMode;
+        // Only Start(string ...) sets a debug mode (0 deletes its temporary config file); the
+        // tool's config file is kept, since every client of a run reads it again.
+        private int _debugMode = 1;
 
         private IExportToolHelper _helper;
 

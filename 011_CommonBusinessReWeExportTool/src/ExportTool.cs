@@ -276,6 +276,7 @@ namespace Common.Business.ReWe.ExportTool
             Static.TraceMessage("Option Firmendaten gesetzt!");
             Static.TraceMessage("Export Mandant Nr: {0}, Filename: {1}", srcMandant.MandantNr, fileName);
             var exportToolExport = new ExportToolExport(srcMandant, _args);
+            exportToolExport.AnalyzeDataForCompleteCopy();
             exportToolExport.WriteFirmenDatenMandant(fileName, false);
             // With "ExportOnly" the file is written but not uploaded, and it stays on disk. The
             // same rule applies to every export step below.
@@ -293,6 +294,7 @@ namespace Common.Business.ReWe.ExportTool
             Static.TraceMessage("Option Kontenstamm gesetzt!");
             Static.TraceMessage("Export Konten von Mandant Nr: {0}, Filename: {1}", srcMandant.MandantNr, fileName); 
             var exportToolExport = new ExportToolExport(srcMandant, _args);
+            exportToolExport.AnalyzeDataForCompleteCopy();
             exportToolExport.WriteKontenStammdaten(fileName);
             if (!_argsHelper.IsExportFromArgs("ExportOnly"))
             {
@@ -308,6 +310,7 @@ namespace Common.Business.ReWe.ExportTool
             Static.TraceMessage("Option Buchungen gesetzt!");
             Static.TraceMessage("Export Buchungen von Mandant Nr: {0}, Filename: {1}", srcMandant.MandantNr, fileName);
             var exportToolExport = new ExportToolExport(srcMandant, _args);
+            exportToolExport.AnalyzeDataForCompleteCopy();
             exportToolExport.WriteBuchungen(fileName);
             if (!_argsHelper.IsExportFromArgs("ExportOnly"))
             {

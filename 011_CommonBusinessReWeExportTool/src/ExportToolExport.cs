@@ -6,6 +6,7 @@ using System.Text;
 using System.IO;
 using System.Globalization;
 using DorrinexRConnect = RConnect.Definitions;
+using Enums = RConnect.Definitions.Enums;
 
 using Dorrinex.Framework.Base;
 using Dorrinex.Diagnostics;
@@ -1248,9 +1249,9 @@ namespace Common.Business.ReWe.ExportTool
             if (wj != null)
             {
                 Guid kontoGuid = kto.GetCreateKontoGuid(true);
-                // Only Sachkonten are added to the cache, and only here. WriteBuchung takes the KZ
-                // account columns from this cache, so accounts must be exported before postings or
-                // those columns fall back to their defaults.
+                // Sachkonten written here are added to the cache. WriteBuchung takes the KZ account
+                // columns from this cache, which reads an account it does not hold from its fiscal
+                // year; only an account missing there falls back to the defaults.
                 this._kontoDataCache.AddKontoData(wj, kto);
 
                 if (_hashSetKontoGuids.Contains(kontoGuid))
@@ -2089,8 +2090,9 @@ namespace Common.Business.ReWe.ExportTool
                                 {
                                     _hashSetKR.Add(kr.Nummer);
                                     int cnt = 0;
-                                    // The file is opened once for each new chart of accounts.
-                                    using (StreamWriter outFile = new StreamWriter(fileName, append, UTF8WITHOUTBOM))
+                                    // The file is opened once for each new chart of accounts; every chart after
+                                    // the first is appended.
+                                    using (StreamWriter outFile = new StreamWriter(fileName, append || _hashSetKR.Count > 1, UTF8WITHOUTBOM))
                                     {
                                         foreach (Gruppensumme grsu in kr.GetGruppensummen())
                                         {
@@ -2192,6 +2194,10 @@ namespace Common.Business.ReWe.ExportTool
                                             exportLine.AppendFormat("{0}", Uri.EscapeDataString(bd.Buchungstext));
                                             buchung.Dispose();
                                         }
+                                        else
+                                        {
+                                            exportLine.Append(';', 9);
+                                        }
 
                                         // This lookup goes by project, posting year and month, so
                                         // it can find accounts that WriteSachKonto never cached.
@@ -2204,6 +2210,7 @@ namespace Common.Business.ReWe.ExportTool
                                             exportLine.AppendFormat("{0}", PrepareStringForCSVOutput(kontoData.Langbezeichnung));
                                         } else
                                         {
+                                            exportLine.Append(';', 3);
                                             Static.Trace.TraceInformation(string.Format("ExportToolExport.WriteOPDatenOffen(): Error getting kontoData for konto {0}.", op.KontoNr));
                                         }
 
@@ -2216,6 +2223,7 @@ namespace Common.Business.ReWe.ExportTool
                                         }
                                         else
                                         {
+                                            exportLine.Append(SEPARATOR);
                                             Static.Trace.TraceInformation(string.Format("ExportToolExport.WriteOPDatenOffen(): Error getting kontoData for konto {0}.", bd.GegenKontoNr));
                                         }
                                         bd.Dispose();
