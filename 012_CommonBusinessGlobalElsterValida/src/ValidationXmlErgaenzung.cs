@@ -41,7 +41,7 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
                 XNamespace ns = doc.Root.Name.Namespace;
 
                 // Only direct children of the root, in the root's namespace, are visited.
-                var fehlerregelpruefung = doc.Root.Elements(string.Format("{{{0}}}FehlerRegelpruefung", ns));
+                var fehlerregelpruefung = doc.Root.Elements(ns + "FehlerRegelpruefung");
                 if (fehlerregelpruefung != null)
                 {
                     foreach (var element in fehlerregelpruefung)
