@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Application = Dorrinex.EnterpriseManager.Foundation.Framework.Application;
 
 namespace Dorrinex.EnterpriseManager.Foundation.UI
 {

@@ -8,7 +8,7 @@ namespace Dorrinex.App.Setup.LogViewer
     /// <summary>
     /// Diese Klasse ist für das Lesen, Filtern von Log-Dateien verantwortlich. 
     /// </summary>
-    class HistoryFileReader
+    class HistoryFileReader : ILogfileReader
     {
         /// <summary>
         /// The numeric values matter, because ChangeView casts an int id: None = 0, Current = 1,
@@ -310,9 +310,11 @@ namespace Dorrinex.App.Setup.LogViewer
                             }
                             if (DateTime.Compare(lastSectionDate, DateTime.MinValue) <= 0)
                             {
-                                // A header with no parsable date stops reading. Sections read so
-                                // far are kept; later lines are ignored.
-                                break;
+                                // A header with no parsable date (such as a scope end "[End: ...]")
+                                // starts no section; lines up to the next dated header are skipped.
+                                lastSection = null;
+                                line = tr.ReadLine();
+                                continue;
                             }
                             // The section name is its timestamp as text, not the header text.
                             lastSection = new LogSection(lastSectionDate.ToString(),
@@ -326,8 +328,8 @@ namespace Dorrinex.App.Setup.LogViewer
                             // A ansectionname contains no "=", the date of the last section can only be parsed
                             // if there is a sectionstart found before
                             DateTime clearDate = DateTime.MinValue;
-                            // An entry line needs a timestamp before the first "="; parts[1]
-                            // becomes the entry text.
+                            // An entry line needs a timestamp before the first "="; everything
+                            // after it becomes the entry text.
                             if (DateTime.Compare(lastSectionDate, DateTime.MinValue) >= 0 && parts.Length >= 2 && DateTime.TryParse(parts[0], out clearDate))
                             {
                                 //Es kann vorkommen, dass der Scope-Begin des letztejn Scopes mit Uhrzeit 23.59.59 geschreiben wurde,
@@ -348,7 +350,7 @@ namespace Dorrinex.App.Setup.LogViewer
                                     {
                                         // Entries whose day still differs from the section's day
                                         // are dropped.
-                                        var subLog = new LogEntry(clearDate, parts[1]);
+                                        var subLog = new LogEntry(clearDate, line.Substring(parts[0].Length + 1));
                                         // add sublog to ast section which will be the scope id
                                         if (lastSection != null) lastSection.Entries.Add(subLog);
                                     }
