@@ -57,13 +57,12 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 			memoEditMailRecipients.Text = Configuration.MailConfig.Recipients;
 			textEditMailSender.Text = Configuration.MailConfig.Sender;
 			textEditMailserver.Text = Configuration.MailConfig.Host;
+			// Set before the port: checkEditMailSsl_CheckedChanged fills in the default port.
+			checkEditMailSsl.Checked = Configuration.MailConfig.Tls;
 			textEditMailPort.Text = Configuration.MailConfig.Port.ToString();
 			textEditMailLogin.Text = Configuration.MailConfig.UserName;
 			textEditMailPassword.Text = Configuration.MailConfig.GetDecryptedPassword();
 			checkEditMailSecure.Checked = Configuration.MailConfig.Spa;
-			// Setting this after the port runs checkEditMailSsl_CheckedChanged when Tls is true,
-			// which replaces the loaded port with 587.
-			checkEditMailSsl.Checked = Configuration.MailConfig.Tls;
 			checkEditShowDashboard.Checked = Configuration.ShowDashboard;
 			textEditDbLogPath.Text = Configuration.DatabaseLogFilePath;
 		}
