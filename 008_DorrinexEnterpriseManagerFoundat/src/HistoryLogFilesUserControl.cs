@@ -272,7 +272,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             this.imageCollection1 = new ImageCollection();
             this.gridViewEntries.BeginInit();
             this.gridControlLogEntries.BeginInit();
-            this.logSectionBindingSource.BeginInit();
+            ((ISupportInitialize)this.logSectionBindingSource).BeginInit();
             this.gridViewSections.BeginInit();
             this.barManager1.BeginInit();
             this.repositoryItemComboBoxTime.BeginInit();
@@ -437,7 +437,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             base.Load += new EventHandler(this.HistoryLogFilesUserControl_Load);
             this.gridViewEntries.EndInit();
             this.gridControlLogEntries.EndInit();
-            this.logSectionBindingSource.EndInit();
+            ((ISupportInitialize)this.logSectionBindingSource).EndInit();
             this.gridViewSections.EndInit();
             this.barManager1.EndInit();
             this.repositoryItemComboBoxTime.EndInit();
