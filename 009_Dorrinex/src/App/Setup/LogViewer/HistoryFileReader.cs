@@ -175,10 +175,9 @@ namespace Dorrinex.App.Setup.LogViewer
                     }
                     else if (filter.Equals(_historyFilters[2]))
                     {
-                        // DayOfWeek counts Sunday as 0. On a Wednesday (3) the last day is the
-                        // Sunday three days back and the first day is the Monday before it; on a
-                        // Sunday the range ends today.
-                        var todayDayOfWeek = (int)DateTime.Today.DayOfWeek;
+                        // Sunday counts as 7 (DayOfWeek gives 0). On a Wednesday (3) the last day
+                        // is the Sunday three days back and the first day is the Monday before it.
+                        var todayDayOfWeek = DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Today.DayOfWeek;
                         var thisWeekLastDay = DateTime.Today.AddDays(-todayDayOfWeek);
                         var thisWeekFirstDay = thisWeekLastDay.AddDays(-6);
 
