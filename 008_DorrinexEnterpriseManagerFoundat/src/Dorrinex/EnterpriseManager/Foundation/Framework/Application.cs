@@ -11,7 +11,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.Framework
     /// <summary>
     /// Die Anwendung (Singleton): Installationen, aktuelle und globale Konfiguration,
     /// Protokollverwaltung. Gespeichert in Einstellungen.xml im Einstellungsordner, beim ersten
-    /// Speichern angelegt.
+    /// Start angelegt.
     /// </summary>
     public class Application
     {
@@ -157,6 +157,10 @@ namespace Dorrinex.EnterpriseManager.Foundation.Framework
                 }
             }
             CreateLogfileProviders();
+            if (!File.Exists(SettingsFile))
+            {
+                Save();
+            }
         }
 
         private void CreateLogfileProviders()
