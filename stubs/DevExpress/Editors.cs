@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -168,6 +169,9 @@ namespace DevExpress.XtraEditors
 
         public SplitCollapsePanel CollapsePanel { get { return _collapsePanel; } set { _collapsePanel = value; } }
 
+        /// <summary>Collapses or shows the panel named by CollapsePanel.</summary>
+        public void SetPanelCollapsed(bool collapsed) { Collapsed = collapsed; }
+
         public bool Collapsed
         {
             get { return _collapsePanel == SplitCollapsePanel.Panel1 ? Panel1Collapsed : _collapsePanel == SplitCollapsePanel.Panel2 && Panel2Collapsed; }
@@ -223,13 +227,22 @@ namespace DevExpress.XtraEditors
                 if (_properties == null)
                 {
                     _properties = CreateRepositoryItem();
-                    _properties.OwnerEdit = this;
+                    _properties.OwnerEdits.Add(this);
                 }
                 return _properties;
             }
         }
 
         internal RepositoryItem PropertiesBase { get { return Properties; } }
+
+        /// <summary>Takes shared settings (a repository item of a grid row or column) as its own.</summary>
+        internal void UseProperties(RepositoryItem item)
+        {
+            if (_properties != null) _properties.OwnerEdits.Remove(this);
+            _properties = item;
+            item.OwnerEdits.Add(this);
+            ApplyProperties();
+        }
 
         protected virtual RepositoryItem CreateRepositoryItem() { return new RepositoryItem(); }
 
@@ -271,6 +284,7 @@ namespace DevExpress.XtraEditors
                 if (Equals(_editValue, value)) return;
                 var changing = new ChangingEventArgs(_editValue, value);
                 if (EditValueChanging != null) EditValueChanging(this, changing);
+                Properties.RaiseEditValueChanging(this, changing);
                 if (changing.Cancel) { ShowValue(); return; }
                 _editValue = changing.NewValue;
                 ShowValue();
@@ -315,8 +329,10 @@ namespace DevExpress.XtraEditors
             if (Equals(_editValue, value)) return;
             var changing = new ChangingEventArgs(_editValue, value);
             if (EditValueChanging != null) EditValueChanging(this, changing);
+            Properties.RaiseEditValueChanging(this, changing);
             if (changing.Cancel) { ShowValue(); return; }
-            _editValue = value;
+            _editValue = changing.NewValue;
+            if (!Equals(changing.NewValue, value)) ShowValue();
             IsModified = true;
             OnEditValueChanged();
         }
@@ -366,6 +382,17 @@ namespace DevExpress.XtraEditors
     /// <summary>A one-line text edit on a TextBox.</summary>
     public partial class TextEdit : BaseEdit
     {
+        public TextEdit()
+        {
+            Inner.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode != Keys.Up && e.KeyCode != Keys.Down) return;
+                var args = new SpinEventArgs(e.KeyCode == Keys.Up);
+                Properties.RaiseSpin(this, args);
+                e.Handled = args.Handled;
+            };
+        }
+
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)PropertiesBase; } }
 
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTextEdit(); }
@@ -547,7 +574,8 @@ namespace DevExpress.XtraEditors
                 Combo.DataSource = null;
                 if (Properties.DataSource != null)
                 {
-                    Combo.DisplayMember = Properties.DisplayMember ?? "";
+                    var first = Properties.Columns.FirstOrDefault(c => c.Visible);
+                    Combo.DisplayMember = !string.IsNullOrEmpty(Properties.DisplayMember) ? Properties.DisplayMember : first != null ? first.FieldName : "";
                     Combo.ValueMember = Properties.ValueMember ?? "";
                     Combo.DataSource = Properties.DataSource;
                 }

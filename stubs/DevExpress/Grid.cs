@@ -73,6 +73,16 @@ namespace DevExpress.XtraGrid
 
         public BaseView DefaultView { get { return _mainView; } }
 
+        /// <summary>The view holding the focus: the detail view when its grid is focused, else the main view.</summary>
+        public BaseView FocusedView
+        {
+            get
+            {
+                var detail = DetailView;
+                return detail != null && detail.Grid.ContainsFocus ? detail : _mainView;
+            }
+        }
+
         public object DataSource
         {
             get { return _dataSource; }
@@ -504,6 +514,12 @@ namespace DevExpress.XtraGrid.Views.Base
             Grid.CellValueNeeded += GridCellValueNeeded;
             Grid.CellValuePushed += GridCellValuePushed;
             Grid.CellFormatting += GridCellFormatting;
+            Grid.CellBeginEdit += (s, e) =>
+            {
+                var args = new CancelEventArgs();
+                if (ShowingEditor != null) ShowingEditor(this, args);
+                e.Cancel = args.Cancel;
+            };
             Grid.CurrentCellDirtyStateChanged += (s, e) => { if (Grid.IsCurrentCellDirty && Grid.CurrentCell is DataGridViewCheckBoxCell) Grid.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             Grid.CurrentCellChanged += (s, e) => UpdateFocusedRow();
             Grid.SelectionChanged += (s, e) => OnSelectionChanged();
@@ -526,6 +542,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event RowFilterEventHandler CustomRowFilter;
         public event CellValueChangedEventHandler CellValueChanged;
         public event EventHandler SelectionChanged;
+        public event CancelEventHandler ShowingEditor;
 
         public int RowCount { get { return _rows.Count; } }
         public int DataRowCount { get { return _rows.Count; } }
@@ -558,6 +575,20 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int rowHandle) { return rowHandle; }
         public int GetRowHandle(int dataSourceIndex) { int i = _rows.IndexOf(dataSourceIndex); return i < 0 ? InvalidRowHandle : i; }
         public int GetDataSourceRowIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? _rows[rowHandle] : -1; }
+
+        /// <summary>The row handle of the first row whose field has the value, or InvalidRowHandle.</summary>
+        public int LocateByValue(string fieldName, object value)
+        {
+            for (int i = 0; i < _rows.Count; i++)
+                if (Equals(GetRowCellValue(i, fieldName), value)) return i;
+            return InvalidRowHandle;
+        }
+
+        public string GetFocusedDisplayText()
+        {
+            var column = FocusedColumn;
+            return column == null ? "" : GetRowCellDisplayText(_focusedRowHandle, column);
+        }
 
         public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? _list[_rows[rowHandle]] : null; }
         public object GetFocusedRow() { return GetRow(_focusedRowHandle); }
@@ -798,8 +829,13 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (e.RowIndex < 0 || e.RowIndex >= _rows.Count) return;
             var column = Grid.Columns[e.ColumnIndex].Tag as GridColumn;
-            SetValue(_rows[e.RowIndex], column, e.Value);
-            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(e.RowIndex, column, e.Value));
+            int listIndex = _rows[e.RowIndex];
+            object stored = e.Value;
+            Action<object> store = value => { stored = value; SetValue(listIndex, column, value); };
+            if (column.ColumnEdit != null) column.ColumnEdit.EditCell(this, GetValue(listIndex, column), e.Value, store);
+            else store(e.Value);
+            Grid.InvalidateRow(e.RowIndex);
+            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(e.RowIndex, column, stored));
         }
 
         private void GridCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

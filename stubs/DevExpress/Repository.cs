@@ -23,7 +23,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public RepositoryItem() { Appearance = new AppearanceObject(); LookAndFeel = new UserLookAndFeel(); AutoHeight = true; }
 
-        internal BaseEdit OwnerEdit { get; set; }
+        /// <summary>The edits using these settings.</summary>
+        internal List<BaseEdit> OwnerEdits { get; } = new List<BaseEdit>();
 
         public string Name { get; set; }
         public AppearanceObject Appearance { get; private set; }
@@ -39,10 +40,27 @@ namespace DevExpress.XtraEditors.Repository
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 
         public event EventHandler EditValueChanged;
+        public event ChangingEventHandler EditValueChanging;
+
+        internal void RaiseEditValueChanging(object sender, ChangingEventArgs e)
+        {
+            if (EditValueChanging != null) EditValueChanging(sender, e);
+        }
+
+        /// <summary>A cell edit through these settings: Changing (may cancel or alter the value), store, Changed.</summary>
+        internal void EditCell(object sender, object oldValue, object newValue, Action<object> store)
+        {
+            var changing = new ChangingEventArgs(oldValue, newValue);
+            RaiseEditValueChanging(sender, changing);
+            if (changing.Cancel) return;
+            store(changing.NewValue);
+            RaiseEditValueChanged(sender);
+        }
 
         protected void Changed()
         {
-            if (OwnerEdit != null && !_initializing) OwnerEdit.ApplyProperties();
+            if (_initializing) return;
+            foreach (var edit in OwnerEdits) edit.ApplyProperties();
         }
 
         internal void RaiseEditValueChanged(object sender)
@@ -72,6 +90,14 @@ namespace DevExpress.XtraEditors.Repository
         public int MaxLength { get { return _maxLength; } set { _maxLength = value; Changed(); } }
         public TextEditStyles TextEditStyle { get { return _textEditStyle; } set { _textEditStyle = value; Changed(); } }
         public CharacterCasing CharacterCasing { get; set; }
+
+        /// <summary>Up/Down key in the edit; a handler may set Handled to keep the text.</summary>
+        public event SpinEventHandler Spin;
+
+        internal void RaiseSpin(object sender, SpinEventArgs e)
+        {
+            if (Spin != null) Spin(sender, e);
+        }
     }
 
     public partial class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -170,6 +196,7 @@ namespace DevExpress.XtraEditors.Repository
     {
         private string _caption = "";
         public string Caption { get { return _caption; } set { _caption = value ?? ""; Changed(); } }
+        public bool AllowGrayed { get; set; }
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
         internal override BaseEdit CreateEditor() { return new CheckEdit(); }
@@ -199,8 +226,6 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MaxValue { get { return _maxValue; } set { _maxValue = value; Changed(); } }
         public decimal Increment { get { return _increment; } set { _increment = value; Changed(); } }
         public bool IsFloatValue { get { return _isFloatValue; } set { _isFloatValue = value; Changed(); } }
-
-        public event SpinEventHandler Spin;
 
         internal override BaseEdit CreateEditor() { return new SpinEdit(); }
     }
@@ -355,6 +380,7 @@ namespace DevExpress.XtraEditors.Controls
         public LookUpColumnInfo(string fieldName) { FieldName = fieldName; }
         public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
         public LookUpColumnInfo(string fieldName, string caption, int width) : this(fieldName, caption) { Width = width; }
+        public LookUpColumnInfo(string fieldName, int width, string caption) : this(fieldName, caption) { Width = width; }
         public LookUpColumnInfo(string fieldName, string caption, int width, FormatType formatType, string formatString, bool visible, HorzAlignment alignment)
             : this(fieldName, caption, width) { Visible = visible; }
 

@@ -171,7 +171,7 @@ namespace DevExpress.XtraTreeList
             _view.BeforeCollapse += ViewBeforeCollapse;
             _view.AfterCollapse += (s, e) => AfterToggle(e.Node, false);
             _view.AfterSelect += (s, e) => SetFocused(e.Node == null ? null : e.Node.Tag as TreeListNode);
-            _view.AfterCheck += ViewAfterCheck;
+            _view.BeforeCheck += ViewBeforeCheck;
             _view.KeyUp += (s, e) => OnKeyUp(e);
             _view.KeyDown += (s, e) => OnKeyDown(e);
             _view.MouseUp += (s, e) => { OnMouseUp(e); if (e.Button == MouseButtons.Right) RaisePopupMenuShowing(e.Location); };
@@ -473,23 +473,66 @@ namespace DevExpress.XtraTreeList
             if (!expanded && AfterCollapse != null) AfterCollapse(this, new NodeEventArgs(node));
         }
 
-        private void ViewAfterCheck(object sender, TreeViewEventArgs e)
+        /// <summary>A click on a node's check box: ShowingEditor, then the check column's edit events; the value is stored.</summary>
+        private void ViewBeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
             var node = e.Node.Tag as TreeListNode;
             if (node == null || node.Syncing) return;
+            e.Cancel = true;
+            SetFocusedNode(node);
+            var showing = new CancelEventArgs();
+            if (ShowingEditor != null) ShowingEditor(this, showing);
+            if (showing.Cancel) return;
             var column = Columns.FirstOrDefault(c => c.ColumnEdit is RepositoryItemCheckEdit);
-            if (column != null) SetCellValue(node, column, e.Node.Checked);
+            Action<object> store = value =>
+            {
+                if (column != null) SetCellValue(node, column, value);
+                node.Checked = Equals(value, true);
+            };
+            if (column != null) column.ColumnEdit.EditCell(this, GetCellValue(node, column), !e.Node.Checked, store);
+            else store(!e.Node.Checked);
             if (AfterCheckNode != null) AfterCheckNode(this, new NodeEventArgs(node));
+        }
+
+        /// <summary>What lies at a point: a node's cell, its expand button or nothing.</summary>
+        public TreeListHitInfo CalcHitInfo(Point point)
+        {
+            var hit = _view.HitTest(point);
+            var info = new TreeListHitInfo { Node = hit.Node == null ? null : hit.Node.Tag as TreeListNode };
+            if (info.Node != null)
+            {
+                switch (hit.Location)
+                {
+                    case TreeViewHitTestLocations.PlusMinus: info.HitInfoType = HitInfoType.Button; break;
+                    case TreeViewHitTestLocations.StateImage: info.HitInfoType = HitInfoType.NodeCheckBox; break;
+                    case TreeViewHitTestLocations.Image: info.HitInfoType = HitInfoType.SelectImage; break;
+                    case TreeViewHitTestLocations.Label: info.HitInfoType = HitInfoType.Cell; break;
+                    default: info.HitInfoType = HitInfoType.Row; break;
+                }
+                info.Column = FocusedColumn;
+            }
+            return info;
         }
 
         private void RaisePopupMenuShowing(Point location)
         {
             if (PopupMenuShowing == null) return;
-            var menu = new DevExpress.XtraTreeList.Menu.TreeListMenu(this);
+            var hit = _view.GetNodeAt(location);
+            var node = hit == null ? null : hit.Tag as TreeListNode;
+            var menu = node != null ? new DevExpress.XtraTreeList.Menu.TreeListNodeMenu(this) { Node = node } : new DevExpress.XtraTreeList.Menu.TreeListMenu(this);
             var e = new PopupMenuShowingEventArgs(menu, location);
             PopupMenuShowing(this, e);
             if (e.Allow && menu.Items.Count > 0) menu.Show(_view, location);
         }
+    }
+
+    public enum HitInfoType { None, Empty, Cell, Button, NodeCheckBox, SelectImage, StateImage, Row, Column }
+
+    public partial class TreeListHitInfo
+    {
+        public HitInfoType HitInfoType { get; internal set; }
+        public TreeListNode Node { get; internal set; }
+        public TreeListColumn Column { get; internal set; }
     }
 
     public partial class PopupMenuShowingEventArgs : EventArgs
@@ -510,6 +553,13 @@ namespace DevExpress.XtraTreeList.Menu
     {
         public TreeListMenu(TreeList treeList) { TreeList = treeList; }
         public TreeList TreeList { get; private set; }
+    }
+
+    /// <summary>The context menu of a node.</summary>
+    public partial class TreeListNodeMenu : TreeListMenu
+    {
+        public TreeListNodeMenu(TreeList treeList) : base(treeList) { }
+        public DevExpress.XtraTreeList.Nodes.TreeListNode Node { get; internal set; }
     }
 }
 
@@ -733,6 +783,20 @@ namespace DevExpress.XtraTreeList.Nodes
         public int ImageIndex { get { return ViewNode.ImageIndex; } set { ViewNode.ImageIndex = value; } }
         public int SelectImageIndex { get { return ViewNode.SelectedImageIndex; } set { ViewNode.SelectedImageIndex = value; } }
         public int StateImageIndex { get; set; }
+
+        /// <summary>A cell by column, column index or field name.</summary>
+        public object this[object columnId]
+        {
+            get { return GetValue(ToColumn(columnId)); }
+            set { SetValue(ToColumn(columnId), value); }
+        }
+
+        private TreeListColumn ToColumn(object columnId)
+        {
+            if (columnId is TreeListColumn) return (TreeListColumn)columnId;
+            if (columnId is int) return (int)columnId >= 0 && (int)columnId < TreeList.Columns.Count ? TreeList.Columns[(int)columnId] : null;
+            return TreeList.Columns.ColumnByFieldName(columnId as string);
+        }
 
         public object GetValue(TreeListColumn column) { return column == null ? null : TreeList.GetCellValue(this, column); }
         public object GetValue(string fieldName) { return GetValue(TreeList.Columns.ColumnByFieldName(fieldName)); }
