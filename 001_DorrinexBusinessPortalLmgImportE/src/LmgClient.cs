@@ -415,8 +415,8 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                     // we need to shield this for each item otherwise we could easily bring down multiple
                     // messages/threads and have them in error status for a while. The call to unlock message should
                     // make this error message go away and let it retry later.
-                    mg.Channel.SetMessageStatus(queueName, messageId, MessageState.FAILED, "No content");
-                    // On this path the message is left in FAILED state with reason "No content",
+                    mg.Channel.SetMessageStatus(queueName, messageId, MessageState.HandleFailure, "No content");
+                    // On this path the message is left in HandleFailure state with reason "No content",
                     // and the unlock below is not reached.
                     throw new InvalidOperationException("The message cannot be moved.");
                 }
@@ -428,13 +428,13 @@ namespace Dorrinex.Business.Portal.LmgImportExport
 
         /// <summary>
         /// This method takes messageId before queueName, but the service call takes queueName
-        /// first. Setting READY with an empty reason queues the message for processing again.
+        /// first. Setting Retry with an empty reason queues the message for processing again.
         /// </summary>
         public void RetryProcessing(string messageId, string queueName)
         {
             using (var mg = this.CreateChannel<IMessageGateway>())
             {
-                mg.Channel.SetMessageStatus(queueName, messageId, MessageState.READY, "");
+                mg.Channel.SetMessageStatus(queueName, messageId, MessageState.Retry, "");
             }
         }
 

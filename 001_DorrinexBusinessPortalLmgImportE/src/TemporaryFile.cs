@@ -26,6 +26,8 @@ namespace Dorrinex.Business.Portal.LmgImportExport
             // Only builds the path: a yyyyMMdd prefix, a dash, a GUID and the extension. The file
             // exists once a caller writes it.
             FileFullName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), $"{DateTimeAsFileprefix(DateTime.Now)}-{Guid.NewGuid().ToString()}.{requiredExtension}");
+            // Under Mono the ApplicationData folder (~/.config) need not exist yet.
+            Directory.CreateDirectory(Path.GetDirectoryName(FileFullName));
         }
 
         string DateTimeAsFileprefix(DateTime dateTime)
