@@ -695,14 +695,14 @@ namespace Common.App.Kanzlei.eEinspruch
                 block = CreateAddressBlock(esp, library, kanzlei, esp.Emfangsbevollmaechtigter, true);
                 if (block == null)
                 {
-                    throw new ArgumentNullException("Empfangsbevollmächtigter ist nicht definiert");
+                    throw new ArgumentNullException(null, "Empfangsbevollmächtigter ist nicht definiert");
                 }
                 root.Add(block);
             }
             block = CreateAddressBlock(esp, library, kanzlei, esp.Einspruchsfuehrer, false);
             if (block == null)
             {
-                throw new ArgumentNullException("Einspruchsführer ist nicht definiert");
+                throw new ArgumentNullException(null, "Einspruchsführer ist nicht definiert");
             }
             root.Add(block);
             // "Beide" emits the client block first, then the partner block as second objector.
@@ -711,7 +711,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 block = CreateAddressBlock(esp, library, kanzlei, eEinspruchsBeteiligte.Partner, false);
                 if (block == null)
                 {
-                    throw new ArgumentNullException("2.ter Einspruchsführer ist nicht definiert");
+                    throw new ArgumentNullException(null, "2.ter Einspruchsführer ist nicht definiert");
                 }
                 root.Add(block);
             }
@@ -762,18 +762,17 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 if (esp.Stichdatum != null)
                 {
-                    // "d" is the short date pattern of the current culture, so the text depends on
-                    // the thread culture.
-                    block1.Add(new XElement("Stichtag", esp.Stichdatum.Value.ToString("d")));
+                    // Written as dd.MM.yyyy whatever the thread culture.
+                    block1.Add(new XElement("Stichtag", esp.Stichdatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
                 }
             }
             // Thrown as an ArgumentException subtype so the callers' catch blocks turn it into a
             // validation error.
             if (esp.Bescheiddatum == null)
             {
-                throw new ArgumentNullException("Feld '$/Bescheiddatum$' ist nicht definiert");
+                throw new ArgumentNullException(null, "Feld '$/Bescheiddatum$' ist nicht definiert");
             }
-            block1.Add(new XElement("Datum", esp.Bescheiddatum.Value.ToString("d")));
+            block1.Add(new XElement("Datum", esp.Bescheiddatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
 
             switch (esp.AussetzungVollziehung)
             {
@@ -889,7 +888,7 @@ namespace Common.App.Kanzlei.eEinspruch
             }
             if (kontakt == null)
             {
-                throw new ArgumentNullException(
+                throw new ArgumentNullException(null,
                                                  String.Format("Für {0} Steuern konnten keine Kontaktdaten {1} ermittelt werden."
                                                               , isPvtSteuer ? "private" : "gewerbliche"
                                                               , isKanzlei ? "der Kanzlei" : "des Steuerpflichtigen")
@@ -1028,7 +1027,7 @@ namespace Common.App.Kanzlei.eEinspruch
             }
             else
             {
-                throw new ArgumentNullException("Keine Addresse vorhanden.");
+                throw new ArgumentNullException(null, "Keine Addresse vorhanden.");
             }
             bool bTelAvlbl = false;
             bool bEmailAvlbl = false;
@@ -1036,10 +1035,9 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 if (kmm.Typ == KommunikationsTyp.Telefon && !bTelAvlbl)
                 {
-                    // Keeps digits, '+' and the characters in the range '-' to '/', i.e. '-', '.'
-                    // and '/'. Only the first phone and the first e-mail address of at most 128
+                    // Keeps digits, '+', '-' and '/'. Only the first phone and the first e-mail address of at most 128
                     // characters are written.
-                    String caller = System.Text.RegularExpressions.Regex.Replace(kmm.Nummer, "[^0-9+-/]", "");
+                    String caller = System.Text.RegularExpressions.Regex.Replace(kmm.Nummer, @"[^0-9+\-/]", "");
                     if (caller.Length > 0)
                     {
                         block.Add(new XElement("Telefon", caller));
@@ -2060,10 +2058,10 @@ namespace Common.App.Kanzlei.eEinspruch
             // Quoting a bare $/Field$ first lets the split below isolate the field path even when
             // the message omitted the surrounding quotes.
             var newMsg = RepairFieldSeparator(msg);
-            // This is a character class, not an alternation: the message is split at every single
-            // quote, '$', '(', ')' and '|'. A marker such as '$/Zeitraum$' therefore yields a bare
-            // "/Zeitraum" piece, which is what the StartsWith("/") test below picks up.
-            var pattern = @"[('\$)|(\$')]";
+            // The message is split at each '$ and $' (without capturing them), so a marker such as
+            // '$/Zeitraum$' yields a bare "/Zeitraum" piece, which is what the StartsWith("/") test
+            // below picks up.
+            var pattern = @"'\$|\$'";
             var strings = System.Text.RegularExpressions.Regex.Split(newMsg, pattern, System.Text.RegularExpressions.RegexOptions.IgnorePatternWhitespace);
             if (strings.Length > 0)
             {

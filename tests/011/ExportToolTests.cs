@@ -16,6 +16,7 @@ namespace Dorrinex.Tests.P011
     /// Die Jobs des ExportTools über den Kommandozeilenstart, auf den Beispielbüchern
     /// (examples/ReWeExportTool/Buchhaltung.xml, je Test eine Kopie) mit dem Empfänger auf 127.0.0.1.
     /// </summary>
+    [Collection("RConnect.Daten")]
     public class ExportToolTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "p011_" + Guid.NewGuid().ToString("N"));
