@@ -124,10 +124,10 @@ namespace Dorrinex.BusinessModel.Beratung.Base
 
         public object Clone()
         {
-            // OhneBezeichnung and Ausrichtung are not in this initializer, so the copy keeps the
-            // constructor defaults, false and LeftCenter.
             var clone = new Ansicht
             {
+                OhneBezeichnung = OhneBezeichnung,
+                Ausrichtung = Ausrichtung,
                 Bezeichnung = Bezeichnung,
                 BezeichnungReport = BezeichnungReport,
                 Fett = Fett,

@@ -33,9 +33,9 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         /// <returns></returns>
         public static string GetDescription(Enum value)
         {
-            // Uses StringValueAttribute, unlike EnumAttributeClass, which uses
+            // Uses StringValueGroupsAttribute, unlike EnumAttributeClass, which uses
             // DescriptionAttribute. A value without the attribute gives an empty string.
-            var attributes = (value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(StringValueAttribute), false)) as StringValueAttribute[];
+            var attributes = (value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(Common.StringValueGroupsAttribute), false)) as Common.StringValueGroupsAttribute[];
             if (attributes == null || attributes.Length == 0)
                 return string.Empty;
 
@@ -52,12 +52,12 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         {
             object enumEntry = null;
             // GetFields also returns the instance field value__, which carries no
-            // StringValueAttribute and is skipped as a result.
+            // StringValueGroupsAttribute and is skipped as a result.
             var fieldInfoArray = enumType.GetFields();
 
             foreach (var fi in fieldInfoArray)
             {
-                var attributes = fi.GetCustomAttributes(typeof(StringValueAttribute), false) as StringValueAttribute[];
+                var attributes = fi.GetCustomAttributes(typeof(Common.StringValueGroupsAttribute), false) as Common.StringValueGroupsAttribute[];
                 // The match ignores case through ToUpper on both sides. A null description throws.
                 // The first match wins.
                 if ((attributes != null) && (attributes.Length > 0) && attributes[0].Description.ToUpper() == description.ToUpper())

@@ -23,10 +23,11 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         /// <returns>Kopie des Objektes</returns>
         public override object Clone()
         {
-            // The copy is a TaxonomiePosition, not a KennzahlenPosition, so Schema, Kennzahl and
-            // Taxonomie are lost.
-            var clone = new TaxonomiePosition
+            var clone = new KennzahlenPosition
             {
+                Schema = Schema,
+                Kennzahl = Kennzahl,
+                Taxonomie = Taxonomie,
                 Id = Id,
                 ParentId = ParentId,
                 Bezeichnung = Bezeichnung,

@@ -254,15 +254,14 @@ namespace Dorrinex.BusinessModel.Beratung.Base.Common
             // A zero or negative cycle always maps to the first slot.
             if (zyklus <= 0)
                 return 0; // just one Value(situation)
-            // A search date in a later year than the start is not resolved. Cross-year periods
-            // therefore return -1 for the later year's months.
-            if (searchDatum.Year > startDatum.Year)
-                return -1; // things went wrong in subtree 
+            // A month in a later year counts on after December of the start year, so cross-year
+            // periods (e.g. July to June) find their later months.
+            var searchMonth = searchDatum.Month + (searchDatum.Year - startDatum.Year) * 12;
             if (searchDatum < startDatum)
                 return -1; // how should this be possible?
             // This is reached only when searchDatum is not before startDatum, so an equal month
             // means offset 0.
-            if (searchDatum.Month == startDatum.Month)
+            if (searchMonth == startDatum.Month)
                 return 0; // nice
 
             var endDatumMonth = startDatum.Month;
@@ -270,8 +269,8 @@ namespace Dorrinex.BusinessModel.Beratung.Base.Common
             // Example: start May, cycle 3: 5 % 3 = 2, so August (8 % 3 = 2) gives index (8 - 5) /
             // 3 = 1.
             var restzyklus = endDatumMonth % zyklus; // e.g. 5 % 3
-            if (searchDatum.Month % zyklus == restzyklus) // searchDatum.Month 7 % 3 = 1 
-                return (searchDatum.Month - startDatum.Month) / zyklus;
+            if (searchMonth % zyklus == restzyklus) // searchDatum.Month 7 % 3 = 1 
+                return (searchMonth - startDatum.Month) / zyklus;
             return -1;
         }
     }

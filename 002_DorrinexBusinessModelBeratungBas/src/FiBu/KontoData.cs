@@ -105,9 +105,8 @@ namespace Dorrinex.BusinessModel.Beratung.Base.FiBu
                         {
                             for (int i = 0; i < MonatlicheWerteHaben.MonthlyValues.Count(); i++)
                             {
-                                // ?? binds weaker than +, so a null salden[i] leads to a total of
-                                // just 0. Haben must not be null.
-                                salden[i] = salden[i] + MonatlicheWerteHaben.MonthlyValues[i] ?? 0;
+                                // A missing Soll or Haben month counts as 0. Haben must not be null.
+                                salden[i] = (salden[i] ?? 0) + (MonatlicheWerteHaben.MonthlyValues[i] ?? 0);
                             }
                             // The Haben range, if set, overrides the Soll range.
                             _monatlicheSalden.StartDate = MonatlicheWerteHaben.StartDate;
