@@ -251,6 +251,8 @@ namespace DevExpress.XtraBars
             if (combo != null)
             {
                 var box = new ToolStripComboBox { Width = EditWidth };
+                // Mono's ToolStripControlHost disposes its control from the finalizer thread, which fails.
+                GC.SuppressFinalize(box);
                 box.DropDownStyle = combo.TextEditStyle == DevExpress.XtraEditors.Controls.TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
                 combo.Items.Changed += (s, e) => FillCombo(box, combo);
                 FillCombo(box, combo);
@@ -263,6 +265,7 @@ namespace DevExpress.XtraBars
                 return box;
             }
             var text = new ToolStripTextBox { Width = EditWidth };
+            GC.SuppressFinalize(text);
             text.TextChanged += (s, e) => { if (!_syncing) EditValue = text.Text; };
             return text;
         }

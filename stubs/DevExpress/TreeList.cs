@@ -291,7 +291,9 @@ namespace DevExpress.XtraTreeList
             }
             finally { _view.EndUpdate(); }
             if (oldFocused != null) SetFocused(null);
-            if (_view.SelectedNode != null) SetFocused(_view.SelectedNode.Tag as TreeListNode);
+            // As after loading, the first node takes the focus.
+            if (_view.SelectedNode == null && Nodes.Count > 0) SetFocusedNode(Nodes[0]);
+            else if (_view.SelectedNode != null) SetFocused(_view.SelectedNode.Tag as TreeListNode);
         }
 
         public void RefreshNode(TreeListNode node) { if (node != null) node.RefreshText(); }
