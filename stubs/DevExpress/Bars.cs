@@ -478,8 +478,11 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A context menu of bar items.</summary>
-    public partial class PopupMenu : Component
+    public partial class PopupMenu : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
+
         public PopupMenu() { LinksPersistInfo = new LinksInfo(); }
         public PopupMenu(IContainer container) : this() { if (container != null) container.Add(this); }
         public PopupMenu(BarManager manager) : this() { Manager = manager; }

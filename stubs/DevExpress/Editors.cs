@@ -140,8 +140,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Two panels with a splitter; Horizontal (default) puts them side by side.</summary>
-    public partial class SplitContainerControl : SplitContainer
+    public partial class SplitContainerControl : SplitContainer, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         private bool _horizontal = true;
         private SplitCollapsePanel _collapsePanel;
 

@@ -108,11 +108,17 @@ namespace DevExpress.XtraGrid
         /// <summary>Reads the rows of the data source again.</summary>
         public void RefreshDataSource() { Rebind(); }
 
-        /// <summary>The rows of DataSource/DataMember as a list.</summary>
+        /// <summary>The rows of DataSource/DataMember as a list (DataMember: that list property of the current item).</summary>
         internal IList GetList()
         {
             if (_dataSource == null) return null;
-            return ListBindingHelper.GetList(_dataSource, _dataMember) as IList;
+            var list = ListBindingHelper.GetList(_dataSource);
+            if (string.IsNullOrEmpty(_dataMember)) return list as IList;
+            var items = list as IList;
+            var source = list as BindingSource;
+            var item = source != null ? source.Current : items != null ? (items.Count > 0 ? items[0] : null) : list;
+            var property = item == null ? null : TypeDescriptor.GetProperties(item)[_dataMember];
+            return property == null ? null : property.GetValue(item) as IList;
         }
 
         private GridView DetailView
@@ -166,7 +172,7 @@ namespace DevExpress.XtraGrid
             if (_initializing) return;
             if (_watched != null) _watched.ListChanged -= WatchedListChanged;
             var list = GetList();
-            _watched = list as IBindingList;
+            _watched = _dataSource == null ? null : ListBindingHelper.GetList(_dataSource) as IBindingList;
             if (_watched != null) _watched.ListChanged += WatchedListChanged;
             var main = _mainView as GridView;
             if (main == null) return;
@@ -179,6 +185,7 @@ namespace DevExpress.XtraGrid
             var main = _mainView as GridView;
             if (main == null) return;
             if (e.ListChangedType == ListChangedType.ItemChanged) main.Grid.Invalidate();
+            else if (e.ListChangedType == ListChangedType.Reset || !string.IsNullOrEmpty(_dataMember)) Rebind();
             else main.RefreshData();
         }
 
