@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms suite (DevExpress.XtraReports, DevExpress.XtraPrinting): a
 // report prints its title and the rows of its DataSource (each row's simple properties, its child
-// lists indented below it) through a Windows Forms print preview. Only members the project uses.
+// lists indented below it); the preview shows the pages as images and can print them. Only members the project uses.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,7 +79,7 @@ namespace DevExpress.XtraReports.UI
         public void CreateDocument() { }
     }
 
-    /// <summary>Shows a report in a print preview.</summary>
+    /// <summary>Shows a report in a preview window (pages drawn as images) from which it can be printed.</summary>
     public partial class ReportPrintTool : IDisposable
     {
         private readonly XtraReport _report;
@@ -90,19 +90,63 @@ namespace DevExpress.XtraReports.UI
 
         public void ShowPreviewDialog()
         {
-            using (var dialog = CreatePreview()) dialog.ShowDialog();
+            using (var form = CreatePreview()) form.ShowDialog();
         }
 
         public void ShowPreview() { CreatePreview().Show(); }
 
-        public void Print() { CreateDocument().Print(); }
-
-        private PrintPreviewDialog CreatePreview()
+        /// <summary>Prints on the default printer; without one it says so.</summary>
+        public void Print()
         {
-            return new PrintPreviewDialog { Document = CreateDocument(), Width = 800, Height = 600, Text = _report.DisplayName ?? "Vorschau" };
+            var document = CreateDocument();
+            if (!document.PrinterSettings.IsValid)
+            {
+                MessageBox.Show("Es ist kein Drucker installiert.", "Drucken", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            document.Print();
         }
 
-        /// <summary>A document printing the report's lines, page after page.</summary>
+        private Form CreatePreview()
+        {
+            var form = new Form { Text = _report.DisplayName ?? "Vorschau", Width = 900, Height = 700, StartPosition = FormStartPosition.CenterParent };
+            var pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = Color.Gray };
+            var lines = _report.GetLines();
+            int next = 0;
+            do
+            {
+                var page = new Bitmap(827, 1169);
+                using (var graphics = Graphics.FromImage(page))
+                {
+                    graphics.Clear(Color.White);
+                    next = DrawPage(graphics, new Rectangle(80, 80, 667, 1009), lines, next);
+                }
+                pages.Controls.Add(new PictureBox { Image = page, SizeMode = PictureBoxSizeMode.AutoSize, Margin = new Padding(10) });
+            }
+            while (next < lines.Count);
+            var tools = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+            tools.Items.Add(new ToolStripButton("Drucken", null, (s, e) => Print()));
+            form.Controls.Add(pages);
+            form.Controls.Add(tools);
+            return form;
+        }
+
+        /// <summary>Draws lines from index next until the page is full; returns the next line to draw.</summary>
+        private static int DrawPage(Graphics graphics, Rectangle bounds, IList<string> lines, int next)
+        {
+            using (var font = new Font(FontFamily.GenericSansSerif, 9f))
+            {
+                float y = bounds.Top;
+                float height = font.GetHeight(graphics);
+                while (next < lines.Count && y + height <= bounds.Bottom)
+                {
+                    graphics.DrawString(lines[next++], font, Brushes.Black, bounds.Left, y);
+                    y += height;
+                }
+            }
+            return next;
+        }
+
         private PrintDocument CreateDocument()
         {
             var lines = _report.GetLines();
@@ -112,16 +156,7 @@ namespace DevExpress.XtraReports.UI
             document.BeginPrint += (s, e) => next = 0;
             document.PrintPage += (s, e) =>
             {
-                using (var font = new Font(FontFamily.GenericSansSerif, 9f))
-                {
-                    float y = e.MarginBounds.Top;
-                    float height = font.GetHeight(e.Graphics);
-                    while (next < lines.Count && y + height <= e.MarginBounds.Bottom)
-                    {
-                        e.Graphics.DrawString(lines[next++], font, Brushes.Black, e.MarginBounds.Left, y);
-                        y += height;
-                    }
-                }
+                next = DrawPage(e.Graphics, e.MarginBounds, lines, next);
                 e.HasMorePages = next < lines.Count;
             };
             return document;
