@@ -712,8 +712,12 @@ namespace DevExpress.XtraGrid.Views.Base
                     gridColumn.Tag = column;
                     gridColumn.SortMode = DataGridViewColumnSortMode.Programmatic;
                     gridColumn.ReadOnly = !CanEdit(column);
+                    var alignment = column.AppearanceCell.TextOptions.HAlignment;
+                    if (alignment == HorzAlignment.Far) gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    if (alignment == HorzAlignment.Center) gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     Grid.Columns.Add(gridColumn);
                 }
+                ApplyAppearance();
             }
             finally { _building = false; }
         }
@@ -727,6 +731,9 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         protected virtual bool Editable { get { return true; } }
+
+        /// <summary>Row colours of the view (even rows, focused row).</summary>
+        protected virtual void ApplyAppearance() { }
 
         private bool CanEdit(GridColumn column)
         {
@@ -1028,6 +1035,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowCellCustomDrawEventHandler CustomDrawCell;
 
         protected override bool Editable { get { return OptionsBehavior.Editable; } }
+
+        protected override void ApplyAppearance()
+        {
+            if (OptionsView.EnableAppearanceEvenRow && Appearance.EvenRow.Options.UseBackColor) Grid.AlternatingRowsDefaultCellStyle.BackColor = Appearance.EvenRow.BackColor;
+            if (Appearance.FocusedRow.Options.UseBackColor) Grid.DefaultCellStyle.SelectionBackColor = Appearance.FocusedRow.BackColor;
+            if (Appearance.FocusedRow.Options.UseForeColor) Grid.DefaultCellStyle.SelectionForeColor = Appearance.FocusedRow.ForeColor;
+        }
 
         protected override void OnCustomDrawCell(RowCellCustomDrawEventArgs e)
         {
