@@ -60,9 +60,7 @@ namespace DevExpress.XtraBars
         internal BarItemImageOptions(BarItem owner) { _owner = owner; }
 
         public int ImageIndex { get { return _imageIndex; } set { _imageIndex = value; _owner.Apply(); } }
-        public int LargeImageIndex { get; set; } = -1;
         public Image Image { get { return _image; } set { _image = value; _owner.Apply(); } }
-        public Image LargeImage { get; set; }
     }
 
     /// <summary>An entry of a bar; shown as one ToolStrip item.</summary>
@@ -86,13 +84,11 @@ namespace DevExpress.XtraBars
         public object Tag { get; set; }
         public BarItemImageOptions ImageOptions { get; private set; }
         public int ImageIndex { get { return ImageOptions.ImageIndex; } set { ImageOptions.ImageIndex = value; } }
-        public Image Glyph { get { return ImageOptions.Image; } set { ImageOptions.Image = value; } }
         public BarItemPaintStyle PaintStyle { get; set; }
         public string AccessibleDescription { get; set; }
         public string AccessibleName { get; set; }
         public BarManager Manager { get; internal set; }
         public StringAlignment TextAlignment { get; set; }
-        public bool AllowRightClickInMenu { get; set; } = true;
 
         public event ItemClickEventHandler ItemClick;
 
@@ -146,21 +142,15 @@ namespace DevExpress.XtraBars
         public BarButtonItem(BarManager manager, string caption) { Caption = caption; if (manager != null) manager.Items.Add(this); }
 
         public BarButtonStyle ButtonStyle { get; set; }
-        public bool AllowAllUp { get; set; }
-        public int GroupIndex { get; set; }
-        public PopupMenu DropDownControl { get; set; }
-        public bool ActAsDropDown { get; set; }
 
         public bool Down { get { return _down; } set { _down = value; Apply(); } }
 
-        public event ItemClickEventHandler DownChanged;
 
         protected override void OnClick()
         {
             if (ButtonStyle == BarButtonStyle.Check || ButtonStyle == BarButtonStyle.CheckDropDown)
             {
                 Down = !Down;
-                if (DownChanged != null) DownChanged(this, new ItemClickEventArgs(this, new BarItemLink(this)));
             }
         }
 
@@ -196,7 +186,6 @@ namespace DevExpress.XtraBars
         }
 
         public bool BindableChecked { get { return Checked; } set { Checked = value; } }
-        public int GroupIndex { get; set; }
 
         public event ItemClickEventHandler CheckedChanged;
 
@@ -229,7 +218,6 @@ namespace DevExpress.XtraBars
 
         public RepositoryItem Edit { get; set; }
         public int EditWidth { get; set; } = 100;
-        public int EditHeight { get; set; }
 
         public event EventHandler EditValueChanged;
 
@@ -304,24 +292,6 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public partial class BarSubItem : BarItem
-    {
-        public BarSubItem() { LinksPersistInfo = new LinksInfo(); }
-        public LinksInfo LinksPersistInfo { get; private set; }
-
-        protected override ToolStripItem CreateToolItemCore(bool inMenu)
-        {
-            var item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
-            foreach (var link in LinksPersistInfo)
-            {
-                link.Item.Manager = Manager;
-                if (link.BeginGroup && item.DropDownItems.Count > 0) item.DropDownItems.Add(new ToolStripSeparator());
-                item.DropDownItems.Add(link.Item.CreateToolItem(true));
-            }
-            return item;
-        }
-    }
-
     public partial class BarItems : Collection<BarItem>
     {
         private readonly BarManager _manager;
@@ -346,7 +316,6 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; } = true;
         public bool MultiLine { get; set; }
         public bool UseWholeRow { get; set; }
-        public bool DrawSizeGrip { get; set; }
     }
 
     /// <summary>A tool bar: its item links become a ToolStrip.</summary>
@@ -365,8 +334,6 @@ namespace DevExpress.XtraBars
         public LinksInfo LinksPersistInfo { get; private set; }
         public BarOptions OptionsBar { get; private set; }
         public BarManager Manager { get; internal set; }
-        public Point FloatLocation { get; set; }
-        public bool CanDockStyle { get; set; }
 
         public bool Visible
         {
@@ -434,16 +401,11 @@ namespace DevExpress.XtraBars
         public RepositoryItemCollection RepositoryItems { get; private set; }
         public Control Form { get; set; }
         public object Images { get; set; }
-        public object LargeImages { get; set; }
         public Bar MainMenu { get; set; }
-        public Bar StatusBar { get; set; }
         public int MaxItemId { get; set; }
         public bool AllowCustomization { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
         public bool AllowShowToolbarsPopup { get; set; } = true;
-        public bool AllowMoveBarOnToolbar { get; set; } = true;
-        public bool ShowFullMenus { get; set; }
-        public bool AutoSaveInRegistry { get; set; }
 
         public event ItemClickEventHandler ItemClick;
 
@@ -477,7 +439,7 @@ namespace DevExpress.XtraBars
         }
     }
 
-    /// <summary>A context menu of bar items.</summary>
+    /// <summary>A context menu of bar items (placed by the designer; nothing shows it).</summary>
     public partial class PopupMenu : Component, ISupportInitialize
     {
         public void BeginInit() { }
@@ -491,36 +453,16 @@ namespace DevExpress.XtraBars
         public LinksInfo LinksPersistInfo { get; private set; }
         public string Name { get; set; }
 
-        public void AddItem(BarItem item) { LinksPersistInfo.Add(new LinkPersistInfo(item)); }
-        public void AddItems(BarItem[] items) { foreach (var item in items) AddItem(item); }
-        public void ClearLinks() { LinksPersistInfo.Clear(); }
 
-        public void ShowPopup(Point screenPoint)
-        {
-            var menu = new ContextMenuStrip();
-            foreach (var link in LinksPersistInfo)
-            {
-                if (link.Item.Manager == null) link.Item.Manager = Manager;
-                if (link.BeginGroup && menu.Items.Count > 0) menu.Items.Add(new ToolStripSeparator());
-                menu.Items.Add(link.Item.CreateToolItem(true));
-            }
-            menu.Show(screenPoint);
-        }
     }
 }
 
 namespace DevExpress.XtraBars.Alerter
 {
-    /// <summary>Pop-up notices near the tray; shown as a plain tooltip-like window here.</summary>
+    /// <summary>Pop-up notices; the project only places one on its forms.</summary>
     public partial class AlertControl : Component
     {
         public AlertControl() { }
         public AlertControl(IContainer container) : this() { if (container != null) container.Add(this); }
-
-        public void Show(Form owner, string caption, string text)
-        {
-            var tip = new ToolTip { IsBalloon = true, ToolTipTitle = caption };
-            if (owner != null) tip.Show(text, owner, 10, 10, 5000);
-        }
     }
 }

@@ -38,14 +38,6 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; private set; }
     }
 
-    public partial class XtraMessageBox
-    {
-        public static DialogResult Show(string text) { return MessageBox.Show(text); }
-        public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(text, caption, buttons, icon); }
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
-    }
-
     public partial class SimpleButtonImageOptions
     {
         private readonly SimpleButton _owner;
@@ -130,9 +122,8 @@ namespace DevExpress.XtraEditors
     /// <summary>A panel with a caption (a group box).</summary>
     public partial class GroupControl : GroupBox, ISupportInitialize
     {
-        public GroupControl() { AppearanceCaption = new AppearanceObject(); LookAndFeel = new UserLookAndFeel(); }
+        public GroupControl() { LookAndFeel = new UserLookAndFeel(); }
 
-        public AppearanceObject AppearanceCaption { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
 
         public void BeginInit() { }
@@ -258,7 +249,6 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; private set; }
         public object MenuManager { get; set; }
         public bool IsModified { get; set; }
-        public bool EnterMoveNextControl { get; set; }
 
         public AppearanceObject Appearance { get { return Properties.Appearance; } }
 
@@ -364,12 +354,6 @@ namespace DevExpress.XtraEditors
             return true;
         }
 
-        public void SelectAll()
-        {
-            var textBox = Inner as TextBoxBase;
-            if (textBox != null) textBox.SelectAll();
-        }
-
         protected override void OnGotFocus(EventArgs e)
         {
             base.OnGotFocus(e);
@@ -407,7 +391,6 @@ namespace DevExpress.XtraEditors
             if (textBox == null) return;
             textBox.ReadOnly = Properties.ReadOnly || Properties.TextEditStyle != TextEditStyles.Standard;
             textBox.PasswordChar = Properties.PasswordChar;
-            if (Properties.MaxLength > 0) textBox.MaxLength = Properties.MaxLength;
             textBox.TextAlign = Properties.Appearance.TextOptions.HAlignment == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
         }
 
@@ -428,7 +411,6 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemButtonEdit(); }
 
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
 
         protected internal override void ApplyProperties()
         {
@@ -449,7 +431,6 @@ namespace DevExpress.XtraEditors
         public void PerformClick(EditorButton button)
         {
             var e = new ButtonPressedEventArgs(button);
-            if (ButtonPressed != null) ButtonPressed(this, e);
             if (ButtonClick != null) ButtonClick(this, e);
             Properties.RaiseButtonClick(this, e);
         }
@@ -472,7 +453,6 @@ namespace DevExpress.XtraEditors
             textBox.ScrollBars = Properties.WordWrap ? ScrollBars.Vertical : ScrollBars.Both;
         }
 
-        public string[] Lines { get { return ((TextBox)Inner).Lines; } set { ((TextBox)Inner).Lines = value; } }
     }
 
     /// <summary>A drop-down list of Properties.Items on a ComboBox; EditValue is the chosen item.</summary>
@@ -566,7 +546,6 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemLookUpEdit(); }
 
-        public object GetSelectedDataRow() { return Combo.SelectedItem; }
 
         protected internal override void ApplyProperties()
         {
@@ -797,35 +776,4 @@ namespace DevExpress.XtraEditors
         protected override void OnInnerChanged() { }
     }
 
-    /// <summary>A progress bar showing Position between Properties.Minimum and Maximum.</summary>
-    public partial class ProgressBarControl : BaseEdit
-    {
-        protected override Control CreateInner() { return new ProgressBar(); }
-
-        private ProgressBar Bar { get { return (ProgressBar)Inner; } }
-
-        public new RepositoryItemProgressBar Properties { get { return (RepositoryItemProgressBar)PropertiesBase; } }
-
-        protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemProgressBar(); }
-
-        public int Position
-        {
-            get { return EditValue == null ? 0 : Convert.ToInt32(EditValue); }
-            set { EditValue = value; }
-        }
-
-        protected internal override void ApplyProperties()
-        {
-            base.ApplyProperties();
-            Bar.Minimum = Properties.Minimum;
-            Bar.Maximum = Math.Max(Properties.Minimum, Properties.Maximum);
-        }
-
-        protected override void ShowValue()
-        {
-            Bar.Value = Math.Max(Bar.Minimum, Math.Min(Bar.Maximum, Position));
-        }
-
-        protected override void OnInnerChanged() { }
-    }
 }

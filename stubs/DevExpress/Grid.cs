@@ -63,7 +63,6 @@ namespace DevExpress.XtraGrid
         public RepositoryItemCollection RepositoryItems { get; private set; }
         public object MenuManager { get; set; }
         public bool ShowOnlyPredefinedDetails { get; set; }
-        public bool UseEmbeddedNavigator { get; set; }
 
         public BaseView MainView
         {
@@ -71,7 +70,6 @@ namespace DevExpress.XtraGrid
             set { _mainView = value; if (value != null) value.GridControl = this; Rebuild(); }
         }
 
-        public BaseView DefaultView { get { return _mainView; } }
 
         /// <summary>The view holding the focus: the detail view when its grid is focused, else the main view.</summary>
         public BaseView FocusedView
@@ -116,7 +114,8 @@ namespace DevExpress.XtraGrid
             if (string.IsNullOrEmpty(_dataMember)) return list as IList;
             var items = list as IList;
             var source = list as BindingSource;
-            var item = source != null ? source.Current : items != null ? (items.Count > 0 ? items[0] : null) : list;
+            int position = source != null && source.Position >= 0 && source.Position < source.Count ? source.Position : 0;
+            var item = items != null ? (items.Count > position ? items[position] : null) : list;
             var property = item == null ? null : TypeDescriptor.GetProperties(item)[_dataMember];
             return property == null ? null : property.GetValue(item) as IList;
         }
@@ -218,21 +217,13 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool AllowMove { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
         public bool AllowSort { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
-        public bool AllowFocus { get; set; } = true;
-        public bool FixedWidth { get; set; }
-        public bool ShowCaption { get; set; } = true;
-        public bool ShowInCustomizationForm { get; set; } = true;
     }
 
     public partial class OptionsColumnFilter
     {
         public bool AllowFilter { get; set; } = true;
-        public bool AllowAutoFilter { get; set; } = true;
-        public ColumnFilterMode FilterPopupMode { get; set; }
-        public bool ImmediateUpdateAutoFilter { get; set; } = true;
     }
 
     /// <summary>A column: FieldName names the row property; unbound columns get their values from CustomUnboundColumnData.</summary>
@@ -250,7 +241,6 @@ namespace DevExpress.XtraGrid.Columns
             OptionsFilter = new OptionsColumnFilter();
             DisplayFormat = new FormatInfo();
             AppearanceCell = new AppearanceObject();
-            AppearanceHeader = new AppearanceObject();
         }
 
         public string FieldName { get; set; }
@@ -262,7 +252,6 @@ namespace DevExpress.XtraGrid.Columns
         public OptionsColumnFilter OptionsFilter { get; private set; }
         public FormatInfo DisplayFormat { get; private set; }
         public AppearanceObject AppearanceCell { get; private set; }
-        public AppearanceObject AppearanceHeader { get; private set; }
         public RepositoryItem ColumnEdit { get; set; }
         public ColumnFilterMode FilterMode { get; set; }
         public int SortIndex { get; set; } = -1;
@@ -343,29 +332,9 @@ namespace DevExpress.XtraGrid.Columns
             return this.FirstOrDefault(c => c.FieldName == fieldName);
         }
 
-        public GridColumn ColumnByName(string name)
-        {
-            return this.FirstOrDefault(c => c.Name == name);
-        }
-
         public void AddRange(GridColumn[] columns)
         {
             foreach (var column in columns) Add(column);
-        }
-
-        public GridColumn AddField(string fieldName)
-        {
-            var column = new GridColumn { FieldName = fieldName };
-            Add(column);
-            return column;
-        }
-
-        public GridColumn AddVisible(string fieldName, string caption)
-        {
-            var column = AddField(fieldName);
-            column.Caption = caption;
-            column.Visible = true;
-            return column;
         }
 
         protected override void InsertItem(int index, GridColumn item)
@@ -529,7 +498,6 @@ namespace DevExpress.XtraGrid.Views.Base
             };
             Grid.CurrentCellDirtyStateChanged += (s, e) => { if (Grid.IsCurrentCellDirty && Grid.CurrentCell is DataGridViewCheckBoxCell) Grid.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             Grid.CurrentCellChanged += (s, e) => UpdateFocusedRow();
-            Grid.SelectionChanged += (s, e) => OnSelectionChanged();
             Grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && GridControl != null) GridControl.InvokeDoubleClick(); };
             Grid.CellClick += (s, e) => { if (e.RowIndex >= 0 && GridControl != null) GridControl.InvokeClick(); };
             Grid.ColumnHeaderMouseClick += GridColumnHeaderMouseClick;
@@ -548,11 +516,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
         public event RowFilterEventHandler CustomRowFilter;
         public event CellValueChangedEventHandler CellValueChanged;
-        public event EventHandler SelectionChanged;
         public event CancelEventHandler ShowingEditor;
 
         public int RowCount { get { return _rows.Count; } }
-        public int DataRowCount { get { return _rows.Count; } }
         public object DataSource { get { return _list; } }
 
         public int FocusedRowHandle
@@ -575,13 +541,9 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < _rows.Count; }
-        public bool IsDataRow(int rowHandle) { return IsValidRowHandle(rowHandle); }
-        public bool IsGroupRow(int rowHandle) { return false; }
 
         public int GetVisibleRowHandle(int rowVisibleIndex) { return IsValidRowHandle(rowVisibleIndex) ? rowVisibleIndex : InvalidRowHandle; }
-        public int GetVisibleIndex(int rowHandle) { return rowHandle; }
         public int GetRowHandle(int dataSourceIndex) { int i = _rows.IndexOf(dataSourceIndex); return i < 0 ? InvalidRowHandle : i; }
-        public int GetDataSourceRowIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? _rows[rowHandle] : -1; }
 
         /// <summary>The row handle of the first row whose field has the value, or InvalidRowHandle.</summary>
         public int LocateByValue(string fieldName, object value)
@@ -599,8 +561,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? _list[_rows[rowHandle]] : null; }
         public object GetFocusedRow() { return GetRow(_focusedRowHandle); }
-        public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(_focusedRowHandle, column); }
-        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(_focusedRowHandle, fieldName); }
 
         public object GetRowCellValue(int rowHandle, string fieldName)
         {
@@ -621,20 +581,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return IsValidRowHandle(rowHandle) ? GetDisplayText(_rows[rowHandle], column, GetValue(_rows[rowHandle], column)) : "";
         }
 
-        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
-        {
-            if (!IsValidRowHandle(rowHandle)) return;
-            SetValue(_rows[rowHandle], column, value);
-            Grid.InvalidateRow(rowHandle);
-            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column, value));
-        }
-
-        public void SetRowCellValue(int rowHandle, string fieldName, object value)
-        {
-            var column = Columns.ColumnByFieldName(fieldName);
-            if (column != null) SetRowCellValue(rowHandle, column, value);
-        }
-
         public int[] GetSelectedRows()
         {
             return Grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
@@ -642,27 +588,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int SelectedRowsCount { get { return Grid.SelectedRows.Count; } }
 
-        public void SelectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) Grid.Rows[rowHandle].Selected = true; }
-        public void UnselectRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) Grid.Rows[rowHandle].Selected = false; }
-        public void SelectAll() { Grid.SelectAll(); }
-        public void ClearSelection() { Grid.ClearSelection(); }
-        public void MoveFirst() { FocusedRowHandle = 0; }
-        public void MoveLast() { FocusedRowHandle = _rows.Count - 1; }
-
-        public void DeleteRow(int rowHandle)
-        {
-            if (!IsValidRowHandle(rowHandle) || _list.IsReadOnly || _list.IsFixedSize) return;
-            _list.RemoveAt(_rows[rowHandle]);
-            RefreshData();
-        }
 
         public void PostEditor() { Grid.CommitEdit(DataGridViewDataErrorContexts.Commit); }
-        public bool UpdateCurrentRow() { Grid.EndEdit(); return true; }
-        public void CloseEditor() { Grid.EndEdit(); }
-        public void ShowEditor() { Grid.BeginEdit(true); }
-        public void RefreshRow(int rowHandle) { if (IsValidRowHandle(rowHandle)) Grid.InvalidateRow(rowHandle); }
-        public void InvalidateRow(int rowHandle) { RefreshRow(rowHandle); }
-        public void Invalidate() { Grid.Invalidate(); }
 
         public override void LayoutChanged() { Grid.Invalidate(); }
 
@@ -892,11 +819,6 @@ namespace DevExpress.XtraGrid.Views.Base
             _focusedRowHandle = rowHandle;
             if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, rowHandle));
         }
-
-        private void OnSelectionChanged()
-        {
-            if (SelectionChanged != null) SelectionChanged(this, EventArgs.Empty);
-        }
     }
 }
 
@@ -911,8 +833,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal GridOptionsBehavior(GridView view) { _view = view; }
         public bool Editable { get { return _editable; } set { _editable = value; _view.ColumnsChanged(); } }
         public bool ReadOnly { get { return !Editable; } set { Editable = !value; } }
-        public bool AllowIncrementalSearch { get; set; }
-        public bool AutoPopulateColumns { get; set; } = true;
     }
 
     public partial class GridOptionsCustomization
@@ -921,7 +841,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowFilter { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowColumnResizing { get; set; } = true;
         public bool AllowQuickHideColumns { get; set; } = true;
     }
 
@@ -929,8 +848,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool ShowDetailTabs { get; set; } = true;
         public bool EnableMasterViewMode { get; set; } = true;
-        public bool AllowExpandEmptyDetails { get; set; }
-        public bool SmartDetailExpand { get; set; } = true;
     }
 
     public partial class GridOptionsFilter
@@ -952,7 +869,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public partial class GridOptionsPrint
     {
         public bool EnableAppearanceEvenRow { get; set; }
-        public bool AutoWidth { get; set; } = true;
     }
 
     public partial class GridOptionsSelection
@@ -960,7 +876,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         private readonly GridView _view;
         internal GridOptionsSelection(GridView view) { _view = view; }
         public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool EnableAppearanceFocusedRow { get; set; } = true;
         public bool MultiSelect { get { return _view.Grid.MultiSelect; } set { _view.Grid.MultiSelect = value; } }
     }
 
@@ -972,11 +887,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowAutoFilterRow { get; set; }
         public bool ShowIndicator { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
-        public bool ShowFooter { get; set; }
         public bool ShowDetailButtons { get; set; } = true;
-        public bool ShowHorizontalLines { get; set; } = true;
-        public bool ShowVerticalLines { get; set; } = true;
         public bool ColumnAutoWidth
         {
             get { return _view.Grid.AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill; }
@@ -988,17 +899,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public GridViewAppearances()
         {
-            EvenRow = new AppearanceObject(); OddRow = new AppearanceObject(); FocusedRow = new AppearanceObject();
-            FocusedCell = new AppearanceObject(); HeaderPanel = new AppearanceObject(); Row = new AppearanceObject(); SelectedRow = new AppearanceObject();
+            EvenRow = new AppearanceObject(); FocusedRow = new AppearanceObject(); Row = new AppearanceObject();
         }
 
         public AppearanceObject EvenRow { get; private set; }
-        public AppearanceObject OddRow { get; private set; }
         public AppearanceObject FocusedRow { get; private set; }
-        public AppearanceObject FocusedCell { get; private set; }
-        public AppearanceObject HeaderPanel { get; private set; }
         public AppearanceObject Row { get; private set; }
-        public AppearanceObject SelectedRow { get; private set; }
     }
 
     /// <summary>The table view of a grid.</summary>
@@ -1029,8 +935,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsView OptionsView { get; private set; }
         public GridViewAppearances Appearance { get; private set; }
         public DrawFocusRectStyle FocusRectStyle { get; set; }
-        public string ViewCaption { get; set; }
-        public int RowHeight { get; set; }
 
         public event RowCellCustomDrawEventHandler CustomDrawCell;
 
@@ -1050,32 +954,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         /// <summary>Detail rows are shown below the grid for the focused row; nothing to expand.</summary>
         public void ExpandMasterRow(int rowHandle) { }
-        public void CollapseMasterRow(int rowHandle) { }
-        public void ExpandAllGroups() { }
-        public void CollapseAllGroups() { }
-        public void BestFitColumns() { Grid.AutoResizeColumns(); }
-        public void ShowFindPanel() { }
-
-        public DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo CalcHitInfo(Point point)
-        {
-            var hit = Grid.HitTest(point.X, point.Y);
-            var info = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo();
-            if (hit.RowIndex >= 0) info.RowHandle = hit.RowIndex;
-            if (hit.ColumnIndex >= 0) info.Column = Grid.Columns[hit.ColumnIndex].Tag as GridColumn;
-            return info;
-        }
     }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
-    /// <summary>Where a point lies in the grid: the row under it.</summary>
+    /// <summary>Where a point lies in a grid; the project only imports this namespace.</summary>
     public partial class GridHitInfo
     {
-        public int RowHandle { get; internal set; } = -2147483648;
-        public DevExpress.XtraGrid.Columns.GridColumn Column { get; internal set; }
-        public bool InRow { get { return RowHandle >= 0; } }
-        public bool InRowCell { get { return InRow && Column != null; } }
-        public bool InDataRow { get { return InRow; } }
     }
 }

@@ -45,7 +45,6 @@ namespace DevExpress.XtraReports.UI
         public string DataMember { get; set; }
         public string DisplayName { get; set; }
         public string Name { get; set; }
-        public bool Landscape { get; set; }
         public PrintingSystemBase PrintingSystem { get; private set; }
 
         /// <summary>The lines the report prints.</summary>
@@ -75,8 +74,6 @@ namespace DevExpress.XtraReports.UI
         }
 
         public void ShowPreviewDialog() { new ReportPrintTool(this).ShowPreviewDialog(); }
-        public void ShowPreview() { new ReportPrintTool(this).ShowPreview(); }
-        public void CreateDocument() { }
     }
 
     /// <summary>Shows a report in a preview window (pages drawn as images) from which it can be printed.</summary>
@@ -93,7 +90,6 @@ namespace DevExpress.XtraReports.UI
             using (var form = CreatePreview()) form.ShowDialog();
         }
 
-        public void ShowPreview() { CreatePreview().Show(); }
 
         /// <summary>Prints on the default printer; without one it says so.</summary>
         public void Print()
@@ -151,7 +147,6 @@ namespace DevExpress.XtraReports.UI
         {
             var lines = _report.GetLines();
             var document = new PrintDocument { DocumentName = _report.DisplayName ?? "" };
-            document.DefaultPageSettings.Landscape = _report.Landscape;
             int next = 0;
             document.BeginPrint += (s, e) => next = 0;
             document.PrintPage += (s, e) =>

@@ -28,14 +28,11 @@ namespace DevExpress.XtraEditors.Repository
 
         public string Name { get; set; }
         public AppearanceObject Appearance { get; private set; }
-        public AppearanceObject AppearanceReadOnly { get { return Appearance; } }
         public UserLookAndFeel LookAndFeel { get; private set; }
         public bool AutoHeight { get; set; }
         public bool AllowFocused { get; set; } = true;
-        public string NullText { get; set; }
         public object Tag { get; set; }
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
-        public FormatInfo EditFormat { get; } = new FormatInfo();
         public bool ReadOnly { get { return _readOnly; } set { _readOnly = value; Changed(); } }
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
 
@@ -80,16 +77,13 @@ namespace DevExpress.XtraEditors.Repository
     {
         private char _passwordChar;
         private TextEditStyles _textEditStyle;
-        private int _maxLength;
 
         public RepositoryItemTextEdit() { Mask = new MaskProperties(); }
 
         public MaskProperties Mask { get; private set; }
         public char PasswordChar { get { return _passwordChar; } set { _passwordChar = value; Changed(); } }
         public bool UseSystemPasswordChar { get { return _passwordChar != '\0'; } set { PasswordChar = value ? '*' : '\0'; } }
-        public int MaxLength { get { return _maxLength; } set { _maxLength = value; Changed(); } }
         public TextEditStyles TextEditStyle { get { return _textEditStyle; } set { _textEditStyle = value; Changed(); } }
-        public CharacterCasing CharacterCasing { get; set; }
 
         /// <summary>Up/Down key in the edit; a handler may set Handled to keep the text.</summary>
         public event SpinEventHandler Spin;
@@ -160,10 +154,8 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public ComboBoxItemCollection Items { get; private set; }
-        public int DropDownRows { get; set; }
 
         public event EventHandler SelectedIndexChanged;
-        public event CancelEventHandler QueryPopUp;
         public event ClosedEventHandler Closed;
 
         internal void RaiseSelectedIndexChanged(object sender)
@@ -187,7 +179,6 @@ namespace DevExpress.XtraEditors.Repository
         public string DisplayMember { get { return _displayMember; } set { _displayMember = value; Changed(); } }
         public string ValueMember { get { return _valueMember; } set { _valueMember = value; Changed(); } }
         public bool ShowHeader { get; set; }
-        public bool ShowFooter { get; set; }
 
         internal override BaseEdit CreateEditor() { return new LookUpEdit(); }
     }
@@ -197,8 +188,6 @@ namespace DevExpress.XtraEditors.Repository
         private string _caption = "";
         public string Caption { get { return _caption; } set { _caption = value ?? ""; Changed(); } }
         public bool AllowGrayed { get; set; }
-        public object ValueChecked { get; set; } = true;
-        public object ValueUnchecked { get; set; } = false;
         internal override BaseEdit CreateEditor() { return new CheckEdit(); }
     }
 
@@ -206,8 +195,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public RepositoryItemDateEdit() { VistaTimeProperties = new RepositoryItemTimeEdit(); }
         public RepositoryItemTimeEdit VistaTimeProperties { get; private set; }
-        public bool VistaDisplayMode { get; set; }
-        public bool VistaEditTime { get; set; }
         internal override BaseEdit CreateEditor() { return new DateEdit(); }
     }
 
@@ -234,7 +221,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         public ProgressAnimationMode ProgressAnimationMode { get; set; }
         public bool UseParentBackground { get; set; }
-        public int MarqueeAnimationSpeed { get; set; }
         internal override BaseEdit CreateEditor() { return new MarqueeProgressBarControl(); }
     }
 
@@ -245,9 +231,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public int Minimum { get { return _minimum; } set { _minimum = value; Changed(); } }
         public int Maximum { get { return _maximum; } set { _maximum = value; Changed(); } }
-        public bool ShowTitle { get; set; }
-        public int Step { get; set; }
-        internal override BaseEdit CreateEditor() { return new ProgressBarControl(); }
     }
 
     /// <summary>The repository items a grid or bar manager holds for its columns and items.</summary>
@@ -264,12 +247,6 @@ namespace DevExpress.XtraEditors.Mask
     {
         public string EditMask { get; set; }
         public MaskType MaskType { get; set; }
-        public bool UseMaskAsDisplayFormat { get; set; }
-        public bool IgnoreMaskBlank { get; set; } = true;
-        public bool ShowPlaceHolders { get; set; } = true;
-        public bool BeepOnError { get; set; }
-        public char PlaceHolder { get; set; } = '_';
-        public bool SaveLiteral { get; set; } = true;
     }
 }
 

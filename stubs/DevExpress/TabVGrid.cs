@@ -16,15 +16,6 @@ using DevExpress.XtraVerticalGrid.Rows;
 
 namespace DevExpress.XtraTab
 {
-    public partial class TabPageChangedEventArgs : EventArgs
-    {
-        public TabPageChangedEventArgs(XtraTabPage prevPage, XtraTabPage page) { PrevPage = prevPage; Page = page; }
-        public XtraTabPage PrevPage { get; private set; }
-        public XtraTabPage Page { get; private set; }
-    }
-
-    public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
-
     /// <summary>A tab page; PageVisible = false takes it out of its tab control.</summary>
     public partial class XtraTabPage : TabPage
     {
@@ -46,25 +37,11 @@ namespace DevExpress.XtraTab
             }
         }
 
-        public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
     }
 
     public partial class XtraTabControl : TabControl, ISupportInitialize
     {
         private XtraTabPage _wanted;
-        private XtraTabPage _previous;
-
-        public XtraTabControl()
-        {
-            SelectedIndexChanged += (s, e) =>
-            {
-                var page = SelectedTabPage;
-                if (SelectedPageChanged != null) SelectedPageChanged(this, new TabPageChangedEventArgs(_previous, page));
-                _previous = page;
-            };
-        }
-
-        public event TabPageChangedEventHandler SelectedPageChanged;
 
         /// <summary>The shown page; one set before it was added is shown once it is added.</summary>
         public XtraTabPage SelectedTabPage
@@ -131,10 +108,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
     }
 
     public partial class EditorRow : BaseRow
-    {
-    }
-
-    public partial class CategoryRow : BaseRow
     {
     }
 
@@ -222,7 +195,6 @@ namespace DevExpress.XtraVerticalGrid
             {
                 _table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
                 _table.Controls.Add(new Label { Text = row.Properties.Caption ?? row.Name, AutoSize = true, Anchor = AnchorStyles.Left }, 0, index);
-                if (!(row is CategoryRow))
                 {
                     var editor = row.Properties.RowEdit != null ? row.Properties.RowEdit.CreateEditor() : new TextEdit();
                     if (row.Properties.RowEdit != null) editor.UseProperties(row.Properties.RowEdit);

@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms suite (DevExpress.XtraTreeList): TreeList shows its nodes in
 // a Windows Forms TreeView. Nodes come from a DataSource implementing TreeList.IVirtualTreeListData
-// (children asked node by node, one level ahead of what is shown) or from AppendNode. A node's text
+// (children asked node by node, one level ahead of what is shown) or a list of records. A node's text
 // is the values of the visible columns. Only members the project uses.
 using System;
 using System.Collections;
@@ -103,8 +103,6 @@ namespace DevExpress.XtraTreeList
     {
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AllowExpandOnDblClick { get; set; } = true;
-        public bool EnableFiltering { get; set; }
     }
 
     public partial class TreeListOptionsView
@@ -112,27 +110,20 @@ namespace DevExpress.XtraTreeList
         public bool ShowHorzLines { get; set; } = true;
         public bool ShowVertLines { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
-        public bool ShowColumns { get; set; } = true;
-        public bool ShowRoot { get; set; } = true;
-        public bool ShowButtons { get; set; } = true;
         public bool ShowCheckBoxes { get; set; }
-        public bool AutoWidth { get; set; } = true;
     }
 
     public partial class TreeListOptionsSelection
     {
         public bool EnableAppearanceFocusedCell { get; set; } = true;
-        public bool EnableAppearanceFocusedRow { get; set; } = true;
         public bool MultiSelect { get; set; }
     }
 
     public partial class TreeListAppearanceCollection
     {
-        public TreeListAppearanceCollection() { FocusedRow = new AppearanceObject(); FocusedCell = new AppearanceObject(); Row = new AppearanceObject(); HeaderPanel = new AppearanceObject(); }
+        public TreeListAppearanceCollection() { FocusedRow = new AppearanceObject(); Row = new AppearanceObject(); }
         public AppearanceObject FocusedRow { get; private set; }
-        public AppearanceObject FocusedCell { get; private set; }
         public AppearanceObject Row { get; private set; }
-        public AppearanceObject HeaderPanel { get; private set; }
     }
 
     /// <summary>A tree of nodes with columns, shown in a TreeView.</summary>
@@ -188,9 +179,6 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsSelection OptionsSelection { get; private set; }
         public TreeListAppearanceCollection Appearance { get; private set; }
         public RepositoryItemCollection RepositoryItems { get; private set; }
-        public string KeyFieldName { get; set; }
-        public string ParentFieldName { get; set; }
-        public object StateImageList { get; set; }
         public object MenuManager { get; set; }
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
@@ -199,7 +187,6 @@ namespace DevExpress.XtraTreeList
         public event BeforeCollapseEventHandler BeforeCollapse;
         public event NodeEventHandler AfterExpand;
         public event NodeEventHandler AfterCollapse;
-        public event NodeEventHandler AfterCheckNode;
         public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
         public event CancelEventHandler ShowingEditor;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
@@ -255,13 +242,8 @@ namespace DevExpress.XtraTreeList
 
         public void BeginSort() { }
         public void EndSort() { }
-        public void BeginUnboundLoad() { BeginUpdate(); }
-        public void EndUnboundLoad() { EndUpdate(); }
         public void PostEditor() { }
-        public void CloseEditor() { }
         public void ExpandAll() { foreach (var node in Nodes.ToList()) node.ExpandAll(); }
-        public void CollapseAll() { _view.CollapseAll(); }
-        public void ClearNodes() { Nodes.Clear(); _nextId = 0; }
 
         /// <summary>Builds the nodes again from the data source; Ids are handed out anew in tree order.</summary>
         public void RefreshDataSource()
@@ -286,7 +268,7 @@ namespace DevExpress.XtraTreeList
                     }
                     if (roots == null) roots = ListBindingHelper.GetList(_dataSource) as IList;
                     if (roots != null)
-                        foreach (var record in roots) Nodes.AddCore(new TreeListNode(this, record, null));
+                        foreach (var record in roots) Nodes.AddCore(new TreeListNode(this, record));
                 }
             }
             finally { _view.EndUpdate(); }
@@ -296,7 +278,6 @@ namespace DevExpress.XtraTreeList
             else if (_view.SelectedNode != null) SetFocused(_view.SelectedNode.Tag as TreeListNode);
         }
 
-        public void RefreshNode(TreeListNode node) { if (node != null) node.RefreshText(); }
 
         public override void Refresh()
         {
@@ -308,23 +289,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeListNode FindNodeByID(int id) { return AllNodes().FirstOrDefault(n => n.Id == id); }
 
-        public TreeListNode FindNodeByFieldValue(string fieldName, object value)
-        {
-            return AllNodes().FirstOrDefault(n => Equals(n.GetValue(fieldName), value));
-        }
 
-        public TreeListNode FindNode(Predicate<TreeListNode> match) { return AllNodes().FirstOrDefault(n => match(n)); }
-
-        /// <summary>Adds a node without data source; nodeData holds the column values (array) or one value.</summary>
-        public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
-        {
-            var values = nodeData as object[] ?? new[] { nodeData };
-            var node = new TreeListNode(this, null, values);
-            (parentNode == null ? Nodes : parentNode.Nodes).AddCore(node);
-            return node;
-        }
-
-        public TreeListNode AppendNode(object nodeData, int parentNodeId) { return AppendNode(nodeData, FindNodeByID(parentNodeId)); }
 
         /// <summary>All nodes created so far, in tree order.</summary>
         internal IEnumerable<TreeListNode> AllNodes()
@@ -353,11 +318,6 @@ namespace DevExpress.XtraTreeList
 
         internal object GetCellValue(TreeListNode node, TreeListColumn column)
         {
-            if (node.Record == null)
-            {
-                int index = column.AbsoluteIndex;
-                return node.Values != null && index >= 0 && index < node.Values.Length ? node.Values[index] : null;
-            }
             var data = node.Record as IVirtualTreeListData ?? _dataSource as IVirtualTreeListData;
             if (data != null)
             {
@@ -371,24 +331,12 @@ namespace DevExpress.XtraTreeList
 
         internal void SetCellValue(TreeListNode node, TreeListColumn column, object value)
         {
-            if (node.Record == null)
-            {
-                int index = column.AbsoluteIndex;
-                if (index < 0) return;
-                var values = node.Values ?? new object[0];
-                if (values.Length <= index) Array.Resize(ref values, Columns.Count);
-                values[index] = value;
-                node.Values = values;
-            }
+            var data = node.Record as IVirtualTreeListData ?? _dataSource as IVirtualTreeListData;
+            if (data != null) data.VirtualTreeSetCellValue(new VirtualTreeSetCellValueInfo(node.Record, column, GetCellValue(node, column), value));
             else
             {
-                var data = node.Record as IVirtualTreeListData ?? _dataSource as IVirtualTreeListData;
-                if (data != null) data.VirtualTreeSetCellValue(new VirtualTreeSetCellValueInfo(node.Record, column, GetCellValue(node, column), value));
-                else
-                {
-                    var property = column.FieldName == null ? null : TypeDescriptor.GetProperties(node.Record)[column.FieldName];
-                    if (property != null) property.SetValue(node.Record, value);
-                }
+                var property = column.FieldName == null ? null : TypeDescriptor.GetProperties(node.Record)[column.FieldName];
+                if (property != null) property.SetValue(node.Record, value);
             }
             node.RefreshText();
         }
@@ -493,7 +441,6 @@ namespace DevExpress.XtraTreeList
             };
             if (column != null) column.ColumnEdit.EditCell(this, GetCellValue(node, column), !e.Node.Checked, store);
             else store(!e.Node.Checked);
-            if (AfterCheckNode != null) AfterCheckNode(this, new NodeEventArgs(node));
         }
 
         /// <summary>What lies at a point: a node's cell, its expand button or nothing.</summary>
@@ -572,11 +519,7 @@ namespace DevExpress.XtraTreeList.Columns
         public bool AllowEdit { get; set; } = true;
         public bool AllowMove { get; set; } = true;
         public bool AllowSort { get; set; } = true;
-        public bool AllowSize { get; set; } = true;
         public bool ReadOnly { get; set; }
-        public bool AllowFocus { get; set; } = true;
-        public bool ShowInCustomizationForm { get; set; } = true;
-        public bool FixedWidth { get; set; }
     }
 
     public partial class TreeListColumn
@@ -584,7 +527,7 @@ namespace DevExpress.XtraTreeList.Columns
         private bool _visible;
         private int _visibleIndex = -1;
 
-        public TreeListColumn() { OptionsColumn = new TreeListOptionsColumn(); Format = new FormatInfo(); AppearanceCell = new AppearanceObject(); AppearanceHeader = new AppearanceObject(); }
+        public TreeListColumn() { OptionsColumn = new TreeListOptionsColumn(); Format = new FormatInfo(); AppearanceCell = new AppearanceObject(); }
 
         public string FieldName { get; set; }
         public string Caption { get; set; }
@@ -596,7 +539,6 @@ namespace DevExpress.XtraTreeList.Columns
         public TreeListOptionsColumn OptionsColumn { get; private set; }
         public FormatInfo Format { get; private set; }
         public AppearanceObject AppearanceCell { get; private set; }
-        public AppearanceObject AppearanceHeader { get; private set; }
         public RepositoryItem ColumnEdit { get; set; }
         public DevExpress.Data.UnboundColumnType UnboundType { get; set; }
         public DevExpress.Data.ColumnSortOrder SortOrder { get; set; }
@@ -623,7 +565,6 @@ namespace DevExpress.XtraTreeList.Columns
 
         public TreeListColumn this[string fieldName] { get { return ColumnByFieldName(fieldName); } }
         public TreeListColumn ColumnByFieldName(string fieldName) { return this.FirstOrDefault(c => c.FieldName == fieldName); }
-        public TreeListColumn ColumnByName(string name) { return this.FirstOrDefault(c => c.Name == name); }
 
         public void AddRange(TreeListColumn[] columns) { foreach (var column in columns) Add(column); }
 
@@ -662,8 +603,6 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public int Count { get { return Items.Count; } }
         public TreeListNode this[int index] { get { return Items[index]; } }
-        public TreeListNode FirstNode { get { return Items.FirstOrDefault(); } }
-        public TreeListNode LastNode { get { return Items.LastOrDefault(); } }
         public TreeListNode ParentNode { get { return _parent; } }
         public TreeList TreeList { get { return _treeList; } }
 
@@ -700,7 +639,7 @@ namespace DevExpress.XtraTreeList.Nodes
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    /// <summary>A node of a TreeList: a data record (or unbound column values) shown as a TreeView node.</summary>
+    /// <summary>A node of a TreeList: a data record shown as a TreeView node.</summary>
     public partial class TreeListNode
     {
         private const string Placeholder = "\u0001";
@@ -708,15 +647,13 @@ namespace DevExpress.XtraTreeList.Nodes
         private bool _childrenAsked;
         private bool _childrenCreated;
 
-        internal TreeListNode(TreeList treeList, object record, object[] values)
+        internal TreeListNode(TreeList treeList, object record)
         {
             TreeList = treeList;
             Record = record;
-            Values = values;
             Id = treeList.NextId();
             Nodes = new TreeListNodes(treeList, this);
             ViewNode = new TreeNode { Tag = this };
-            if (record == null) _childrenAsked = _childrenCreated = true;
         }
 
         public int Id { get; private set; }
@@ -726,8 +663,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public object Tag { get; set; }
         public int Level { get { return ParentNode == null ? 0 : ParentNode.Level + 1; } }
         public bool HasChildren { get { return _childrenCreated ? Nodes.Created.Count > 0 : ChildRecords.Count > 0; } }
-        public TreeListNode FirstNode { get { return Nodes.FirstNode; } }
-        public TreeListNode LastNode { get { return Nodes.LastNode; } }
         public TreeListNode NextNode
         {
             get
@@ -748,7 +683,6 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         internal object Record { get; private set; }
-        internal object[] Values { get; set; }
         internal TreeNode ViewNode { get; private set; }
         internal bool Syncing { get; private set; }
 
@@ -783,8 +717,6 @@ namespace DevExpress.XtraTreeList.Nodes
         }
 
         public int ImageIndex { get { return ViewNode.ImageIndex; } set { ViewNode.ImageIndex = value; } }
-        public int SelectImageIndex { get { return ViewNode.SelectedImageIndex; } set { ViewNode.SelectedImageIndex = value; } }
-        public int StateImageIndex { get; set; }
 
         /// <summary>A cell by column, column index or field name.</summary>
         public object this[object columnId]
@@ -803,7 +735,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public object GetValue(TreeListColumn column) { return column == null ? null : TreeList.GetCellValue(this, column); }
         public object GetValue(string fieldName) { return GetValue(TreeList.Columns.ColumnByFieldName(fieldName)); }
         public object GetValue(int columnIndex) { return columnIndex >= 0 && columnIndex < TreeList.Columns.Count ? GetValue(TreeList.Columns[columnIndex]) : null; }
-        public string GetDisplayText(TreeListColumn column) { var value = GetValue(column); return value == null ? "" : column.Format.Format(value); }
         public void SetValue(TreeListColumn column, object value) { if (column != null) TreeList.SetCellValue(this, column, value); }
         public void SetValue(string fieldName, object value) { SetValue(TreeList.Columns.ColumnByFieldName(fieldName), value); }
         public void SetValue(int columnIndex, object value) { if (columnIndex >= 0 && columnIndex < TreeList.Columns.Count) SetValue(TreeList.Columns[columnIndex], value); }
@@ -814,13 +745,6 @@ namespace DevExpress.XtraTreeList.Nodes
             foreach (var child in Nodes) if (child.HasChildren) child.ExpandAll();
         }
 
-        public void Collapse() { Expanded = false; }
-
-        public bool HasAsParent(TreeListNode node)
-        {
-            for (var parent = ParentNode; parent != null; parent = parent.ParentNode) if (parent == node) return true;
-            return false;
-        }
 
         private IList ChildRecords
         {
@@ -842,7 +766,7 @@ namespace DevExpress.XtraTreeList.Nodes
             _childrenCreated = true;
             var records = ChildRecords;
             ViewNode.Nodes.Clear();
-            foreach (var record in records) Nodes.AddCore(new TreeListNode(TreeList, record, null));
+            foreach (var record in records) Nodes.AddCore(new TreeListNode(TreeList, record));
         }
 
         internal List<TreeListNode> CreatedNodes { get { return Nodes.Created; } }

@@ -11,10 +11,8 @@ using System.Windows.Forms;
 namespace DevExpress.Utils
 {
     public enum HorzAlignment { Default, Near, Center, Far }
-    public enum VertAlignment { Default, Top, Center, Bottom }
     public enum WordWrap { Default, Wrap, NoWrap }
     public enum FormatType { None, Numeric, DateTime, Custom }
-    public enum DefaultBoolean { True, False, Default }
 
     /// <summary>Format of a displayed value: FormatString applied to IFormattable values.</summary>
     public partial class FormatInfo
@@ -35,7 +33,6 @@ namespace DevExpress.Utils
     public partial class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
-        public VertAlignment VAlignment { get; set; }
         public WordWrap WordWrap { get; set; }
     }
 
@@ -59,7 +56,6 @@ namespace DevExpress.Utils
         public AppearanceOptions Options { get; private set; }
         public TextOptions TextOptions { get; private set; }
         public Color BackColor { get { return _backColor; } set { _backColor = value; Options.UseBackColor = true; } }
-        public Color BackColor2 { get; set; }
         public Color ForeColor { get { return _foreColor; } set { _foreColor = value; Options.UseForeColor = true; } }
         public Font Font { get { return _font ?? Control.DefaultFont; } set { _font = value; Options.UseFont = true; } }
         internal bool HasFont { get { return _font != null; } }
@@ -68,10 +64,6 @@ namespace DevExpress.Utils
     public partial class ToolTipItem
     {
         public string Text { get; set; }
-    }
-
-    public partial class ToolTipTitleItem : ToolTipItem
-    {
     }
 
     public partial class SuperToolTip
@@ -135,7 +127,6 @@ namespace DevExpress.Utils
         public Size ImageSize { get; set; }
         public ImageCollectionImages Images { get; private set; }
         public ImageCollectionStreamer ImageStream { get; set; }
-        public Color TransparentColor { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -226,15 +217,11 @@ namespace DevExpress.Utils.Menu
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, WindowsXP, Skin }
-
     /// <summary>Skin settings; the stand-in draws plain Windows Forms, so they are only kept.</summary>
     public partial class UserLookAndFeel
     {
         public string SkinName { get; set; }
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public bool UseWindowsXPTheme { get; set; }
-        public LookAndFeelStyle Style { get; set; }
     }
 }
 
