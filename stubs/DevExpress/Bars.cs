@@ -132,6 +132,15 @@ namespace DevExpress.XtraBars
             ToolItem.DisplayStyle = PaintStyle == BarItemPaintStyle.Caption || image == null ? ToolStripItemDisplayStyle.Text
                 : PaintStyle == BarItemPaintStyle.Standard ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
         }
+
+        /// <summary>Shows a two-state item's state on its button or menu entry.</summary>
+        internal void ShowChecked(bool value)
+        {
+            var button = ToolItem as ToolStripButton;
+            if (button != null) button.Checked = value;
+            var menuItem = ToolItem as ToolStripMenuItem;
+            if (menuItem != null) menuItem.Checked = value;
+        }
     }
 
     public partial class BarButtonItem : BarItem
@@ -157,10 +166,7 @@ namespace DevExpress.XtraBars
         internal protected override void Apply()
         {
             base.Apply();
-            var button = ToolItem as ToolStripButton;
-            if (button != null) button.Checked = _down;
-            var menuItem = ToolItem as ToolStripMenuItem;
-            if (menuItem != null) menuItem.Checked = _down;
+            ShowChecked(_down);
         }
     }
 
@@ -194,10 +200,7 @@ namespace DevExpress.XtraBars
         internal protected override void Apply()
         {
             base.Apply();
-            var button = ToolItem as ToolStripButton;
-            if (button != null) button.Checked = _checked;
-            var menuItem = ToolItem as ToolStripMenuItem;
-            if (menuItem != null) menuItem.Checked = _checked;
+            ShowChecked(_checked);
         }
     }
 
@@ -292,18 +295,12 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public partial class BarItems : Collection<BarItem>
+    public partial class BarItems : OwnedCollection<BarItem>
     {
         private readonly BarManager _manager;
         internal BarItems(BarManager manager) { _manager = manager; }
 
-        public void AddRange(BarItem[] items) { foreach (var item in items) Add(item); }
-
-        protected override void InsertItem(int index, BarItem item)
-        {
-            item.Manager = _manager;
-            base.InsertItem(index, item);
-        }
+        internal override void Attach(BarItem item) { item.Manager = _manager; }
     }
 
     public partial class BarOptions
@@ -360,20 +357,14 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public partial class Bars : Collection<Bar>
+    public partial class Bars : OwnedCollection<Bar>
     {
         private readonly BarManager _manager;
         internal Bars(BarManager manager) { _manager = manager; }
 
         public Bar this[string barName] { get { return this.FirstOrDefault(b => b.BarName == barName); } }
 
-        public void AddRange(Bar[] bars) { foreach (var bar in bars) Add(bar); }
-
-        protected override void InsertItem(int index, Bar item)
-        {
-            item.Manager = _manager;
-            base.InsertItem(index, item);
-        }
+        internal override void Attach(Bar item) { item.Manager = _manager; }
     }
 
     /// <summary>The dock area of a form's bars; the top one holds the tool strips.</summary>

@@ -634,59 +634,41 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A date edit on a DateTimePicker.</summary>
-    public partial class DateEdit : ButtonEdit
+    public partial class DateEdit : DateTimePickerEdit
     {
-        protected override Control CreateInner() { return PickerValue.Create(this, DateTimePickerFormat.Short); }
+        protected override Control CreateInner() { return CreatePicker(DateTimePickerFormat.Short); }
 
         public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)PropertiesBase; } }
 
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemDateEdit(); }
 
-        public DateTime DateTime
-        {
-            get { return EditValue is DateTime ? (DateTime)EditValue : DateTime.MinValue; }
-            set { EditValue = value; }
-        }
-
-        protected override void ShowValue() { PickerValue.Show(this); }
-
-        protected override void OnInnerChanged() { }
-
-        internal void PickerChanged(DateTime value) { SetValueFromInner(value); }
+        public DateTime DateTime { get { return PickedValue; } set { EditValue = value; } }
     }
 
     /// <summary>A time edit on a DateTimePicker with up/down buttons; the format is Properties.Mask.EditMask.</summary>
-    public partial class TimeEdit : ButtonEdit
+    public partial class TimeEdit : DateTimePickerEdit
     {
-        protected override Control CreateInner() { return PickerValue.Create(this, DateTimePickerFormat.Custom); }
+        protected override Control CreateInner() { return CreatePicker(DateTimePickerFormat.Custom); }
 
         public new RepositoryItemTimeEdit Properties { get { return (RepositoryItemTimeEdit)PropertiesBase; } }
 
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTimeEdit(); }
 
-        public DateTime Time
-        {
-            get { return EditValue is DateTime ? (DateTime)EditValue : DateTime.MinValue; }
-            set { EditValue = value; }
-        }
+        public DateTime Time { get { return PickedValue; } set { EditValue = value; } }
 
         protected internal override void ApplyProperties()
         {
             base.ApplyProperties();
             if (!string.IsNullOrEmpty(Properties.Mask.EditMask)) ((DateTimePicker)Inner).CustomFormat = Properties.Mask.EditMask;
         }
-
-        protected override void ShowValue() { PickerValue.Show(this); }
-
-        protected override void OnInnerChanged() { }
-
-        internal void PickerChanged(DateTime value) { SetValueFromInner(value); }
     }
 
-    /// <summary>The DateTimePicker shared by DateEdit and TimeEdit.</summary>
-    internal static class PickerValue
+    /// <summary>The DateTimePicker edit under DateEdit and TimeEdit; EditValue is the picked DateTime.</summary>
+    public abstract partial class DateTimePickerEdit : ButtonEdit
     {
-        internal static DateTimePicker Create(BaseEdit edit, DateTimePickerFormat format)
+        internal DateTimePickerEdit() { }
+
+        internal DateTimePicker CreatePicker(DateTimePickerFormat format)
         {
             var picker = new DateTimePicker { Format = format };
             if (format == DateTimePickerFormat.Custom)
@@ -694,24 +676,24 @@ namespace DevExpress.XtraEditors
                 picker.CustomFormat = "HH:mm:ss";
                 picker.ShowUpDown = true;
             }
-            picker.ValueChanged += (s, e) =>
-            {
-                var date = edit as DateEdit;
-                if (date != null) date.PickerChanged(picker.Value);
-                else ((TimeEdit)edit).PickerChanged(picker.Value);
-            };
+            picker.ValueChanged += (s, e) => SetValueFromInner(picker.Value);
             return picker;
         }
 
-        internal static void Show(BaseEdit edit)
+        /// <summary>EditValue as a DateTime; MinValue when it holds none.</summary>
+        internal DateTime PickedValue { get { return EditValue is DateTime ? (DateTime)EditValue : DateTime.MinValue; } }
+
+        protected override void ShowValue()
         {
-            var picker = (DateTimePicker)edit.Inner;
-            if (!(edit.EditValue is DateTime)) return;
-            var value = (DateTime)edit.EditValue;
+            var picker = (DateTimePicker)Inner;
+            if (!(EditValue is DateTime)) return;
+            var value = (DateTime)EditValue;
             if (value < picker.MinDate) value = picker.MinDate;
             if (value > picker.MaxDate) value = picker.MaxDate;
             if (picker.Value != value) picker.Value = value;
         }
+
+        protected override void OnInnerChanged() { }
     }
 
     /// <summary>A number edit on a NumericUpDown.</summary>

@@ -319,7 +319,7 @@ namespace DevExpress.XtraGrid.Columns
         }
     }
 
-    public partial class GridColumnCollection : Collection<GridColumn>
+    public partial class GridColumnCollection : OwnedCollection<GridColumn>
     {
         private readonly ColumnView _view;
 
@@ -332,31 +332,9 @@ namespace DevExpress.XtraGrid.Columns
             return this.FirstOrDefault(c => c.FieldName == fieldName);
         }
 
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (var column in columns) Add(column);
-        }
-
-        protected override void InsertItem(int index, GridColumn item)
-        {
-            item.View = _view;
-            base.InsertItem(index, item);
-            _view.ColumnsChanged();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].View = null;
-            base.RemoveItem(index);
-            _view.ColumnsChanged();
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var column in this) column.View = null;
-            base.ClearItems();
-            _view.ColumnsChanged();
-        }
+        internal override void Attach(GridColumn item) { item.View = _view; }
+        internal override void Detach(GridColumn item) { item.View = null; }
+        internal override void Changed() { _view.ColumnsChanged(); }
     }
 }
 

@@ -111,35 +111,16 @@ namespace DevExpress.XtraVerticalGrid.Rows
     {
     }
 
-    public partial class VGridRows : Collection<BaseRow>
+    public partial class VGridRows : DevExpress.Utils.OwnedCollection<BaseRow>
     {
         private readonly VGridControl _grid;
         internal VGridRows(VGridControl grid) { _grid = grid; }
 
         public BaseRow this[string name] { get { return this.FirstOrDefault(r => r.Name == name); } }
 
-        public void AddRange(BaseRow[] rows) { foreach (var row in rows) Add(row); }
-
-        protected override void InsertItem(int index, BaseRow item)
-        {
-            item.Grid = _grid;
-            base.InsertItem(index, item);
-            _grid.Rebuild();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Grid = null;
-            base.RemoveItem(index);
-            _grid.Rebuild();
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (var row in this) row.Grid = null;
-            base.ClearItems();
-            _grid.Rebuild();
-        }
+        internal override void Attach(BaseRow item) { item.Grid = _grid; }
+        internal override void Detach(BaseRow item) { item.Grid = null; }
+        internal override void Changed() { _grid.Rebuild(); }
     }
 }
 

@@ -558,15 +558,13 @@ namespace DevExpress.XtraTreeList.Columns
         }
     }
 
-    public partial class TreeListColumnCollection : System.Collections.ObjectModel.Collection<TreeListColumn>
+    public partial class TreeListColumnCollection : OwnedCollection<TreeListColumn>
     {
         private readonly TreeList _owner;
         internal TreeListColumnCollection(TreeList owner) { _owner = owner; }
 
         public TreeListColumn this[string fieldName] { get { return ColumnByFieldName(fieldName); } }
         public TreeListColumn ColumnByFieldName(string fieldName) { return this.FirstOrDefault(c => c.FieldName == fieldName); }
-
-        public void AddRange(TreeListColumn[] columns) { foreach (var column in columns) Add(column); }
 
         public TreeListColumn Add()
         {
@@ -575,11 +573,7 @@ namespace DevExpress.XtraTreeList.Columns
             return column;
         }
 
-        protected override void InsertItem(int index, TreeListColumn item)
-        {
-            item.TreeList = _owner;
-            base.InsertItem(index, item);
-        }
+        internal override void Attach(TreeListColumn item) { item.TreeList = _owner; }
     }
 }
 

@@ -3,6 +3,7 @@
 // project's files use.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
@@ -161,6 +162,42 @@ namespace DevExpress.Utils
     public partial class HandledEventArgs : EventArgs
     {
         public bool Handled { get; set; }
+    }
+
+    /// <summary>
+    /// A collection whose entries belong to its owner (bars, grid columns, rows): an entry added is
+    /// attached to the owner, one removed is detached; Changed follows every change.
+    /// </summary>
+    public abstract partial class OwnedCollection<T> : Collection<T>
+    {
+        internal OwnedCollection() { }
+
+        public void AddRange(T[] items) { foreach (var item in items) Add(item); }
+
+        internal abstract void Attach(T item);
+        internal virtual void Detach(T item) { }
+        internal virtual void Changed() { }
+
+        protected override void InsertItem(int index, T item)
+        {
+            Attach(item);
+            base.InsertItem(index, item);
+            Changed();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            Detach(this[index]);
+            base.RemoveItem(index);
+            Changed();
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (var item in this) Detach(item);
+            base.ClearItems();
+            Changed();
+        }
     }
 }
 
