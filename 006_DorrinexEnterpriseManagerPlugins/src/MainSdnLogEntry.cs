@@ -12,7 +12,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
         /// The anchor ties the host block to the very start of Text, which begins right after the
         /// date header.
         /// </summary>
-        public const string LevelHostRegex = @"^\[(?<host>(([a-z]*|[0-9]*)-?|\.?)*)\]\s(?<level>[A-Z]*)\s(?<path>([a-z]*|\.)*\s[0-9]*)";
+        public const string LevelHostRegex = @"^\[(?<host>[a-z0-9.-]*)\]\s(?<level>[A-Z]*)\s(?<path>[a-z.]*\s[0-9]*)";
         public string Host { get; set; }
         public string Level { get; set; }
         public string PathLine { get; set; }

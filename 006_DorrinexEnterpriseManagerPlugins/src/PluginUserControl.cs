@@ -1,5 +1,6 @@
 using Dorrinex.EnterpriseManager.Foundation.Framework;
 using Dorrinex.EnterpriseManager.Foundation.Plugin;
+using Dorrinex.EnterpriseManager.Foundation.UI;
 using DevExpress.XtraEditors.Controls;
 using System;
 using System.IO;
@@ -144,7 +145,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
 					{
 						// Filter "Zeitraum" wurde ausgewählt.
 
-						using (DateSelectForm dateSelectForm = new DateSelectForm(_bo.StartDate, _bo.EndDate))
+						using (TimeSelectionForm dateSelectForm = new TimeSelectionForm(_bo.StartDate, _bo.EndDate))
 						{
 							if (dateSelectForm.ShowDialog() == DialogResult.OK)
 							{
@@ -154,14 +155,17 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
 								_bo.EndDate = dateSelectForm.End;
 
 								barStaticItemPeriod.Caption = string.Format("{0} - {1}", _bo.StartDate, _bo.EndDate);
+
+								_bo.FilterAllGrids((SDNLogsBO.DateFilter) comboBox.SelectedIndex);
+
+								RefreshAllGrids();
+							}
+							else
+							{
+								// Abgebrochen: der bisherige Filter bleibt.
+								comboBox.SelectedIndex = (int) _bo.Filter;
 							}
 						}
-
-						// This runs even when the dialog is cancelled, so the range filter is then
-						// applied with the previous StartDate and EndDate.
-						_bo.FilterAllGrids((SDNLogsBO.DateFilter) comboBox.SelectedIndex);
-
-						RefreshAllGrids();
 					}
 
 					else

@@ -199,8 +199,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
                     // Today minus its weekday number minus six; on Wednesday the 10th this gives
                     // Sunday the 7th minus six, which is Monday the 1st.
                     DateTime startOfLastWeek = DateTime.Today.AddDays((int)System.DateTime.Today.DayOfWeek * (-1)).AddDays(-6);
-                    // Only entries from that single day match, not the whole week.
-                    entries = sourceList.Where(entry => entry.Date.Date == startOfLastWeek.Date).ToList();
+                    // Entries from that day on match, so the whole last week is shown.
+                    entries = sourceList.Where(entry => entry.Date.Date >= startOfLastWeek.Date).ToList();
                     break;
                 case DateFilter.Today:
                     DateTime today = System.DateTime.Now;

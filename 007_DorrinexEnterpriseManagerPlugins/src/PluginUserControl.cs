@@ -900,6 +900,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                                     // ValueItem, which AddPropertiesFromGrid unwraps.
                                     if (valueList.Count > 1)
                                     {
+                                        // Jede Zeile bekommt ihren eigenen Editor mit ihren eigenen Werten.
+                                        repositoryItemLookUpEdit1 = new RepositoryItemLookUpEdit();
                                         // Spalte mit dem Value ausblenden (Spalte 2 in rep.edit)
                                         repositoryItemLookUpEdit1.Columns.Clear();
                                         repositoryItemLookUpEdit1.Columns.Add(new LookUpColumnInfo("Name", 100, "Name"));
