@@ -49,7 +49,7 @@ namespace Dorrinex.Tests.P006
             Log("implementationlocalsdnmanagement.log", "[{0}] Dienst wird installiert");
             Log("postgresql-2024-05-03_000000.log", "[{0}] [postgres@sdn 127.0.0.1 PID=4711]FEHLER:  Relation existiert nicht");
             File.WriteAllText(Path.Combine(_logs, "sdn_leer.log"), "");
-            Application.Instance.CurrentConfiguration = new Configuration("P006", _inst, Path.Combine(_inst, "Protokolle"));
+            Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.CurrentConfiguration = new Configuration("P006", _inst, Path.Combine(_inst, "Protokolle"));
         }
 
         public void Dispose()

@@ -43,7 +43,7 @@ namespace Dorrinex.Tests.P007
             File.WriteAllText(Path.Combine(_inst, "lizenz.ini"), "[LICENSE]\nKundenNr=12345\n");
             File.WriteAllText(Path.Combine(_inst, "db.cfg"),
                 "[KANZLEI]\nName=Kanzlei\nAccessPfad=/daten/kanzlei\n[FAKTURA]\nName=Faktura\nAccessPfad=/daten/faktura\n");
-            Application.Instance.CurrentConfiguration = new Configuration("P007", _inst, Path.Combine(_inst, "Protokolle"));
+            Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.CurrentConfiguration = new Configuration("P007", _inst, Path.Combine(_inst, "Protokolle"));
         }
 
         public void Dispose()
