@@ -210,6 +210,9 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
             DialogResult userChoice;
             if (CanSave(out userChoice))
             {
+                // Die Bearbeitungssperre wird freigegeben, bevor die Seite geht.
+                if (_isInUpdate)
+                    _xmlLock.ReleaseMutex();
                 if (_xmlLock != null)
                     _xmlLock.Dispose();
                 return true;
@@ -729,6 +732,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                 }
                 else
                 {
+                    // Nicht erhalten: der Verweis darf die Sperre nicht am Leben halten.
+                    _xmlLock.Dispose();
                     MessageBox.Show("Die Datei wird an einem anderen Arbeitsplatz bereits bearbeitet.", "Bearbeitung nicht erlaubt", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }

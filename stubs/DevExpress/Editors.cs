@@ -593,6 +593,8 @@ namespace DevExpress.XtraEditors
                 {
                     if (Combo.DataSource == null) return;
                     if (EditValue == null) Combo.SelectedIndex = -1;
+                    // Without a ValueMember the value is the row itself.
+                    else if (Combo.ValueMember.Length == 0) Combo.SelectedItem = EditValue;
                     else Combo.SelectedValue = EditValue;
                 }
                 finally { _filling = false; }

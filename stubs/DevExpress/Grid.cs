@@ -108,11 +108,15 @@ namespace DevExpress.XtraGrid
         /// <summary>Reads the rows of the data source again.</summary>
         public void RefreshDataSource() { Rebind(); }
 
+        private bool MemberOfBindingSource { get { return _dataMember.Length > 0 && _dataSource is BindingSource; } }
+
         /// <summary>The rows of DataSource/DataMember as a list.</summary>
         internal IList GetList()
         {
-            if (_dataSource == null) return null;
-            return ListBindingHelper.GetList(_dataSource, _dataMember) as IList;
+            // The DataMember of a BindingSource is read from the object behind it (no rows while that is only a type).
+            var source = MemberOfBindingSource ? ((BindingSource)_dataSource).DataSource : _dataSource;
+            if (source == null || source is Type) return null;
+            return ListBindingHelper.GetList(source, _dataMember) as IList;
         }
 
         private GridView DetailView
@@ -166,7 +170,8 @@ namespace DevExpress.XtraGrid
             if (_initializing) return;
             if (_watched != null) _watched.ListChanged -= WatchedListChanged;
             var list = GetList();
-            _watched = list as IBindingList;
+            // With a DataMember of a BindingSource the source is watched: a new or reset source gives the member list anew.
+            _watched = (MemberOfBindingSource ? _dataSource : list) as IBindingList;
             if (_watched != null) _watched.ListChanged += WatchedListChanged;
             var main = _mainView as GridView;
             if (main == null) return;
@@ -178,7 +183,8 @@ namespace DevExpress.XtraGrid
         {
             var main = _mainView as GridView;
             if (main == null) return;
-            if (e.ListChangedType == ListChangedType.ItemChanged) main.Grid.Invalidate();
+            if (MemberOfBindingSource) Rebind();
+            else if (e.ListChangedType == ListChangedType.ItemChanged) main.Grid.Invalidate();
             else main.RefreshData();
         }
 
@@ -669,7 +675,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void ColumnsChanged()
         {
-            if (_list != null || Grid.ColumnCount > 0) { BuildColumns(); Grid.Invalidate(); }
+            // Clearing the grid's columns drops its rows: they are counted in again.
+            if (_list != null || Grid.ColumnCount > 0) { BuildColumns(); Grid.RowCount = _rows.Count; Grid.Invalidate(); }
         }
 
         private int FirstVisibleColumn()

@@ -24,7 +24,7 @@ namespace Dorrinex.Tests.P006
     {
         private readonly string _inst;
         private readonly string _logs;
-        private readonly DateTime _jetzt = DateTime.Now.AddTicks(-(DateTime.Now.Ticks % TimeSpan.TicksPerSecond));
+        private readonly DateTime _jetzt = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         private readonly DateTime _letzteWoche;
         private readonly DateTime _alt = DateTime.Today.AddDays(-30).AddHours(12);
         private IEnterpriseManagerPlugin _plugin;
