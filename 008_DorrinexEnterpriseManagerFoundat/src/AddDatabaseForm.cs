@@ -1,54 +1,94 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
-using Dorrinex.EnterpriseManager.Foundation.Plugin;
 using DevExpress.XtraEditors;
+using Dorrinex.EnterpriseManager.Foundation.Plugin;
 
 namespace Dorrinex.EnterpriseManager.Foundation.UI
 {
     /// <summary>
-    /// Eigenen Datenbankeintrag anlegen oder (bei übergebenem Eintrag) an Ort und Stelle bearbeiten.
+    /// Eigener Datenbankeintrag: ohne Eintrag wird ein neuer angelegt, sonst wird der übergebene
+    /// bei OK an Ort und Stelle geändert. Database liefert den Eintrag.
     /// </summary>
     public class AddDatabaseForm : XtraForm
     {
-        private readonly string[] _captions = { "Name", "Anzeigename", "Server", "Serverpfad", "Zugriffspfad", "Datenpfad" };
-        private readonly TextBox[] _fields = new TextBox[6];
+        private readonly TextEdit textEditCustomName = new TextEdit();
+        private readonly TextEdit textEditName = new TextEdit();
+        private readonly TextEdit textEditServerName = new TextEdit();
+        private readonly TextEdit textEditServerPfad = new TextEdit();
+        private readonly TextEdit textEditAccessPfad = new TextEdit();
+        private readonly TextEdit textEditDatenPfad = new TextEdit();
+        private readonly SimpleButton simpleButtonOk = new SimpleButton();
 
         public DatenbankInfo Database { get; private set; }
 
         public AddDatabaseForm(ref DatenbankInfo database)
         {
-            Text = database == null ? "Datenbank hinzufügen" : "Datenbank bearbeiten";
-            Database = database ?? new DatenbankInfo { IsCustom = true };
-            string[] values = { Database.Name, Database.CustomName, Database.ServerName, Database.ServerPfad, Database.AccessPfad, Database.DatenPfad };
-            ClientSize = new System.Drawing.Size(420, 40 + 28 * _fields.Length);
-            for (int i = 0; i < _fields.Length; i++)
+            if (database == null)
             {
-                Controls.Add(new Label { Text = _captions[i], Location = new System.Drawing.Point(10, 13 + 28 * i), AutoSize = true });
-                _fields[i] = new TextBox { Text = values[i] ?? "", Location = new System.Drawing.Point(110, 10 + 28 * i), Width = 300 };
-                Controls.Add(_fields[i]);
+                database = new DatenbankInfo { IsCustom = true };
+                Text = "Datenbank hinzufügen";
             }
-            var ok = new Button { Text = "OK", Location = new System.Drawing.Point(250, 10 + 28 * _fields.Length) };
-            ok.Click += Ok_Click;
-            var cancel = new Button { Text = "Abbrechen", DialogResult = DialogResult.Cancel, Location = new System.Drawing.Point(335, 10 + 28 * _fields.Length) };
-            Controls.Add(ok);
-            Controls.Add(cancel);
-            AcceptButton = ok;
-            CancelButton = cancel;
+            else
+            {
+                Text = "Datenbank bearbeiten";
+            }
+            Database = database;
+
+            TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+            AddRow(table, "Name", textEditCustomName, database.CustomName);
+            AddRow(table, "Interner Name", textEditName, database.Name);
+            AddRow(table, "Servername", textEditServerName, database.ServerName);
+            AddRow(table, "Serverpfad", textEditServerPfad, database.ServerPfad);
+            AddRow(table, "Accesspfad", textEditAccessPfad, database.AccessPfad);
+            AddRow(table, "Datenpfad", textEditDatenPfad, database.DatenPfad);
+
+            SimpleButton simpleButtonAbbrechen = new SimpleButton { Text = "Abbrechen", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+            simpleButtonOk.Text = "OK";
+            simpleButtonOk.Dock = DockStyle.Right;
+            simpleButtonOk.Click += simpleButtonOk_Click;
+            Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = 32, Padding = new Padding(8, 4, 8, 4) };
+            buttons.Controls.Add(simpleButtonOk);
+            buttons.Controls.Add(simpleButtonAbbrechen);
+
+            Controls.Add(table);
+            Controls.Add(buttons);
+            AcceptButton = simpleButtonOk;
+            CancelButton = simpleButtonAbbrechen;
+            ClientSize = new Size(460, 230);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
+            MinimizeBox = MaximizeBox = false;
+            ProofEnableOKButton();
         }
 
-        private void Ok_Click(object sender, EventArgs e)
+        private void AddRow(TableLayoutPanel table, string caption, TextEdit edit, string value)
         {
-            if (string.IsNullOrWhiteSpace(_fields[0].Text) || string.IsNullOrWhiteSpace(_fields[5].Text))
-            {
-                MessageBox.Show(this, "Bitte Name und Datenpfad angeben.", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-            Database.Name = _fields[0].Text.Trim();
-            Database.CustomName = _fields[1].Text.Trim();
-            Database.ServerName = _fields[2].Text.Trim();
-            Database.ServerPfad = _fields[3].Text.Trim();
-            Database.AccessPfad = _fields[4].Text.Trim();
-            Database.DatenPfad = _fields[5].Text.Trim();
+            edit.Dock = DockStyle.Fill;
+            edit.Text = value ?? "";
+            edit.TextChanged += (s, e) => ProofEnableOKButton();
+            table.Controls.Add(new LabelControl { Text = caption, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft });
+            table.Controls.Add(edit);
+        }
+
+        /// <summary>
+        /// Interner Name und Datenpfad müssen angegeben sein.
+        /// </summary>
+        private void ProofEnableOKButton()
+        {
+            simpleButtonOk.Enabled = !string.IsNullOrWhiteSpace(textEditName.Text) && !string.IsNullOrWhiteSpace(textEditDatenPfad.Text);
+        }
+
+        private void simpleButtonOk_Click(object sender, EventArgs e)
+        {
+            Database.CustomName = textEditCustomName.Text;
+            Database.Name = textEditName.Text;
+            Database.ServerName = textEditServerName.Text;
+            Database.ServerPfad = textEditServerPfad.Text;
+            Database.AccessPfad = textEditAccessPfad.Text;
+            Database.DatenPfad = textEditDatenPfad.Text;
             DialogResult = DialogResult.OK;
             Close();
         }
