@@ -45,6 +45,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 						{
 							// Cancelling the login leaves this dialog open and the setup
 							// unchanged.
+							PluginEventProvider.Instance.OnRaiseProgressEvent(null);
 							return;
 						}
 						selectedConfiguration.SetRemoteAccess(dialog.UncAccess);

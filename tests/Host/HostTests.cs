@@ -1,0 +1,354 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Views.Grid;
+using Dorrinex.EnterpriseManager.Foundation.Framework;
+using Dorrinex.EnterpriseManager.Foundation.LogManager;
+using Dorrinex.EnterpriseManager.Foundation.Plugin;
+using Dorrinex.EnterpriseManager.Foundation.UI;
+using Dorrinex.EnterpriseManager.Host;
+using Xunit;
+using Application = Dorrinex.EnterpriseManager.Foundation.Framework.Application;
+
+namespace Dorrinex.Tests.Host
+{
+    /// <summary>
+    /// Die Aufgaben des Enterprise Managers, gestartet wie im Programm: Hauptfenster, Menü, Dialoge.
+    /// Modale Dialoge werden über einen Timer in ihrer eigenen Nachrichtenschleife bedient.
+    /// </summary>
+    public class HostTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "emhost-" + Guid.NewGuid().ToString("N"));
+        private readonly string _inst;
+
+        public HostTests()
+        {
+            _inst = Path.Combine(_dir, "inst");
+            Directory.CreateDirectory(Path.Combine(_inst, "working"));
+            File.WriteAllText(Path.Combine(_inst, "db.cfg"), "[KANZLEI]\r\nName=Kanzlei\r\nServer=127.0.0.1\r\nServerPfad=" + Path.Combine(_dir, "daten") + "\r\n");
+            Application.SettingsDirectory = Path.Combine(_dir, "settings");
+            Application.Restart();
+        }
+
+        public void Dispose()
+        {
+            Application.Restart();
+            Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void Start_NeueInstallationAnlegenUndWaehlen_PluginsOeffnenUndVerlassen()
+        {
+            using (HauptFenster fenster = new HauptFenster(AppDomain.CurrentDomain.BaseDirectory))
+            {
+                Bei<ConfigurationSuchen>(suchen =>
+                {
+                    Bei<DorrinexInstallationPfad>(pfad => NeueInstallation(pfad, "Kanzlei", _inst));
+                    Rufe(suchen, "simpleButtonNew_Click");
+                    suchen.SaveAndClose();
+                });
+                fenster.Show();
+                System.Windows.Forms.Application.DoEvents();
+
+                Assert.Equal("Kanzlei", Application.Instance.CurrentConfiguration.Bezeichnung);
+                Assert.Equal("Kanzlei", Application.Instance.CurrentConfiguration.DatenbankInfos.Single().Name);
+                TreeView baum = Feld<TreeView>(fenster, "_treeViewPlugins");
+                foreach (var plugin in fenster.Plugins)
+                {
+                    Assert.Same(plugin, Knoten(baum.Nodes, HauptFenster.PluginName(plugin).Split('\\')).Tag);
+                }
+                var verschluesseln = fenster.Plugins.FirstOrDefault(p => HauptFenster.PluginName(p) == @"DORRINEX-Installation\Dokumente verschlüsseln");
+                if (verschluesseln != null)
+                {
+                    using (MeldungenBestaetigen(DialogResult.OK))
+                    {
+                        Assert.True(fenster.ZeigePlugin(verschluesseln));
+                    }
+                    Assert.Single(Feld<Panel>(fenster, "_panelPlugin").Controls.Cast<Control>());
+                    Assert.True(fenster.VerlassePlugin());
+                    Assert.Empty(Feld<Panel>(fenster, "_panelPlugin").Controls.Cast<Control>());
+                }
+                fenster.Close();
+            }
+            Application.Restart();
+            Assert.Equal("Kanzlei", Application.Instance.CurrentConfiguration.Bezeichnung);
+        }
+
+        [Fact]
+        public void NeueInstallation_PrueftBezeichnungPfadUndDoppelteNamen()
+        {
+            Application.Instance.Configurations.Add(new Configuration("Kanzlei", _inst, ""));
+            using (DorrinexInstallationPfad pfad = new DorrinexInstallationPfad(Path.Combine(_dir, "logs")))
+            {
+                NeueInstallation(pfad, "Standard-Konfiguration", _inst);
+                Assert.NotEqual(DialogResult.OK, pfad.DialogResult);
+                Assert.NotEmpty(Feld<TextEdit>(pfad, "textEditBezeichnung").ErrorText);
+
+                Assert.Equal("Pfad nicht gefunden!", Meldung(() => NeueInstallation(pfad, "Neu", Path.Combine(_dir, "fehlt"))));
+                Assert.Equal("doppelter Konfigurationseintrag", Meldung(() => NeueInstallation(pfad, "KANZLEI", _inst)));
+                Assert.NotEqual(DialogResult.OK, pfad.DialogResult);
+
+                NeueInstallation(pfad, "Filiale", _inst);
+                Assert.Equal(DialogResult.OK, pfad.DialogResult);
+                Assert.True(Directory.Exists(Path.Combine(_dir, "logs")));
+            }
+        }
+
+        [Fact]
+        public void Installationseigenschaften_ProtokollordnerUndDbCfgWerdenGespeichert()
+        {
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
+            string cfg = Path.Combine(_dir, "eigene.cfg");
+            File.WriteAllText(cfg, "[ARCHIV]\r\nServerPfad=" + Path.Combine(_dir, "archiv") + "\r\n");
+            using (HauptFenster fenster = new HauptFenster(_dir))
+            {
+                Bei<ConfigurationEigenschaften>(dialog =>
+                {
+                    Feld<ButtonEdit>(dialog, "buttonEditLogFilePath").Text = Path.Combine(_dir, "logs");
+                    Rufe(dialog, "simpleButtonSaveLogPath_Click");
+                    Feld<ButtonEdit>(dialog, "buttonEditDbCfg").Text = cfg;
+                    Rufe(dialog, "simpleButtonSaveDbCfg_Click");
+                    dialog.Close();
+                });
+                Menue(fenster, "Eigenschaften der Installation...");
+            }
+            string logs = Path.Combine(_dir, "logs", "Protokolle");
+            Assert.True(Directory.Exists(logs));
+            Assert.Equal(logs, Application.Instance.LogfileProvider.LogfileDirectories[LogfileContentType.ResultLog]);
+            Application.Restart();
+            Configuration configuration = Application.Instance.CurrentConfiguration;
+            Assert.Equal(logs, configuration.LogFilePfad);
+            Assert.Equal(cfg, configuration.DbCfgPfad);
+            Assert.Equal("ARCHIV", configuration.DatenbankInfos.Single().Name);
+        }
+
+        [Fact]
+        public void GlobaleEinstellungen_ProtokollordnerUndMail_TestmailWirdVersandt()
+        {
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
+            Application.Instance.ModeManager.ExtendedMode = true;
+            using (SmtpEmpfaenger smtp = new SmtpEmpfaenger())
+            using (HauptFenster fenster = new HauptFenster(_dir))
+            {
+                Bei<GlobalConfigEigenschaften>(dialog =>
+                {
+                    Feld<ButtonEdit>(dialog, "buttonEditLogFilePath").Text = Path.Combine(_dir, "global");
+                    Feld<CheckEdit>(dialog, "checkEditEnableMail").Checked = true;
+                    Feld<MemoEdit>(dialog, "memoEditMailRecipients").Text = "x@y.de;z@y.de";
+                    Feld<TextEdit>(dialog, "textEditMailSender").Text = "a@b.de";
+                    Feld<TextEdit>(dialog, "textEditMailserver").Text = "127.0.0.1";
+                    Feld<TextEdit>(dialog, "textEditMailPort").Text = smtp.Port.ToString();
+                    Rufe(dialog, "simpleButtonSave_Click");
+                    Rufe(dialog, "simpleButtonMailTest_Click");
+                    dialog.Close();
+                });
+                Menue(fenster, "Globale Einstellungen...");
+                Assert.Contains("Subject: EMT: Enterprise Management Tool Test-E-Mail", smtp.Empfangen());
+            }
+            Application.Restart();
+            Assert.Equal(Path.Combine(_dir, "global", "Protokolle_Global"), Application.Instance.GlobalConfig.LogFilePfad);
+            Assert.Equal("x@y.de;z@y.de", Application.Instance.GlobalConfig.MailConfig.Recipients);
+        }
+
+        [Fact]
+        public void Protokolle_AnzeigenLeerenUndHistorieDrucken()
+        {
+            string logs = Path.Combine(_dir, "logs");
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
+            string ordner = Path.Combine(logs, "Datenumzug");
+            Directory.CreateDirectory(ordner);
+            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Aktuell.log"), "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=FO-DB: Kopieren ERFOLGREICH\r\n");
+            using (LogfilesForm form = new LogfilesForm())
+            {
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                TreeItemNodeLogfile plugin = form.Logfiles.TreeItemLogfiles.Single();
+                Assert.Equal("Datenumzug", plugin.Name);
+
+                var tree = Feld<DevExpress.XtraTreeList.TreeList>(form.Logfiles, "treeListLogfiles");
+                tree.SetFocusedNode(tree.Nodes[0].Nodes[0]);
+                MemoEdit memo = Feld<MemoEdit>(form.Logfiles, "memoEditContent");
+                Warte(() => memo.Text.Contains("Kopieren ERFOLGREICH"));
+                Rufe(form.Logfiles, "barButtonItemClear_ItemClick", null, null);
+                Assert.Equal("", File.ReadAllText(plugin.Children[0].Path));
+
+                tree.SetFocusedNode(tree.Nodes[0]);
+                var historie = Warte(() => Feld<DevExpress.XtraEditors.SplitContainerControl>(form.Logfiles, "splitContainerControl1").Panel2.Controls.OfType<HistoryLogFilesUserControl>().FirstOrDefault());
+                string titel = null;
+                Bei<PrintPreviewDialog>(vorschau => { titel = vorschau.Text; vorschau.Close(); });
+                Rufe(historie, "barButtonItemPrint_ItemClick", null, null);
+                Assert.Equal("Protokoll Datenumzug - aktuell", titel);
+            }
+        }
+
+        [Fact]
+        public void ServerUndDatenbanken_EigeneEintraegeAnlegenBearbeitenLoeschen()
+        {
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
+            using (HauptFenster fenster = new HauptFenster(_dir))
+            {
+                Bei<Datenbankauswahl>(dialog =>
+                {
+                    Assert.Equal("Kanzlei", ((DatenbankInfo)Feld<GridView>(dialog, "_currentView").GetRow(0)).Name);
+                    Bei<AddDatabaseForm>(neu => Eintragen(neu, "Archiv", "archiv", "", "", "", Path.Combine(_dir, "archiv")));
+                    Rufe(dialog, "simpleButtonCustomDb_Click");
+                    GridView view = Feld<GridView>(dialog, "_currentView");
+                    DatenbankInfo archiv = (DatenbankInfo)view.GetFocusedRow();
+                    Assert.Equal("archiv", archiv.Name);
+                    Bei<AddDatabaseForm>(bearbeiten => Eintragen(bearbeiten, "Archiv alt"));
+                    Rufe(dialog, "simpleButtonEditCustom_Click");
+                    Assert.Equal("Archiv alt", archiv.CustomName);
+                    dialog.Close();
+                });
+                Menue(fenster, "Datenbanken...");
+
+                Bei<ServerAuswahl>(dialog =>
+                {
+                    Bei<AddServerForm>(neu => Eintragen(neu, "Zweigstelle", "srv02", "127.0.0.1"));
+                    Rufe(dialog, "simpleButtonCustomServer_Click");
+                    Assert.Equal("srv02", Application.Instance.GlobalConfig.ServerInfos.Single().Name);
+                    using (MeldungenBestaetigen(DialogResult.Yes))
+                    {
+                        Rufe(dialog, "simpleButtonDeleteCustom_Click");
+                    }
+                    dialog.Close();
+                });
+                Menue(fenster, "Server...");
+            }
+            Application.Restart();
+            Assert.Equal("Archiv alt", Application.Instance.GlobalConfig.DatenbankInfos.Single().CustomName);
+            Assert.Empty(Application.Instance.GlobalConfig.ServerInfos);
+        }
+
+        [Fact]
+        public void Netzwerkpfad_FragtNachAnmeldung_AbbruchBlendetFortschrittAus()
+        {
+            Configuration netz = new Configuration("Netz", @"\\srv01\dorrinex", "");
+            Application.Instance.Configurations.Add(netz);
+            using (HauptFenster fenster = new HauptFenster(_dir))
+            {
+                string domain = null;
+                Bei<ConfigurationSuchen>(suchen =>
+                {
+                    Bei<RemoteLoginForm>(login => { domain = Feld<TextEdit>(login, "textEditDomain").Text; login.DialogResult = DialogResult.Cancel; });
+                    suchen.SaveAndClose();
+                    suchen.DialogResult = DialogResult.Cancel;
+                });
+                fenster.InstallationWaehlen();
+                Assert.Equal("srv01", domain);
+                Assert.Null(Application.Instance.CurrentConfiguration);
+                Assert.False(Feld<ToolStripProgressBar>(fenster, "_progressBar").Available);
+            }
+        }
+
+        // Hilfen ===================================================================================
+
+        private static void NeueInstallation(DorrinexInstallationPfad pfad, string name, string installation)
+        {
+            Feld<TextEdit>(pfad, "textEditBezeichnung").Text = name;
+            Feld<ButtonEdit>(pfad, "buttonEditDorrinexPfad").Text = installation;
+            Rufe(pfad, "simpleButtonOK_Click");
+        }
+
+        /// <summary>Füllt die Felder des Dialogs der Reihe nach (ab dem ersten TextEdit) und bestätigt.</summary>
+        private static void Eintragen(Form dialog, params string[] werte)
+        {
+            var felder = dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(TextEdit)).ToList();
+            for (int i = 0; i < werte.Length; i++)
+            {
+                ((TextEdit)felder[i].GetValue(dialog)).Text = werte[i];
+            }
+            Rufe(dialog, "simpleButtonOk_Click");
+        }
+
+        private static void Menue(HauptFenster fenster, string text)
+        {
+            fenster.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(m => m.Text == text).PerformClick();
+        }
+
+        private static TreeNode Knoten(TreeNodeCollection nodes, string[] pfad)
+        {
+            TreeNode node = nodes.Cast<TreeNode>().Single(n => n.Text == pfad[0]);
+            return pfad.Length == 1 ? node : Knoten(node.Nodes, pfad.Skip(1).ToArray());
+        }
+
+        /// <summary>Führt die Aktion aus, sobald ein Fenster des Typs offen ist (auch in einer modalen Schleife).</summary>
+        private static void Bei<T>(Action<T> aktion) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Dispose();
+                    aktion(form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Schließt jede Meldung (MessageBox) mit der Antwort, solange das Ergebnis nicht freigegeben ist.</summary>
+        private static IDisposable MeldungenBestaetigen(DialogResult antwort)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form meldung in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    meldung.DialogResult = antwort;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Der Titel der Meldung, die die Aktion zeigt.</summary>
+        private static string Meldung(Action aktion)
+        {
+            string titel = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form meldung = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
+                if (meldung != null)
+                {
+                    titel = meldung.Text;
+                    meldung.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            aktion();
+            timer.Dispose();
+            return titel;
+        }
+
+        private static T Warte<T>(Func<T> wert)
+        {
+            DateTime ende = DateTime.Now.AddSeconds(10);
+            T ergebnis = wert();
+            while ((ergebnis == null || Equals(ergebnis, false)) && DateTime.Now < ende)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+                ergebnis = wert();
+            }
+            Assert.True(ergebnis != null && !Equals(ergebnis, false));
+            return ergebnis;
+        }
+
+        private static T Feld<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void Rufe(object o, string methode, params object[] args)
+        {
+            MethodInfo method = o.GetType().GetMethod(methode, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            method.Invoke(o, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
+        }
+    }
+}
