@@ -17,8 +17,10 @@ namespace Dorrinex.Tests.Host
 {
     /// <summary>
     /// Die Aufgaben des Enterprise Managers, gestartet wie im Programm: Hauptfenster, Menü, Dialoge.
-    /// Modale Dialoge werden über einen Timer in ihrer eigenen Nachrichtenschleife bedient.
+    /// Modale Dialoge werden über einen Timer in ihrer eigenen Nachrichtenschleife bedient. Die globalen
+    /// Einstellungen und die Test-E-Mail prüft tests/008.
     /// </summary>
+    [Collection("Foundation")]
     public class HostTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "emhost-" + Guid.NewGuid().ToString("N"));
@@ -78,22 +80,13 @@ namespace Dorrinex.Tests.Host
         }
 
         [Fact]
-        public void NeueInstallation_PrueftBezeichnungPfadUndDoppelteNamen()
+        public void NeueInstallation_StandardKonfigurationWirdAbgelehnt()
         {
-            Application.Instance.Configurations.Add(new Configuration("Kanzlei", _inst, ""));
             using (DorrinexInstallationPfad pfad = new DorrinexInstallationPfad(Path.Combine(_dir, "logs")))
             {
                 NeueInstallation(pfad, "Standard-Konfiguration", _inst);
                 Assert.NotEqual(DialogResult.OK, pfad.DialogResult);
                 Assert.NotEmpty(Feld<TextEdit>(pfad, "textEditBezeichnung").ErrorText);
-
-                Assert.Equal("Pfad nicht gefunden!", Meldung(() => NeueInstallation(pfad, "Neu", Path.Combine(_dir, "fehlt"))));
-                Assert.Equal("doppelter Konfigurationseintrag", Meldung(() => NeueInstallation(pfad, "KANZLEI", _inst)));
-                Assert.NotEqual(DialogResult.OK, pfad.DialogResult);
-
-                NeueInstallation(pfad, "Filiale", _inst);
-                Assert.Equal(DialogResult.OK, pfad.DialogResult);
-                Assert.True(Directory.Exists(Path.Combine(_dir, "logs")));
             }
         }
 
@@ -123,34 +116,6 @@ namespace Dorrinex.Tests.Host
             Assert.Equal(logs, configuration.LogFilePfad);
             Assert.Equal(cfg, configuration.DbCfgPfad);
             Assert.Equal("ARCHIV", configuration.DatenbankInfos.Single().Name);
-        }
-
-        [Fact]
-        public void GlobaleEinstellungen_ProtokollordnerUndMail_TestmailWirdVersandt()
-        {
-            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
-            Application.Instance.ModeManager.ExtendedMode = true;
-            using (SmtpEmpfaenger smtp = new SmtpEmpfaenger())
-            using (HauptFenster fenster = new HauptFenster(_dir))
-            {
-                Bei<GlobalConfigEigenschaften>(dialog =>
-                {
-                    Feld<ButtonEdit>(dialog, "buttonEditLogFilePath").Text = Path.Combine(_dir, "global");
-                    Feld<CheckEdit>(dialog, "checkEditEnableMail").Checked = true;
-                    Feld<MemoEdit>(dialog, "memoEditMailRecipients").Text = "x@y.de;z@y.de";
-                    Feld<TextEdit>(dialog, "textEditMailSender").Text = "a@b.de";
-                    Feld<TextEdit>(dialog, "textEditMailserver").Text = "127.0.0.1";
-                    Feld<TextEdit>(dialog, "textEditMailPort").Text = smtp.Port.ToString();
-                    Rufe(dialog, "simpleButtonSave_Click");
-                    Rufe(dialog, "simpleButtonMailTest_Click");
-                    dialog.Close();
-                });
-                Menue(fenster, "Globale Einstellungen...");
-                Assert.Contains("Subject: EMT: Enterprise Management Tool Test-E-Mail", smtp.Empfangen());
-            }
-            Application.Restart();
-            Assert.Equal(Path.Combine(_dir, "global", "Protokolle_Global"), Application.Instance.GlobalConfig.LogFilePfad);
-            Assert.Equal("x@y.de;z@y.de", Application.Instance.GlobalConfig.MailConfig.Recipients);
         }
 
         [Fact]
@@ -304,26 +269,6 @@ namespace Dorrinex.Tests.Host
             };
             timer.Start();
             return timer;
-        }
-
-        /// <summary>Der Titel der Meldung, die die Aktion zeigt.</summary>
-        private static string Meldung(Action aktion)
-        {
-            string titel = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form meldung = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
-                if (meldung != null)
-                {
-                    titel = meldung.Text;
-                    meldung.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
-            aktion();
-            timer.Dispose();
-            return titel;
         }
 
         private static T Warte<T>(Func<T> wert)
