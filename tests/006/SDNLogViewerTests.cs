@@ -19,10 +19,11 @@ namespace Dorrinex.Tests.P006
     /// Der Protokollbetrachter, wie der Host ihn anlegt (MEF-Export, CreateUserControl, Initialize),
     /// auf einer Installation, deren sdn\sdn.conf auf einen Protokollordner zeigt.
     /// </summary>
-    [Collection("P006-007")]
+    [Collection("Foundation")]
     public class SDNLogViewerTests : IDisposable
     {
         private readonly string _inst;
+        private readonly string _settings;
         private readonly string _logs;
         private readonly DateTime _jetzt = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         private readonly DateTime _letzteWoche;
@@ -49,6 +50,7 @@ namespace Dorrinex.Tests.P006
             Log("implementationlocalsdnmanagement.log", "[{0}] Dienst wird installiert");
             Log("postgresql-2024-05-03_000000.log", "[{0}] [postgres@sdn 127.0.0.1 PID=4711]FEHLER:  Relation existiert nicht");
             File.WriteAllText(Path.Combine(_logs, "sdn_leer.log"), "");
+            _settings = Dorrinex.Tests.P008.FoundationTestSupport.NewSettings();
             Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.CurrentConfiguration = new Configuration("P006", _inst, Path.Combine(_inst, "Protokolle"));
         }
 
@@ -57,6 +59,7 @@ namespace Dorrinex.Tests.P006
             if (_plugin != null)
                 _plugin.TryDestroyUserControl();
             Directory.Delete(_inst, true);
+            Directory.Delete(_settings, true);
         }
 
         private void Log(string datei, params string[] zeilen)

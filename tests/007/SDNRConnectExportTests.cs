@@ -22,10 +22,11 @@ namespace Dorrinex.Tests.P007
     /// Die Kanzlei-Cockpit-Konfiguration, wie der Host sie anlegt, auf einer Installation mit
     /// lizenz.ini, dem Taskkatalog aus examples/Installation und zwei Datenbanken in der db.cfg.
     /// </summary>
-    [Collection("P006-007")]
+    [Collection("Foundation")]
     public class SDNRConnectExportTests : IDisposable
     {
         private readonly string _inst;
+        private readonly string _settings;
         private readonly string _xml;
         private readonly List<IEnterpriseManagerPlugin> _plugins = new List<IEnterpriseManagerPlugin>();
 
@@ -43,6 +44,7 @@ namespace Dorrinex.Tests.P007
             File.WriteAllText(Path.Combine(_inst, "lizenz.ini"), "[LICENSE]\nKundenNr=12345\n");
             File.WriteAllText(Path.Combine(_inst, "db.cfg"),
                 "[KANZLEI]\nName=Kanzlei\nAccessPfad=/daten/kanzlei\n[FAKTURA]\nName=Faktura\nAccessPfad=/daten/faktura\n");
+            _settings = Dorrinex.Tests.P008.FoundationTestSupport.NewSettings();
             Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.CurrentConfiguration = new Configuration("P007", _inst, Path.Combine(_inst, "Protokolle"));
         }
 
@@ -51,6 +53,7 @@ namespace Dorrinex.Tests.P007
             foreach (var plugin in _plugins)
                 Dialoge.Beantworten(() => plugin.TryDestroyUserControl(), f => DialogResult.No);
             Directory.Delete(_inst, true);
+            Directory.Delete(_settings, true);
         }
 
         private PluginUserControl Oeffnen()
