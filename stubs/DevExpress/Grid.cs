@@ -721,7 +721,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool IsBoolColumn(GridColumn column)
         {
             if (column.ColumnEdit is RepositoryItemCheckEdit) return true;
-            if (column.UnboundType != UnboundColumnType.Bound) return column.UnboundType == UnboundColumnType.Boolean;
+            if (IsUnbound(column)) return column.UnboundType == UnboundColumnType.Boolean;
             var property = _properties == null || column.FieldName == null ? null : _properties[column.FieldName];
             return property != null && (property.PropertyType == typeof(bool) || property.PropertyType == typeof(bool?));
         }
@@ -731,7 +731,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool CanEdit(GridColumn column)
         {
             if (!Editable || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly) return false;
-            if (column.UnboundType != UnboundColumnType.Bound) return true;
+            if (IsUnbound(column)) return true;
             var property = _properties == null || column.FieldName == null ? null : _properties[column.FieldName];
             return property != null && !property.IsReadOnly;
         }
@@ -782,11 +782,17 @@ namespace DevExpress.XtraGrid.Views.Base
             return string.Compare(a.ToString(), b.ToString(), StringComparison.CurrentCulture);
         }
 
+        /// <summary>Unbound only when the data source has no field of that name (as the suite does).</summary>
+        private bool IsUnbound(GridColumn column)
+        {
+            return column.UnboundType != UnboundColumnType.Bound && (_properties == null || column.FieldName == null || _properties[column.FieldName] == null);
+        }
+
         private object GetValue(int listIndex, GridColumn column)
         {
             if (column == null || _list == null || listIndex < 0 || listIndex >= _list.Count) return null;
             var row = _list[listIndex];
-            if (column.UnboundType != UnboundColumnType.Bound)
+            if (IsUnbound(column))
             {
                 var e = new CustomColumnDataEventArgs(column, listIndex, row, null, true);
                 if (CustomUnboundColumnData != null) CustomUnboundColumnData(this, e);
@@ -799,7 +805,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private void SetValue(int listIndex, GridColumn column, object value)
         {
             var row = _list[listIndex];
-            if (column.UnboundType != UnboundColumnType.Bound)
+            if (IsUnbound(column))
             {
                 if (CustomUnboundColumnData != null) CustomUnboundColumnData(this, new CustomColumnDataEventArgs(column, listIndex, row, value, false));
                 return;

@@ -40,8 +40,8 @@ namespace Dorrinex.Tests.P006
             File.WriteAllText(Path.Combine(_inst, "sdn", "sdn.conf"), "# SDN\nsdnlogdir = " + _logs + "\n");
             // Dienstag der letzten Woche
             _letzteWoche = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek - 5).AddHours(12);
-            Log("tomcat_catalina.2024-05-03.log", "[{0}] [SEVERE] Schwerer Fehler", "[{1}] [INFO] Server gestartet",
-                "[{2}] [WARNING] Alte Warnung", "\tat org.apache.catalina.Foo(Foo.java:12)");
+            Log("tomcat_catalina.2024-05-03.log", "[{2}] [WARNING] Alte Warnung", "[{0}] [SEVERE] Schwerer Fehler",
+                "\tat org.apache.catalina.Foo(Foo.java:12)", "[{1}] [INFO] Server gestartet");
             Log("tomcat_manager.2024-05-03.log", "[{0}] [INFO] Manager");
             Log("tomcat_host-manager.2024-05-03.log", "[{0}] [INFO] Host-Manager");
             Log("tomcat_localhost.2024-05-03.log", "[{0}] [main] Localhost");
