@@ -347,7 +347,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                     {
                         if (writer.Delete())
                         {
-                            this.treeListLogfiles.Nodes.Remove(treeListLogfiles.FocusedNode);
+                            this.treeListLogfiles.FocusedNode.ParentNode.Nodes.Remove(treeListLogfiles.FocusedNode);
                         }
                     }
                     else if(MessageBox.Show("Diese Protokolldatei kann nicht gelöscht werden, möchten sie Sie stattdessen leeren?", "Nicht löschbar", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)

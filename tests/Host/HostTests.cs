@@ -119,7 +119,7 @@ namespace Dorrinex.Tests.Host
         }
 
         [Fact]
-        public void Protokolle_AnzeigenLeerenUndHistorieDrucken()
+        public void Protokolle_AnzeigenLeerenLoeschenUndHistorieDrucken()
         {
             string logs = Path.Combine(_dir, "logs");
             Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
@@ -139,6 +139,12 @@ namespace Dorrinex.Tests.Host
                 Warte(() => memo.Text.Contains("Kopieren ERFOLGREICH"));
                 Rufe(form.Logfiles, "barButtonItemClear_ItemClick", null, null);
                 Assert.Equal("", File.ReadAllText(plugin.Children[0].Path));
+                using (MeldungenBestaetigen(DialogResult.Yes))
+                {
+                    Rufe(form.Logfiles, "barButtonItemLoeschen_ItemClick", null, null);
+                }
+                Assert.False(File.Exists(plugin.Children[0].Path));
+                Assert.Equal(0, tree.Nodes[0].Nodes.Count);
 
                 tree.SetFocusedNode(tree.Nodes[0]);
                 var historie = Warte(() => Feld<DevExpress.XtraEditors.SplitContainerControl>(form.Logfiles, "splitContainerControl1").Panel2.Controls.OfType<HistoryLogFilesUserControl>().FirstOrDefault());
