@@ -93,7 +93,9 @@ namespace Dorrinex.Tests.Host
         [Fact]
         public void Installationseigenschaften_ProtokollordnerUndDbCfgWerdenGespeichert()
         {
-            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
+            string ohneDbCfg = Path.Combine(_dir, "inst2");
+            Directory.CreateDirectory(ohneDbCfg);
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", ohneDbCfg, "");
             string cfg = Path.Combine(_dir, "eigene.cfg");
             File.WriteAllText(cfg, "[ARCHIV]\r\nServerPfad=" + Path.Combine(_dir, "archiv") + "\r\n");
             using (HauptFenster fenster = new HauptFenster(_dir))
@@ -102,6 +104,7 @@ namespace Dorrinex.Tests.Host
                 {
                     Feld<ButtonEdit>(dialog, "buttonEditLogFilePath").Text = Path.Combine(_dir, "logs");
                     Rufe(dialog, "simpleButtonSaveLogPath_Click");
+                    Assert.True(Feld<ButtonEdit>(dialog, "buttonEditDbCfg").Enabled);
                     Feld<ButtonEdit>(dialog, "buttonEditDbCfg").Text = cfg;
                     Rufe(dialog, "simpleButtonSaveDbCfg_Click");
                     dialog.Close();

@@ -70,7 +70,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.Framework
             LogFilePfad = logPath;
             DestType = string.IsNullOrEmpty(installationPath) ? DestinationType.none
                 : installationPath.StartsWith(@"\\") ? DestinationType.network : DestinationType.local;
-            if (!string.IsNullOrEmpty(installationPath))
+            // Ohne db.cfg im Installationsordner bleibt der Pfad leer: ConfigurationEigenschaften lässt dann eine eigene angeben.
+            if (!string.IsNullOrEmpty(installationPath) && File.Exists(Path.Combine(installationPath, "db.cfg")))
             {
                 DbCfgPfad = Path.Combine(installationPath, "db.cfg");
             }
