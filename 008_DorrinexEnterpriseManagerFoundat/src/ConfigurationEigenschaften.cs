@@ -33,6 +33,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         private void InitializeGrid()
         {
             datenbankInfoBindingSource.DataSource = Configuration;
+            // Mono drops the designer's DataMember while the data source is still a type: set it again.
+            datenbankInfoBindingSource.DataMember = "DatenbankInfos";
 
             // The designer hides this column. It is shown only when at least one database has a
             // db.cfg name.

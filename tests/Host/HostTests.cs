@@ -110,6 +110,10 @@ namespace Dorrinex.Tests.Host
                     dialog.Close();
                 });
                 Menue(fenster, "Eigenschaften der Installation...");
+                object zeile = null;
+                Bei<ConfigurationEigenschaften>(dialog => { zeile = ((GridView)Feld<DevExpress.XtraGrid.GridControl>(dialog, "gridControlDatenbanken").MainView).GetRow(0); dialog.Close(); });
+                Menue(fenster, "Eigenschaften der Installation...");
+                Assert.Same(Application.Instance.CurrentConfiguration.DatenbankInfos[0], zeile);
             }
             string logs = Path.Combine(_dir, "logs", "Protokolle");
             Assert.True(Directory.Exists(logs));
