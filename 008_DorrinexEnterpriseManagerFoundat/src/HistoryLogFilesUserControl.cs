@@ -158,7 +158,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                 logName = this._pluginName;
             }
             report.SetLogName(logName);
-            report.DataSource = this._reader.LogContent;
+            report.DataSource = this._useGlobalReader ? this._globalReader.LogContent : this._reader.LogContent;
             report.DataMember = "";
             PrintingSystemBase ps = new ReportPrintTool(report).PrintingSystem;
             object obj2 = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Clients\Mail", "", "");
