@@ -156,7 +156,7 @@ namespace Dorrinex.Tests.Host
                 tree.SetFocusedNode(tree.Nodes[0]);
                 var historie = Warte(() => Feld<DevExpress.XtraEditors.SplitContainerControl>(form.Logfiles, "splitContainerControl1").Panel2.Controls.OfType<HistoryLogFilesUserControl>().FirstOrDefault());
                 string titel = null;
-                Bei<PrintPreviewDialog>(vorschau => { titel = vorschau.Text; vorschau.Close(); });
+                Bei<Form>(vorschau => { titel = vorschau.Text; vorschau.Close(); }, f => f.Modal);
                 Rufe(historie, "barButtonItemPrint_ItemClick", null, null);
                 Assert.Equal("Protokoll Datenumzug - aktuell", titel);
             }
@@ -254,12 +254,12 @@ namespace Dorrinex.Tests.Host
         }
 
         /// <summary>Führt die Aktion aus, sobald ein Fenster des Typs offen ist (auch in einer modalen Schleife).</summary>
-        private static void Bei<T>(Action<T> aktion) where T : Form
+        private static void Bei<T>(Action<T> aktion, Func<T, bool> passt = null) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && (passt == null || passt(f)));
                 if (form != null)
                 {
                     timer.Dispose();
