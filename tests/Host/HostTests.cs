@@ -93,7 +93,9 @@ namespace Dorrinex.Tests.Host
         [Fact]
         public void Installationseigenschaften_ProtokollordnerUndDbCfgWerdenGespeichert()
         {
-            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
+            string ohneDbCfg = Path.Combine(_dir, "inst2");
+            Directory.CreateDirectory(ohneDbCfg);
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", ohneDbCfg, "");
             string cfg = Path.Combine(_dir, "eigene.cfg");
             File.WriteAllText(cfg, "[ARCHIV]\r\nServerPfad=" + Path.Combine(_dir, "archiv") + "\r\n");
             using (HauptFenster fenster = new HauptFenster(_dir))
@@ -102,11 +104,16 @@ namespace Dorrinex.Tests.Host
                 {
                     Feld<ButtonEdit>(dialog, "buttonEditLogFilePath").Text = Path.Combine(_dir, "logs");
                     Rufe(dialog, "simpleButtonSaveLogPath_Click");
+                    Assert.True(Feld<ButtonEdit>(dialog, "buttonEditDbCfg").Enabled);
                     Feld<ButtonEdit>(dialog, "buttonEditDbCfg").Text = cfg;
                     Rufe(dialog, "simpleButtonSaveDbCfg_Click");
                     dialog.Close();
                 });
                 Menue(fenster, "Eigenschaften der Installation...");
+                object zeile = null;
+                Bei<ConfigurationEigenschaften>(dialog => { zeile = ((GridView)Feld<DevExpress.XtraGrid.GridControl>(dialog, "gridControlDatenbanken").MainView).GetRow(0); dialog.Close(); });
+                Menue(fenster, "Eigenschaften der Installation...");
+                Assert.Same(Application.Instance.CurrentConfiguration.DatenbankInfos[0], zeile);
             }
             string logs = Path.Combine(_dir, "logs", "Protokolle");
             Assert.True(Directory.Exists(logs));
@@ -119,7 +126,7 @@ namespace Dorrinex.Tests.Host
         }
 
         [Fact]
-        public void Protokolle_AnzeigenLeerenUndHistorieDrucken()
+        public void Protokolle_AnzeigenLeerenLoeschenUndHistorieDrucken()
         {
             string logs = Path.Combine(_dir, "logs");
             Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
@@ -139,11 +146,17 @@ namespace Dorrinex.Tests.Host
                 Warte(() => memo.Text.Contains("Kopieren ERFOLGREICH"));
                 Rufe(form.Logfiles, "barButtonItemClear_ItemClick", null, null);
                 Assert.Equal("", File.ReadAllText(plugin.Children[0].Path));
+                using (MeldungenBestaetigen(DialogResult.Yes))
+                {
+                    Rufe(form.Logfiles, "barButtonItemLoeschen_ItemClick", null, null);
+                }
+                Assert.False(File.Exists(plugin.Children[0].Path));
+                Assert.Equal(0, tree.Nodes[0].Nodes.Count);
 
                 tree.SetFocusedNode(tree.Nodes[0]);
                 var historie = Warte(() => Feld<DevExpress.XtraEditors.SplitContainerControl>(form.Logfiles, "splitContainerControl1").Panel2.Controls.OfType<HistoryLogFilesUserControl>().FirstOrDefault());
                 string titel = null;
-                Bei<PrintPreviewDialog>(vorschau => { titel = vorschau.Text; vorschau.Close(); });
+                Bei<Form>(vorschau => { titel = vorschau.Text; vorschau.Close(); }, f => f.Modal);
                 Rufe(historie, "barButtonItemPrint_ItemClick", null, null);
                 Assert.Equal("Protokoll Datenumzug - aktuell", titel);
             }
@@ -241,12 +254,12 @@ namespace Dorrinex.Tests.Host
         }
 
         /// <summary>Führt die Aktion aus, sobald ein Fenster des Typs offen ist (auch in einer modalen Schleife).</summary>
-        private static void Bei<T>(Action<T> aktion) where T : Form
+        private static void Bei<T>(Action<T> aktion, Func<T, bool> passt = null) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                T form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && (passt == null || passt(f)));
                 if (form != null)
                 {
                     timer.Dispose();
