@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
 using Dorrinex.EnterpriseManager.Foundation.Framework;
@@ -81,15 +82,26 @@ namespace Dorrinex.Tests.P007
 
         private static TreeList Baum(PluginUserControl page) { return Dialoge.Feld<TreeList>(page, "treeListDatabases"); }
 
+        private static TreeListNode Suche(TreeList baum, IEnumerable<TreeListNode> nodes, string name)
+        {
+            foreach (var node in nodes)
+            {
+                var treffer = ((ISchedulerConfigNode)baum.GetDataRecordByNode(node)).Name == name ? node : Suche(baum, node.Nodes, name);
+                if (treffer != null)
+                    return treffer;
+            }
+            return null;
+        }
+
         private static ISchedulerConfigNode Knoten(PluginUserControl page, string name)
         {
-            var node = Baum(page).FindNode(n => ((ISchedulerConfigNode)Baum(page).GetDataRecordByNode(n)).Name == name);
+            var node = Suche(Baum(page), Baum(page).Nodes, name);
             return node == null ? null : (ISchedulerConfigNode)Baum(page).GetDataRecordByNode(node);
         }
 
         private static void Fokus(PluginUserControl page, string name)
         {
-            Baum(page).FocusedNode = Baum(page).FindNode(n => ((ISchedulerConfigNode)Baum(page).GetDataRecordByNode(n)).Name == name);
+            Baum(page).FocusedNode = Suche(Baum(page), Baum(page).Nodes, name);
         }
 
         private static List<string> Klick(PluginUserControl page, string handler, params Func<Form, DialogResult>[] antworten)
