@@ -226,7 +226,7 @@ namespace Dorrinex.EnterpriseManager.Host
             if (e != null)
             {
                 _progressBar.Style = e.Value < 0 ? ProgressBarStyle.Marquee : ProgressBarStyle.Continuous;
-                _progressBar.Maximum = Math.Max(e.MaxValue, 100);
+                _progressBar.Maximum = e.MaxValue > 0 ? e.MaxValue : 100;
                 _progressBar.Value = Math.Max(0, Math.Min(e.Value, _progressBar.Maximum));
             }
         }
@@ -244,6 +244,12 @@ namespace Dorrinex.EnterpriseManager.Host
         {
             e.Cancel = !VerlassePlugin();
             base.OnFormClosing(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            PluginEventProvider.Instance.RaiseProgressEvent -= PluginEventProvider_RaiseProgressEvent;
+            base.Dispose(disposing);
         }
     }
 }
