@@ -210,6 +210,9 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
             DialogResult userChoice;
             if (CanSave(out userChoice))
             {
+                // Die Bearbeitungssperre wird freigegeben, bevor die Seite geht.
+                if (_isInUpdate)
+                    _xmlLock.ReleaseMutex();
                 if (_xmlLock != null)
                     _xmlLock.Dispose();
                 return true;
@@ -729,6 +732,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                 }
                 else
                 {
+                    // Nicht erhalten: der Verweis darf die Sperre nicht am Leben halten.
+                    _xmlLock.Dispose();
                     MessageBox.Show("Die Datei wird an einem anderen Arbeitsplatz bereits bearbeitet.", "Bearbeitung nicht erlaubt", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -900,6 +905,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                                     // ValueItem, which AddPropertiesFromGrid unwraps.
                                     if (valueList.Count > 1)
                                     {
+                                        // Jede Zeile bekommt ihren eigenen Editor mit ihren eigenen Werten.
+                                        repositoryItemLookUpEdit1 = new RepositoryItemLookUpEdit();
                                         // Spalte mit dem Value ausblenden (Spalte 2 in rep.edit)
                                         repositoryItemLookUpEdit1.Columns.Clear();
                                         repositoryItemLookUpEdit1.Columns.Add(new LookUpColumnInfo("Name", 100, "Name"));
