@@ -82,6 +82,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                                 }
                             }
 
+                            DatabasePath = DatabaseInfo.ServerPfad;
                             string fehler = _serverAdminClient.OpenDatabase(DatabaseInfo.ServerPfad);
 
                             PluginEventProvider.Instance.OnRaiseProgressEvent(null);
@@ -337,7 +338,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             if (int.TryParse(barEditItemRefresh.EditValue.ToString(), out aktualisierungsIntervall))
             {
                 // Mindestens 5 Minuten
-                if (aktualisierungsIntervall < 5)
+                if (aktualisierungsIntervall != 0 && aktualisierungsIntervall < 5)
                 {
                     barEditItemRefresh.EditValue = 5;
                     aktualisierungsIntervall = 5;
