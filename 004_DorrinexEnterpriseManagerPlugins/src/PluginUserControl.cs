@@ -51,7 +51,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                 _serverAdminClient = null;
             }
 
-            DatabaseSelectionResult results = FoundationDialogStarter.ShowDatabaseSelectionDialog(DatenbankauswahlAnzeigeModus.OEFFNEN_EINER_DATENBANK, true, "");
+            DatabaseSelectionResult results = FoundationDialogStarter.ShowDatabaseSelectionDialog(DatenbankauswahlAnzeigeModus.EinDatenbankauswahl, true, "");
 
             if (results.DialogResult == DialogResult.OK)
             {

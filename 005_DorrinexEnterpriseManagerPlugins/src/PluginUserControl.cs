@@ -78,19 +78,11 @@ namespace Dorrinex.EnterpriseManager.Plugins.DocumentEncryption
 
     private void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
     {
+      // Ein Ordner meldet sich nach jeder Datei, die Kategorie zu Beginn.
       var folder = e.UserState as Folder;
-      ProgressValueEventArgs args;
-      if (folder != null)
-      {
-        args = new ProgressValueEventArgs(folder.EncryptedFileCount, "Verschlüsseln: " + folder.Name);
-        args.MaxValue = folder.FileCount;
-      }
-      else
-      {
-        args = new ProgressValueEventArgs(-1, "Verschlüsseln: " + _bo.CurrentCategory.Name);
-      }
-
-      PluginEventProvider.Instance.OnRaiseProgressEvent(args);
+      PluginEventProvider.Instance.OnRaiseProgressEvent(folder != null
+        ? new ProgressValueEventArgs(folder.FileCount == 0 ? 0 : folder.EncryptedFileCount * 100 / folder.FileCount, "Verschlüsseln: " + folder.Name)
+        : new ProgressValueEventArgs(-1, "Verschlüsseln: " + _bo.CurrentCategory.Name));
     }
 
     private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

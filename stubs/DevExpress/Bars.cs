@@ -262,6 +262,8 @@ namespace DevExpress.XtraBars
                 };
                 return box;
             }
+            var buttonEdit = CreateButtonEditItem();
+            if (buttonEdit != null) return buttonEdit;
             var text = new ToolStripTextBox { Width = EditWidth };
             text.TextChanged += (s, e) => { if (!_syncing) EditValue = text.Text; };
             return text;
