@@ -17,7 +17,9 @@ namespace DevExpress.XtraBars
             edit.UseProperties(properties);
             edit.EditValue = EditValue;
             EditValueChanged += (s, e) => edit.EditValue = EditValue;
-            return new ToolStripControlHost(edit);
+            var host = new ToolStripControlHost(edit);
+            System.GC.SuppressFinalize(host);
+            return host;
         }
     }
 }

@@ -669,7 +669,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void ColumnsChanged()
         {
-            if (_list != null || Grid.ColumnCount > 0) { BuildColumns(); Grid.Invalidate(); }
+            // Rebuilding the columns drops the grid's rows: they are counted again.
+            if (_list != null || Grid.ColumnCount > 0) { BuildColumns(); if (Grid.ColumnCount > 0) Grid.RowCount = _rows.Count; Grid.Invalidate(); }
         }
 
         private int FirstVisibleColumn()
