@@ -375,12 +375,12 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         private void barButtonItemRefresh_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // Stopping and restarting the timer makes the next automatic refresh come a full
-            // interval after this manual one.
+            // interval after this manual one; with the interval "Nie" it stays off.
             timerUpdateConnectedClients.Stop();
 
             UpdateObjects();
 
-            timerUpdateConnectedClients.Start();
+            timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Start();
+                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Start();
+                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 

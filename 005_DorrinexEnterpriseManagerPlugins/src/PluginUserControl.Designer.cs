@@ -103,6 +103,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DocumentEncryption
       this.colName.Name = "colName";
       this.colName.OptionsColumn.AllowEdit = false;
       this.colName.Visible = true;
+      this.colName.Width = 250;
       this.colName.VisibleIndex = 1;
       // 
       // colFileCount
@@ -158,6 +159,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DocumentEncryption
       this.colFolderName.FieldName = "Name";
       this.colFolderName.Name = "colFolderName";
       this.colFolderName.Visible = true;
+      this.colFolderName.Width = 150;
       this.colFolderName.VisibleIndex = 0;
       // 
       // colFolderFileCount

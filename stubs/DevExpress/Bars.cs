@@ -266,7 +266,7 @@ namespace DevExpress.XtraBars
             }
             var buttonEdit = CreateButtonEditItem();
             if (buttonEdit != null) return buttonEdit;
-            var text = new ToolStripTextBox { Width = EditWidth };
+            var text = new ToolStripTextBox { AutoSize = false, Width = EditWidth };
             GC.SuppressFinalize(text);
             text.TextChanged += (s, e) => { if (!_syncing) EditValue = text.Text; };
             return text;
@@ -300,6 +300,7 @@ namespace DevExpress.XtraBars
         internal protected override void Apply()
         {
             if (ToolItem == null) return;
+            ShowValue();
             ToolItem.Enabled = Enabled;
             ToolItem.Visible = Visibility == BarItemVisibility.Always || Visibility == BarItemVisibility.OnlyInRuntime;
             ToolItem.ToolTipText = SuperTip != null ? SuperTip.ToString() : Hint;

@@ -46,8 +46,7 @@ namespace Dorrinex.Tests.P004
 
         public void Dispose()
         {
-            _fenster.VerlassePlugin();
-            _fenster.Dispose();
+            Ui.Beende(_fenster);
             Directory.Delete(_basis, true);
         }
 
@@ -140,6 +139,9 @@ namespace Dorrinex.Tests.P004
             intervall.Text = "0";
             Assert.False(Zeitgeber().Enabled);
             Assert.Equal("Nie", intervall.Text);
+            Aktualisiere(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_control, new object[] { new KeyEventArgs(Keys.F5) }), "4-0004;50;Beleg;1;1;0");
+            Assert.Equal(8, Objekte().Length);
+            Assert.False(Zeitgeber().Enabled);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -25,6 +26,27 @@ namespace Dorrinex.Tests.P004
     internal static class Ui
     {
         /// <summary>
+        /// Rückmeldungen der Worker (ProgressChanged, RunWorkerCompleted) laufen auf dem Testthread,
+        /// während Bediene wartet (Monos Formular-Kontext schickt sie an den ersten UI-Thread des Prozesses).
+        /// </summary>
+        private sealed class Warteschlange : SynchronizationContext
+        {
+            public readonly ConcurrentQueue<Action> Offen = new ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Offen.Enqueue(() => d(state));
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
+        }
+
+        private static readonly Warteschlange _kontext = new Warteschlange();
+
+        /// <summary>
         /// Frische Einstellungen mit der Installation im Ordner (Datenbanken aus seiner db.cfg), dann
         /// das Hauptfenster mit den Plugins neben den Tests.
         /// </summary>
@@ -32,11 +54,19 @@ namespace Dorrinex.Tests.P004
         {
             FoundationTestSupport.NewSettings();
             Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.CurrentConfiguration = new Configuration("Test", installation, Path.Combine(installation, "Protokolle"));
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(_kontext);
             var fenster = new HauptFenster();
             fenster.Show();
             Application.DoEvents();
             return fenster;
+        }
+
+        public static void Beende(HauptFenster fenster)
+        {
+            fenster.VerlassePlugin();
+            fenster.Dispose();
+            WindowsFormsSynchronizationContext.AutoInstall = true;
         }
 
         public static Control OeffnePlugin(HauptFenster fenster, string typ)
@@ -85,7 +115,12 @@ namespace Dorrinex.Tests.P004
                 var uhr = Stopwatch.StartNew();
                 while (!fertig())
                 {
-                    Assert.True(uhr.Elapsed < TimeSpan.FromSeconds(30), "Zeitüberschreitung");
+                    Assert.True(uhr.Elapsed < TimeSpan.FromSeconds(10), "Zeitüberschreitung");
+                    Action rueckmeldung;
+                    while (_kontext.Offen.TryDequeue(out rueckmeldung))
+                    {
+                        rueckmeldung();
+                    }
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }

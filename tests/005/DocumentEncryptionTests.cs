@@ -44,9 +44,15 @@ namespace Dorrinex.Tests.P005
 
         public void Dispose()
         {
-            _fenster.VerlassePlugin();
-            _fenster.Dispose();
-            Registry.SetValue(Destinations, "Portal", _altesPortal ?? "");
+            Ui.Beende(_fenster);
+            if (_altesPortal == null)
+            {
+                Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DORRINEX\setup\Destinations", true).DeleteValue("Portal");
+            }
+            else
+            {
+                Registry.SetValue(Destinations, "Portal", _altesPortal);
+            }
             Directory.Delete(_basis, true);
         }
 
