@@ -337,7 +337,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             int aktualisierungsIntervall = -1;
             if (int.TryParse(barEditItemRefresh.EditValue.ToString(), out aktualisierungsIntervall))
             {
-                // Mindestens 5 Minuten
+                // Mindestens 5 Minuten, 0 schaltet aus
                 if (aktualisierungsIntervall != 0 && aktualisierungsIntervall < 5)
                 {
                     barEditItemRefresh.EditValue = 5;

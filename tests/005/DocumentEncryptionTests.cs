@@ -47,7 +47,7 @@ namespace Dorrinex.Tests.P005
             Ui.Beende(_fenster);
             if (_altesPortal == null)
             {
-                Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DORRINEX\setup\Destinations", true).DeleteValue("Portal");
+                Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DORRINEX\setup\Destinations", true).DeleteValue("Portal", false);
             }
             else
             {
@@ -119,6 +119,16 @@ namespace Dorrinex.Tests.P005
 
             Assert.Equal(new[] { Path.Combine("1001", "reports") + " 3/2", Path.Combine("1002", "reports") + " 1/1" }, Ordner());
             Assert.Empty(_fehlerQuellen);
+        }
+
+        [Fact]
+        public void Ohne_Portal_in_der_Registry_meldet_das_Plugin_den_Fehler()
+        {
+            Registry.LocalMachine.OpenSubKey(@"SOFTWARE\DORRINEX\setup\Destinations", true).DeleteValue("Portal");
+            List<string> meldungen = Ui.Bediene(() => Ui.OeffnePlugin(_fenster, "documentEncryption"), () => true);
+
+            Assert.Equal(new[] { "Fehler: Portal-Pfad konnte aus Registry nicht gelesen werden!" }, meldungen);
+            Assert.False(FoundationTestSupport.Find<SimpleButton>(_fenster, "simpleButtonPruefen").Enabled);
         }
 
         [Fact]
