@@ -118,6 +118,13 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                 }
             }
 
+            // A client that failed to connect or to open the database is not kept.
+            if (_serverAdminClient != null)
+            {
+                _serverAdminClient.Disconnect();
+                _serverAdminClient = null;
+            }
+
             return false;
         }
 

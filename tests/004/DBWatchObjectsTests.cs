@@ -84,6 +84,11 @@ namespace Dorrinex.Tests.P004
             return (Timer)typeof(PluginUserControl).GetField("timerUpdateConnectedClients", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_control);
         }
 
+        private void Tick()
+        {
+            typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Zeitgeber(), new object[] { EventArgs.Empty });
+        }
+
         private void Aktualisiere(Action wie, string neueZeile)
         {
             File.AppendAllText(_objekte, neueZeile + Environment.NewLine);
@@ -112,14 +117,16 @@ namespace Dorrinex.Tests.P004
         }
 
         [Fact]
-        public void Fehler_beim_Verbinden_und_Oeffnen_werden_mit_Namen_gemeldet()
+        public void Fehler_beim_Verbinden_und_Oeffnen_werden_mit_Namen_gemeldet_und_lassen_keine_Verbindung()
         {
             Oeffne();
+            Verbinde("DBWATCH");
 
             Assert.Equal(new[] { "Fehler: Es konnte keine Verbindung zum Server kein-server.invalid hergestellt werden." }, Verbinde("FERN"));
             string leer = Path.Combine(_basis, "Leer", "dbkanz");
             Assert.Equal(new[] { "Fehler: Die Datenbank " + leer + " konnte nicht geöffnet werden: Die Datenbankdatei " + Path.Combine(leer, "objects.dat") + " wurde nicht gefunden." }, Verbinde("LEER"));
-            Assert.Empty(Objekte());
+            Assert.Empty(Ui.Bediene(Tick, _control.CanClose));
+            Assert.Equal(4, Objekte().Length);
         }
 
         [Fact]
@@ -130,7 +137,7 @@ namespace Dorrinex.Tests.P004
 
             Aktualisiere(() => Ui.Alle<ToolStrip>(_control).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Jetzt Aktualisieren").PerformClick(), "4-0001;50;Beleg;1;1;0");
             Aktualisiere(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(FoundationTestSupport.Find<GridControl>(_control, "gridControlObjects"), new object[] { new KeyEventArgs(Keys.F5) }), "4-0002;50;Beleg;2;0;2");
-            Aktualisiere(() => typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Zeitgeber(), new object[] { EventArgs.Empty }), "4-0003;50;Beleg;1;0;1");
+            Aktualisiere(Tick, "4-0003;50;Beleg;1;0;1");
             Assert.Equal(7, Objekte().Length);
 
             ToolStripTextBox intervall = Ui.Alle<ToolStrip>(_control).SelectMany(t => t.Items.OfType<ToolStripTextBox>()).Single();
