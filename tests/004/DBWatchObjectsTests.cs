@@ -20,7 +20,7 @@ namespace Dorrinex.Tests.P004
     /// Installation mit drei Datenbanken: DBWATCH (die Beispieldatenbank, objects.dat nur im
     /// Unterordner dbkanz), FERN (Server nicht erreichbar), LEER (ohne objects.dat).
     /// </summary>
-    [Collection("P004P005")]
+    [Collection("Foundation")]
     public class DBWatchObjectsTests : IDisposable
     {
         private readonly string _basis = Path.Combine(Path.GetTempPath(), "p004-" + Guid.NewGuid().ToString("N"));

@@ -15,13 +15,9 @@ using Application = System.Windows.Forms.Application;
 
 namespace Dorrinex.Tests.P004
 {
-    [CollectionDefinition("P004P005", DisableParallelization = true)]
-    public class UiCollection
-    {
-    }
-
     /// <summary>
     /// Startet den Host wie das Programm, öffnet Plugins über seine Liste und bedient modale Dialoge.
+    /// Die Tests laufen in der Sammlung "Foundation" (ein Application-Singleton, ein UI-Thread).
     /// </summary>
     internal static class Ui
     {
@@ -45,6 +41,7 @@ namespace Dorrinex.Tests.P004
         }
 
         private static readonly Warteschlange _kontext = new Warteschlange();
+        private static SynchronizationContext _vorher;
 
         /// <summary>
         /// Frische Einstellungen mit der Installation im Ordner (Datenbanken aus seiner db.cfg), dann
@@ -54,6 +51,7 @@ namespace Dorrinex.Tests.P004
         {
             FoundationTestSupport.NewSettings();
             Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.CurrentConfiguration = new Configuration("Test", installation, Path.Combine(installation, "Protokolle"));
+            _vorher = SynchronizationContext.Current;
             WindowsFormsSynchronizationContext.AutoInstall = false;
             SynchronizationContext.SetSynchronizationContext(_kontext);
             var fenster = new HauptFenster();
@@ -67,6 +65,7 @@ namespace Dorrinex.Tests.P004
             fenster.VerlassePlugin();
             fenster.Dispose();
             WindowsFormsSynchronizationContext.AutoInstall = true;
+            SynchronizationContext.SetSynchronizationContext(_vorher);
         }
 
         public static Control OeffnePlugin(HauptFenster fenster, string typ)

@@ -18,7 +18,7 @@ namespace Dorrinex.Tests.P005
     /// Portal: 1001 mit zwei Klartext-Dateien (eine im Unterordner) und einer .lck, 1002 mit e.pdf,
     /// deren Zieldatei ein Ordner versperrt, dazu "abc" (nicht numerisch) und 1003 ohne reports.
     /// </summary>
-    [Collection("P004P005")]
+    [Collection("Foundation")]
     public class DocumentEncryptionTests : IDisposable
     {
         private const string Destinations = @"HKEY_LOCAL_MACHINE\SOFTWARE\DORRINEX\setup\Destinations";
