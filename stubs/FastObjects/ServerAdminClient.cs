@@ -43,8 +43,8 @@ namespace Dorrinex.EnterpriseManager.CLI.FastObjects
 
             try
             {
-                IPAddress[] eigene = Dns.GetHostAddresses(Dns.GetHostName());
-                return Dns.GetHostAddresses(serverName).Any(a => IPAddress.IsLoopback(a) || eigene.Contains(a));
+                IPAddress[] adressen = Dns.GetHostAddresses(serverName);
+                return adressen.Any(IPAddress.IsLoopback) || adressen.Intersect(Dns.GetHostAddresses(Dns.GetHostName())).Any();
             }
             catch (SocketException)
             {
