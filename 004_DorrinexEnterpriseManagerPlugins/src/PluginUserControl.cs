@@ -82,6 +82,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                                 }
                             }
 
+                            DatabasePath = DatabaseInfo.ServerPfad;
                             string fehler = _serverAdminClient.OpenDatabase(DatabaseInfo.ServerPfad);
 
                             PluginEventProvider.Instance.OnRaiseProgressEvent(null);
@@ -115,6 +116,13 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                 {
                     MessageBox.Show("Bitte wählen Sie eine Datenbank.", "Keine Datenbank ausgewählt", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
+            }
+
+            // A client that failed to connect or to open the database is not kept.
+            if (_serverAdminClient != null)
+            {
+                _serverAdminClient.Disconnect();
+                _serverAdminClient = null;
             }
 
             return false;
@@ -336,8 +344,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             int aktualisierungsIntervall = -1;
             if (int.TryParse(barEditItemRefresh.EditValue.ToString(), out aktualisierungsIntervall))
             {
-                // Mindestens 5 Minuten
-                if (aktualisierungsIntervall < 5)
+                // Mindestens 5 Minuten, 0 schaltet aus
+                if (aktualisierungsIntervall != 0 && aktualisierungsIntervall < 5)
                 {
                     barEditItemRefresh.EditValue = 5;
                     aktualisierungsIntervall = 5;
@@ -374,12 +382,12 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         private void barButtonItemRefresh_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // Stopping and restarting the timer makes the next automatic refresh come a full
-            // interval after this manual one.
+            // interval after this manual one; with the interval "Nie" it stays off.
             timerUpdateConnectedClients.Stop();
 
             UpdateObjects();
 
-            timerUpdateConnectedClients.Start();
+            timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
         }
 
         /// <summary>
@@ -394,7 +402,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Start();
+                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 
@@ -406,7 +414,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Start();
+                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 

@@ -582,7 +582,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void ColumnsChanged()
         {
             // Clearing the grid's columns drops its rows: they are counted in again.
-            if (_list != null || Grid.ColumnCount > 0) { BuildColumns(); Grid.RowCount = _rows.Count; Grid.Invalidate(); }
+            if (_list != null || Grid.ColumnCount > 0) { BuildColumns(); if (Grid.ColumnCount > 0) Grid.RowCount = _rows.Count; Grid.Invalidate(); }
         }
 
         private int FirstVisibleColumn()
