@@ -196,9 +196,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
                     entries = sourceList.Where(entry => entry.Date >= hourBack && entry.Date <= now).ToList();
                     break;
                 case DateFilter.LastWeek:
-                    // Today minus its weekday number minus six; on Wednesday the 10th this gives
-                    // Sunday the 7th minus six, which is Monday the 1st.
-                    DateTime startOfLastWeek = DateTime.Today.AddDays((int)System.DateTime.Today.DayOfWeek * (-1)).AddDays(-6);
+                    // Today minus its weekday number (Sunday counts as 7) minus six; on Wednesday the 10th
+                    // this gives Sunday the 7th minus six, which is Monday the 1st.
+                    int dayOfWeek = DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Today.DayOfWeek;
+                    DateTime startOfLastWeek = DateTime.Today.AddDays(dayOfWeek * (-1)).AddDays(-6);
                     // Entries from that day on match, so the whole last week is shown.
                     entries = sourceList.Where(entry => entry.Date.Date >= startOfLastWeek.Date).ToList();
                     break;

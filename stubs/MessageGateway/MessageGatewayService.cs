@@ -30,6 +30,8 @@ namespace Stubs.MessageGateway
         public readonly Dictionary<string, string> Properties = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, string> DomainNames = new Dictionary<string, string>();
         public readonly List<ClientConfiguration> Configurations = new List<ClientConfiguration>();
+        /// <summary>Freigeschaltete Portale (Queue-Ids); leer, bis ein Test selbst eines einträgt.</summary>
+        public readonly HashSet<string> ActivatedPortals = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         public readonly Dictionary<string, List<StoredMessage>> Queues = new Dictionary<string, List<StoredMessage>>();
         public readonly List<(LogVerbosity Verbosity, MessageGatewayLogEntry Entry)> Log = new List<(LogVerbosity, MessageGatewayLogEntry)>();
         public bool WorkerServicesEnabled;
@@ -176,12 +178,12 @@ namespace Stubs.MessageGateway
         }
 
         /// <summary>
-        /// Ein Portal gilt als aktiviert, wenn eine Client-Konfiguration dieser Queue einen Aktivierungsschlüssel
-        /// trägt; dessen Prüfung gehört dem echten Gateway und wird hier nicht nachgebildet.
+        /// Die Freischaltung prüft das echte Gateway; der Ersatz meldet ein Portal nur dann als aktiviert,
+        /// wenn ein Test es selbst in <see cref="ActivatedPortals"/> einträgt.
         /// </summary>
         public bool IsPortalActivated(string queueId)
         {
-            return Configurations.Any(c => c.QueueId.ToString().Equals(queueId, StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(c.ActivationKey));
+            return ActivatedPortals.Contains(queueId);
         }
 
         public string GetDomainName(string queueId)

@@ -17,7 +17,7 @@ namespace Stubs.MessageGateway
                 // Beispieldaten: eine Portal-Konfiguration mit ihrer Eingangs-Queue und zwei Nachrichten
                 var service = host.Service;
                 var queueId = new Guid("5d0b7c1e-2f4a-4c8e-9a61-3b7e0f2d4c11");
-                service.Configurations.Add(new ClientConfiguration { Name = "Beispielportal", ClientType = "Portal", QueueId = queueId, Url = "http://127.0.0.1/portal", ActivationKey = "Beispiel" });
+                service.Configurations.Add(new ClientConfiguration { Name = "Beispielportal", ClientType = "Portal", QueueId = queueId, Url = "http://127.0.0.1/portal" });
                 service.DomainNames[queueId.ToString()] = "KANZLEI";
                 service.Credentials.Add("user=lmg");
                 service.Credentials.Add("password=geheim");

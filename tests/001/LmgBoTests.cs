@@ -98,7 +98,8 @@ namespace Dorrinex.Tests.P001
         public void Eigenschaften_und_Portalaktivierung()
         {
             var queueId = Guid.NewGuid();
-            _gw.Service.Configurations.Add(new ClientConfiguration { QueueId = queueId, ActivationKey = "K" });
+            _gw.Service.Configurations.Add(new ClientConfiguration { QueueId = queueId });
+            _gw.Service.ActivatedPortals.Add(queueId.ToString());
             _gw.Service.DomainNames[queueId.ToString()] = "KANZLEI";
             _gw.Service.Properties["Intervall"] = "30";
 

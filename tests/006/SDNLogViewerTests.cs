@@ -39,7 +39,8 @@ namespace Dorrinex.Tests.P006
             Directory.CreateDirectory(_logs);
             File.WriteAllText(Path.Combine(_inst, "sdn", "sdn.conf"), "# SDN\nsdnlogdir = " + _logs + "\n");
             // Dienstag der letzten Woche
-            _letzteWoche = DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek - 5).AddHours(12);
+            // Dienstag der Vorwoche (der Sonntag zählt als siebter Tag der laufenden Woche)
+            _letzteWoche = DateTime.Today.AddDays(-(DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)DateTime.Today.DayOfWeek) - 5).AddHours(12);
             Log("tomcat_catalina.2024-05-03.log", "[{2}] [WARNING] Alte Warnung", "[{0}] [SEVERE] Schwerer Fehler",
                 "\tat org.apache.catalina.Foo(Foo.java:12)", "[{1}] [INFO] Server gestartet");
             Log("tomcat_manager.2024-05-03.log", "[{0}] [INFO] Manager");
