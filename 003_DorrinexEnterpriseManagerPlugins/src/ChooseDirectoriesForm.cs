@@ -254,7 +254,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         treeListDirectories.BeginUpdate();
 
                         // Gridview leeren und "wird geladen..." anzeigen.
-                        node.Children.Insert(0, new TreeListNodeFileSystemDir(node, true, "Wird geladen...", node.Root, node.RelativePath, "Wird geladen...", true, false));
+                        node.Children.Insert(0, new TreeListNodeFileSystemDir(node, true, "Wird geladen...", node.Root, node.RelativePath, "Wird geladen...", true, false, 0));
                         // While this is true, BeforeExpand and BeforeCollapse let the refresh
                         // below change node states, even though _initializing blocks the user from
                         // doing so.
@@ -267,7 +267,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         TreeListNodeFileSystemItems items = new TreeListNodeFileSystemItems();
                         // Placeholder row shown in the grid until the worker result replaces the
                         // data source.
-                        items.Add(new TreeListNodeFileSystemFile(null, true, "Wird geladen...", "Wird geladen...", "Wird geladen...", "", true, false));
+                        items.Add(new TreeListNodeFileSystemFile(null, true, "Wird geladen...", "Wird geladen...", "Wird geladen...", "", true, false, 0));
                         gridControlFiles.DataSource = items;
                         gridViewFolderContent.RefreshData();
                         _internalRefresh= false;

@@ -35,4 +35,62 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug {
 		All = 0x00001000 | 0x00000001 | 0x00000002 | 0x00000008
 	}
 
+	/// <summary>
+	/// Kopiert eine Datei blockweise und meldet den Fortschritt nach jedem Block an den Callback,
+	/// dessen Rückgabe über das Weiterkopieren entscheidet (Continue, Cancel, Stop, Quiet).
+	/// </summary>
+	public static class CustomFileMover {
+		private const int BufferSize = 1024 * 1024;
+
+		/// <summary>
+		/// Cancel bricht ab und löscht die Zieldatei, Stop bricht ab und lässt sie stehen (mit Restartable
+		/// setzt der nächste Aufruf dort fort), Quiet kopiert ohne weitere Meldungen zu Ende. Ein Abbruch wirft
+		/// OperationCanceledException, ein Fehler beim Kopieren IOException.
+		/// </summary>
+		public static void CopyFile(FileInfo source, FileInfo destination, CopyFileOptions options, CopyFileCallback callback, object state) {
+			bool restart = (options & CopyFileOptions.Restartable) != 0;
+			FileMode mode = (options & CopyFileOptions.FailIfDestinationExists) != 0 ? FileMode.CreateNew : (restart ? FileMode.OpenOrCreate : FileMode.Create);
+			FileOptions fileOptions = (options & CopyFileOptions.CopyFileNoBuffering) != 0 ? FileOptions.WriteThrough : FileOptions.None;
+			CopyFileCallbackAction action = CopyFileCallbackAction.Continue;
+
+			using (FileStream src = new FileStream(source.FullName, FileMode.Open, FileAccess.Read, FileShare.Read, BufferSize))
+			using (FileStream dst = new FileStream(destination.FullName, mode, FileAccess.Write, FileShare.None, BufferSize, fileOptions)) {
+				long total = src.Length;
+				long done = restart && dst.Length <= total ? dst.Length : 0;
+				src.Position = done;
+				dst.Position = done;
+				dst.SetLength(done);
+
+				byte[] buffer = new byte[BufferSize];
+				do {
+					if (callback != null && action != CopyFileCallbackAction.Quiet) {
+						action = callback(source, destination, state, total, done);
+						if (action == CopyFileCallbackAction.Cancel || action == CopyFileCallbackAction.Stop) {
+							break;
+						}
+					}
+
+					int read = src.Read(buffer, 0, buffer.Length);
+					if (read <= 0) {
+						break;
+					}
+					dst.Write(buffer, 0, read);
+					done += read;
+				} while (true);
+			}
+
+			if (action == CopyFileCallbackAction.Cancel || action == CopyFileCallbackAction.Stop) {
+				if (action == CopyFileCallbackAction.Cancel) {
+					destination.Delete();
+				}
+				throw new OperationCanceledException($"Kopieren von {source.FullName} abgebrochen.");
+			}
+
+			// AllowDecryptedDestination hat ohne verschlüsselndes Dateisystem nichts zu tun.
+			destination.Refresh();
+			destination.LastWriteTimeUtc = source.LastWriteTimeUtc;
+			destination.Attributes = source.Attributes;
+		}
+	}
+
 }

@@ -1,11 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
-using Dorrinex.EnterpriseManager.Foundation.Framework.Base;
-using Dorrinex.EnterpriseManager.Framework;
 using Dorrinex.EnterpriseManager.Foundation.Plugin;
-using Dorrinex.EnterpriseManager.LogManager;
-using Dorrinex.EnterpriseManager.UI;
-using Dorrinex.EnterpriseManager.Foundation.Framework.Properties;
 
 namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 {

@@ -96,7 +96,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         {
             if (this._settings["stopServices"] == null)
             {
-                _settings.Add(new PluginSetting(PluginSettingType.String, "stopServices", new System.Collections.Generic.List<string> { true.ToString() }));
+                _settings.Add(new PluginSetting(PluginSettingType.String, "stopServices", new System.Collections.Generic.List<string> { this.checkEditPullStopService.Checked.ToString() }));
             }
             else
             {
@@ -105,7 +105,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 
             if (this._settings["overwrite"] == null)
             {
-                _settings.Add(new PluginSetting(PluginSettingType.String, "overwrite", new System.Collections.Generic.List<string> { true.ToString() }));
+                _settings.Add(new PluginSetting(PluginSettingType.String, "overwrite", new System.Collections.Generic.List<string> { this.checkEditPullOverwrite.Checked.ToString() }));
             }
             else
             {
@@ -126,7 +126,18 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             }
 
             // setting lists
-            this._settings[PluginSettingName.SendMail].AddValue(this.barLargeButtonItemMail.Down.ToString());
+            if (this._settings[PluginSettingName.SendMail] == null)
+            {
+                _settings.Add(new PluginSetting(PluginSettingType.String, PluginSettingName.SendMail, new System.Collections.Generic.List<string> { this.barLargeButtonItemMail.Down.ToString() }));
+            }
+            else if (this._settings[PluginSettingName.SendMail].Any())
+            {
+                this._settings[PluginSettingName.SendMail].SetValueAt(0, this.barLargeButtonItemMail.Down.ToString());
+            }
+            else
+            {
+                this._settings[PluginSettingName.SendMail].AddValue(this.barLargeButtonItemMail.Down.ToString());
+            }
 
             // The settings are persisted only here, and TearDown calls this method.
             this._settings.Save();
@@ -469,7 +480,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 
                                 // ProgressBar.Value throws outside Minimum..Maximum, so the
                                 // maximum is raised before the value is set.
-                                if (args.CurrentCount > bar.Maximum)
+                                if (args.CurrentCount > (ulong)bar.Maximum)
                                 { // fängt komische Sonderfälle ab
                                     bar.Maximum = (int)args.MaxCount;
                                 }
@@ -501,7 +512,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 this.Cursor = Cursors.Default;
                 bool migrationSuccessful = true;
 
-                if (e.Result is bool)
+                if (e.Error == null && e.Result is bool)
                 {
                     migrationSuccessful = (bool)e.Result;
 
@@ -575,6 +586,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         }
                     }
                 }
+                else if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                }
             }
 
             this.barLargeButtonItemStart.Enabled = canStart;
@@ -621,14 +636,14 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                using (MandatoryDirectoriesForm dlg = new MandatoryDirectoriesForm(this._bo.MandatoryDirList, this._bo.SelectedDirList, this._bo.TomainDeviantPaths))
+                using (ChooseDirectoriesForm dlg = new ChooseDirectoriesForm(this._bo.SelectedDirList))
                 {
                     // The cursor is restored before the modal dialog opens, so the dialog does not
                     // show a wait cursor.
                     this.Cursor = Cursors.Default;
                     if (dlg.ShowDialog(this) == DialogResult.OK)
                     {
-                        this._bo.SelectedDirList = dlg.SelectedItems;
+                        this._bo.SelectedDirList = dlg.Selected;
 
                         // A changed selection resets the BO paths and recounts files and size
                         // before the selection is optionally saved.
@@ -637,14 +652,14 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                             this._bo.ResetSelectedPaths();
                             this._bo.SetFileCountAndSize();
 
-                            if (dlg.SaveSelectedItems)
+                            if (dlg.SaveSelection)
                             {
                                 this._bo.SaveSelectedPathsSetting();
                             }
                         }
 
                         this.labelControlFileCount.Text = this._bo.FilesToCopy.ToString();
-                        this.labelControlSize.Text = this._bo.DirCurrentSizeCopied.ToString();
+                        this.labelControlSize.Text = this._bo.DirSizeToCopy.ToString();
                     }
                 }
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Dorrinex.Business.Portal.LmgImportExport;
 using Dorrinex.EnterpriseManager.Foundation.Framework.Tools;
 
 namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug

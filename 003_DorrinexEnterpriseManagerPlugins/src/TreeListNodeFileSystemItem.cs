@@ -111,12 +111,12 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         }
 
         /// <summary>
-        /// Removes every case-insensitive occurrence of root, not just a prefix, and returns the
-        /// result in lower case; for example root C:\Data and C:\Data\Sub\A.txt give sub\a.txt.
+        /// Removes the root prefix (compared case-insensitively) and keeps the case of the rest;
+        /// for example root C:\Data and C:\Data\Sub\A.txt give Sub\A.txt.
         /// </summary>
         public static string GetRelativePath(string root, string fullName)
         {
-            return fullName.ToLower().Replace(root.ToLower(), "").TrimStart('/').TrimStart('\\');
+            return (fullName.StartsWith(root, System.StringComparison.OrdinalIgnoreCase) ? fullName.Substring(root.Length) : fullName).TrimStart('/').TrimStart('\\');
         }
 
         // Set all children states, recursively
