@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.ServiceProcess;
+using Dorrinex.EnterpriseManager.Foundation.Framework;
+using Dorrinex.EnterpriseManager.Foundation.LogManager;
 using Dorrinex.EnterpriseManager.Foundation.Plugin;
 
 namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
@@ -328,10 +330,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             {
                 AddError(ErrorMessage.ErrorPhase.Copy, ErrorMessage.ErrorType.None, "", "Der Datenumzug wurde abgebrochen.", true);
             }
-            bool ok = !ErrorMessages.Any();
             Log(cancelled ? "Datenumzug abgebrochen" : $"Datenumzug beendet, {DirCurrentSizeCopied} kopiert, {ErrorMessages.Count} Fehler");
-            Report(worker, ProgressEventArgs.ProgressBarType.MainBar, ProgressEventArgs.ProgressType.Done, count, count, ok ? "Fertig" : "Fertig mit Fehlern", "");
             WriteLog();
+            bool ok = !ErrorMessages.Any();
+            Report(worker, ProgressEventArgs.ProgressBarType.MainBar, ProgressEventArgs.ProgressType.Done, count, count, ok ? "Fertig" : "Fertig mit Fehlern", "");
             return ok;
         }
 
@@ -521,12 +523,27 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 
         private void Log(string line)
         {
-            _log.Add($"{DateTime.Now:dd.MM.yyyy HH:mm:ss} {line}");
+            _log.Add(line);
         }
 
+        /// <summary>
+        /// Schreibt die gesammelten Zeilen als Lauf ins Protokoll des Plugins und versendet ihn, wenn der Versand
+        /// für alle Plugins oder für dieses eingeschaltet ist.
+        /// </summary>
         private void WriteLog()
         {
+            ILogfileWriter writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter("Datenumzug", LogfileType.Web, LogfileContentType.SecurityRelevant);
+            _log.ForEach(writer.WriteLine);
             _log.Clear();
+            EMailConfig mailConfig = Application.Instance.GlobalConfig.MailConfig;
+            try
+            {
+                writer.Save(mailConfig.SendInAllPlugins || EMailInPluginActivated ? mailConfig : new EMailConfig());
+            }
+            catch (Exception ex) when (ex is System.Net.Mail.SmtpException || ex is FormatException || ex is InvalidOperationException)
+            {
+                AddError(ErrorMessage.ErrorPhase.Copy, ErrorMessage.ErrorType.None, "E-Mail", $"Die Benachrichtigung konnte nicht gesendet werden: {ex.Message}", true);
+            }
         }
 
         private static string FormatSize(ulong bytes)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraTreeList;
+using static DevExpress.XtraTreeList.TreeList;
 
 namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 {
