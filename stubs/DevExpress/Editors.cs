@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -99,7 +100,7 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
 
-        public new LabelAutoSizeMode AutoSizeMode
+        public LabelAutoSizeMode AutoSizeMode
         {
             get { return _autoSizeMode; }
             set { _autoSizeMode = value; AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal; }
@@ -139,8 +140,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Two panels with a splitter; Horizontal (default) puts them side by side.</summary>
-    public partial class SplitContainerControl : SplitContainer
+    public partial class SplitContainerControl : SplitContainer, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+
         private bool _horizontal = true;
         private SplitCollapsePanel _collapsePanel;
 
@@ -167,6 +171,9 @@ namespace DevExpress.XtraEditors
         }
 
         public SplitCollapsePanel CollapsePanel { get { return _collapsePanel; } set { _collapsePanel = value; } }
+
+        /// <summary>Collapses or shows the panel named by CollapsePanel.</summary>
+        public void SetPanelCollapsed(bool collapsed) { Collapsed = collapsed; }
 
         public bool Collapsed
         {
@@ -223,13 +230,22 @@ namespace DevExpress.XtraEditors
                 if (_properties == null)
                 {
                     _properties = CreateRepositoryItem();
-                    _properties.OwnerEdit = this;
+                    _properties.OwnerEdits.Add(this);
                 }
                 return _properties;
             }
         }
 
         internal RepositoryItem PropertiesBase { get { return Properties; } }
+
+        /// <summary>Takes shared settings (a repository item of a grid row or column) as its own.</summary>
+        internal void UseProperties(RepositoryItem item)
+        {
+            if (_properties != null) _properties.OwnerEdits.Remove(this);
+            _properties = item;
+            item.OwnerEdits.Add(this);
+            ApplyProperties();
+        }
 
         protected virtual RepositoryItem CreateRepositoryItem() { return new RepositoryItem(); }
 
@@ -271,6 +287,7 @@ namespace DevExpress.XtraEditors
                 if (Equals(_editValue, value)) return;
                 var changing = new ChangingEventArgs(_editValue, value);
                 if (EditValueChanging != null) EditValueChanging(this, changing);
+                Properties.RaiseEditValueChanging(this, changing);
                 if (changing.Cancel) { ShowValue(); return; }
                 _editValue = changing.NewValue;
                 ShowValue();
@@ -315,8 +332,10 @@ namespace DevExpress.XtraEditors
             if (Equals(_editValue, value)) return;
             var changing = new ChangingEventArgs(_editValue, value);
             if (EditValueChanging != null) EditValueChanging(this, changing);
+            Properties.RaiseEditValueChanging(this, changing);
             if (changing.Cancel) { ShowValue(); return; }
-            _editValue = value;
+            _editValue = changing.NewValue;
+            if (!Equals(changing.NewValue, value)) ShowValue();
             IsModified = true;
             OnEditValueChanged();
         }
@@ -366,6 +385,17 @@ namespace DevExpress.XtraEditors
     /// <summary>A one-line text edit on a TextBox.</summary>
     public partial class TextEdit : BaseEdit
     {
+        public TextEdit()
+        {
+            Inner.KeyDown += (s, e) =>
+            {
+                if (e.KeyCode != Keys.Up && e.KeyCode != Keys.Down) return;
+                var args = new SpinEventArgs(e.KeyCode == Keys.Up);
+                Properties.RaiseSpin(this, args);
+                e.Handled = args.Handled;
+            };
+        }
+
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)PropertiesBase; } }
 
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTextEdit(); }
@@ -547,7 +577,8 @@ namespace DevExpress.XtraEditors
                 Combo.DataSource = null;
                 if (Properties.DataSource != null)
                 {
-                    Combo.DisplayMember = Properties.DisplayMember ?? "";
+                    var first = Properties.Columns.FirstOrDefault(c => c.Visible);
+                    Combo.DisplayMember = !string.IsNullOrEmpty(Properties.DisplayMember) ? Properties.DisplayMember : first != null ? first.FieldName : "";
                     Combo.ValueMember = Properties.ValueMember ?? "";
                     Combo.DataSource = Properties.DataSource;
                 }

@@ -73,6 +73,16 @@ namespace DevExpress.XtraGrid
 
         public BaseView DefaultView { get { return _mainView; } }
 
+        /// <summary>The view holding the focus: the detail view when its grid is focused, else the main view.</summary>
+        public BaseView FocusedView
+        {
+            get
+            {
+                var detail = DetailView;
+                return detail != null && detail.Grid.ContainsFocus ? detail : _mainView;
+            }
+        }
+
         public object DataSource
         {
             get { return _dataSource; }
@@ -98,11 +108,17 @@ namespace DevExpress.XtraGrid
         /// <summary>Reads the rows of the data source again.</summary>
         public void RefreshDataSource() { Rebind(); }
 
-        /// <summary>The rows of DataSource/DataMember as a list.</summary>
+        /// <summary>The rows of DataSource/DataMember as a list (DataMember: that list property of the current item).</summary>
         internal IList GetList()
         {
             if (_dataSource == null) return null;
-            return ListBindingHelper.GetList(_dataSource, _dataMember) as IList;
+            var list = ListBindingHelper.GetList(_dataSource);
+            if (string.IsNullOrEmpty(_dataMember)) return list as IList;
+            var items = list as IList;
+            var source = list as BindingSource;
+            var item = source != null ? source.Current : items != null ? (items.Count > 0 ? items[0] : null) : list;
+            var property = item == null ? null : TypeDescriptor.GetProperties(item)[_dataMember];
+            return property == null ? null : property.GetValue(item) as IList;
         }
 
         private GridView DetailView
@@ -156,7 +172,7 @@ namespace DevExpress.XtraGrid
             if (_initializing) return;
             if (_watched != null) _watched.ListChanged -= WatchedListChanged;
             var list = GetList();
-            _watched = list as IBindingList;
+            _watched = _dataSource == null ? null : ListBindingHelper.GetList(_dataSource) as IBindingList;
             if (_watched != null) _watched.ListChanged += WatchedListChanged;
             var main = _mainView as GridView;
             if (main == null) return;
@@ -169,6 +185,7 @@ namespace DevExpress.XtraGrid
             var main = _mainView as GridView;
             if (main == null) return;
             if (e.ListChangedType == ListChangedType.ItemChanged) main.Grid.Invalidate();
+            else if (e.ListChangedType == ListChangedType.Reset || !string.IsNullOrEmpty(_dataMember)) Rebind();
             else main.RefreshData();
         }
 
@@ -504,6 +521,12 @@ namespace DevExpress.XtraGrid.Views.Base
             Grid.CellValueNeeded += GridCellValueNeeded;
             Grid.CellValuePushed += GridCellValuePushed;
             Grid.CellFormatting += GridCellFormatting;
+            Grid.CellBeginEdit += (s, e) =>
+            {
+                var args = new CancelEventArgs();
+                if (ShowingEditor != null) ShowingEditor(this, args);
+                e.Cancel = args.Cancel;
+            };
             Grid.CurrentCellDirtyStateChanged += (s, e) => { if (Grid.IsCurrentCellDirty && Grid.CurrentCell is DataGridViewCheckBoxCell) Grid.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             Grid.CurrentCellChanged += (s, e) => UpdateFocusedRow();
             Grid.SelectionChanged += (s, e) => OnSelectionChanged();
@@ -526,6 +549,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event RowFilterEventHandler CustomRowFilter;
         public event CellValueChangedEventHandler CellValueChanged;
         public event EventHandler SelectionChanged;
+        public event CancelEventHandler ShowingEditor;
 
         public int RowCount { get { return _rows.Count; } }
         public int DataRowCount { get { return _rows.Count; } }
@@ -558,6 +582,20 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetVisibleIndex(int rowHandle) { return rowHandle; }
         public int GetRowHandle(int dataSourceIndex) { int i = _rows.IndexOf(dataSourceIndex); return i < 0 ? InvalidRowHandle : i; }
         public int GetDataSourceRowIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? _rows[rowHandle] : -1; }
+
+        /// <summary>The row handle of the first row whose field has the value, or InvalidRowHandle.</summary>
+        public int LocateByValue(string fieldName, object value)
+        {
+            for (int i = 0; i < _rows.Count; i++)
+                if (Equals(GetRowCellValue(i, fieldName), value)) return i;
+            return InvalidRowHandle;
+        }
+
+        public string GetFocusedDisplayText()
+        {
+            var column = FocusedColumn;
+            return column == null ? "" : GetRowCellDisplayText(_focusedRowHandle, column);
+        }
 
         public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? _list[_rows[rowHandle]] : null; }
         public object GetFocusedRow() { return GetRow(_focusedRowHandle); }
@@ -674,8 +712,12 @@ namespace DevExpress.XtraGrid.Views.Base
                     gridColumn.Tag = column;
                     gridColumn.SortMode = DataGridViewColumnSortMode.Programmatic;
                     gridColumn.ReadOnly = !CanEdit(column);
+                    var alignment = column.AppearanceCell.TextOptions.HAlignment;
+                    if (alignment == HorzAlignment.Far) gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                    if (alignment == HorzAlignment.Center) gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                     Grid.Columns.Add(gridColumn);
                 }
+                ApplyAppearance();
             }
             finally { _building = false; }
         }
@@ -689,6 +731,9 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         protected virtual bool Editable { get { return true; } }
+
+        /// <summary>Row colours of the view (even rows, focused row).</summary>
+        protected virtual void ApplyAppearance() { }
 
         private bool CanEdit(GridColumn column)
         {
@@ -798,8 +843,13 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (e.RowIndex < 0 || e.RowIndex >= _rows.Count) return;
             var column = Grid.Columns[e.ColumnIndex].Tag as GridColumn;
-            SetValue(_rows[e.RowIndex], column, e.Value);
-            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(e.RowIndex, column, e.Value));
+            int listIndex = _rows[e.RowIndex];
+            object stored = e.Value;
+            Action<object> store = value => { stored = value; SetValue(listIndex, column, value); };
+            if (column.ColumnEdit != null) column.ColumnEdit.EditCell(this, GetValue(listIndex, column), e.Value, store);
+            else store(e.Value);
+            Grid.InvalidateRow(e.RowIndex);
+            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(e.RowIndex, column, stored));
         }
 
         private void GridCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -985,6 +1035,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event RowCellCustomDrawEventHandler CustomDrawCell;
 
         protected override bool Editable { get { return OptionsBehavior.Editable; } }
+
+        protected override void ApplyAppearance()
+        {
+            if (OptionsView.EnableAppearanceEvenRow && Appearance.EvenRow.Options.UseBackColor) Grid.AlternatingRowsDefaultCellStyle.BackColor = Appearance.EvenRow.BackColor;
+            if (Appearance.FocusedRow.Options.UseBackColor) Grid.DefaultCellStyle.SelectionBackColor = Appearance.FocusedRow.BackColor;
+            if (Appearance.FocusedRow.Options.UseForeColor) Grid.DefaultCellStyle.SelectionForeColor = Appearance.FocusedRow.ForeColor;
+        }
 
         protected override void OnCustomDrawCell(RowCellCustomDrawEventArgs e)
         {
