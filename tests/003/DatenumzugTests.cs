@@ -12,19 +12,15 @@ using Dorrinex.EnterpriseManager.Host;
 using Dorrinex.EnterpriseManager.Plugins.Datenumzug;
 using Xunit;
 using Application = System.Windows.Forms.Application;
+using Foundation = Dorrinex.EnterpriseManager.Foundation.Framework;
 
 namespace Dorrinex.Tests.P003
 {
-    [CollectionDefinition("P003", DisableParallelization = true)]
-    public class P003Collection
-    {
-    }
-
     /// <summary>
     /// Quelle: tomain.ini, daten\ (Pflicht), dokumente\, vorlagen\, db.cfg (gesperrt); Ziel leer. Das Plugin wird
     /// im Host geöffnet, die Schaltflächen über ihre Handler bedient.
     /// </summary>
-    [Collection("P003")]
+    [Collection("Foundation")]
     public class DatenumzugTests : IDisposable
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "p003-" + Guid.NewGuid().ToString("N"));
@@ -42,7 +38,8 @@ namespace Dorrinex.Tests.P003
             Write(Path.Combine("dokumente", "b.txt"), "B");
             Write(Path.Combine("Vorlagen", "C.txt"), "C");
             Directory.CreateDirectory(_target);
-            File.Delete(Path.Combine(Dorrinex.EnterpriseManager.Foundation.Framework.Application.SettingsDirectory, "Plugins", "Datenumzug.xml"));
+            Foundation.Application.SettingsDirectory = Path.Combine(_root, "settings");
+            Foundation.Application.Restart();
         }
 
         public void Dispose()
@@ -52,6 +49,7 @@ namespace Dorrinex.Tests.P003
                 _host.VerlassePlugin();
                 _host.Dispose();
             }
+            Foundation.Application.Restart();
             Directory.Delete(_root, true);
         }
 
@@ -65,7 +63,7 @@ namespace Dorrinex.Tests.P003
         private PluginUserControl Open()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.CurrentConfiguration = new Configuration("P003", _target, Path.Combine(_root, "log"));
+            Foundation.Application.Instance.CurrentConfiguration = new Configuration("P003", _target, Path.Combine(_root, "log"));
             _host = new HauptFenster(Path.GetDirectoryName(new Uri(typeof(DatenumzugTests).Assembly.CodeBase).LocalPath));
             _host.Show();
             Assert.True(_host.ZeigePlugin(_host.Plugins.Single(p => (string)p.Metadata["Type"] == "Datenumzug")));
@@ -235,7 +233,7 @@ namespace Dorrinex.Tests.P003
             listener.Start();
             int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var mail = Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.GlobalConfig.MailConfig;
+            var mail = Foundation.Application.Instance.GlobalConfig.MailConfig;
             mail.Enabled = true;
             mail.Host = "127.0.0.1";
             mail.Port = port;
@@ -255,7 +253,7 @@ namespace Dorrinex.Tests.P003
             Assert.Contains(Get<MigrationBO>(control, "_bo").ErrorMessages, m => m.Name == "E-Mail");
             Assert.Equal(new[] { "CopyErrorForm" }, Click(control, "simpleButtonShowErrorForm_Click"));
             Assert.Equal(new[] { "LogfilesForm" }, Click(control, "barLargeButtonItemLog_ItemClick"));
-            var provider = Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.LogfileProvider;
+            var provider = Foundation.Application.Instance.LogfileProvider;
             var log = provider.SelectLogfiles("Datenumzug", Dorrinex.EnterpriseManager.Foundation.LogManager.LogfileContentType.SecurityRelevant).Single(x => x.Name == "Datenumzug-Aktuell.log");
             Assert.Contains("Datenumzug beendet", provider.ReadLogfileContent(log));
         }
