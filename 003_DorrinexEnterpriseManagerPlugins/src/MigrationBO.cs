@@ -194,7 +194,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             {
                 AddError(ErrorMessage.ErrorPhase.Validate, ErrorMessage.ErrorType.RemoteLogin, DestinationDirPath, "Das Zielverzeichnis ist nicht erreichbar.", false);
             }
-            Report(worker, ProgressEventArgs.ProgressBarType.MainBar, ProgressEventArgs.ProgressType.Update, 1, 4, "Prüfung läuft", "");
+            Report(worker, ProgressEventArgs.ProgressBarType.DetailBar, ProgressEventArgs.ProgressType.Update, 25, 100, "Prüfung läuft", "");
 
             if (!ErrorMessages.Any())
             {
@@ -223,11 +223,11 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                     AddError(ErrorMessage.ErrorPhase.Validate, ErrorMessage.ErrorType.DorrinexSoftware, DestinationDirPath,
                         stand > 0 ? "Die DORRINEX Software ist auf dem Quell-System neuer als auf dem Ziel-System." : "Die DORRINEX Software ist auf dem Ziel-System neuer als auf dem Quell-System.", false);
                 }
-                Report(worker, ProgressEventArgs.ProgressBarType.MainBar, ProgressEventArgs.ProgressType.Update, 2, 4, "Dateien werden gezählt", "");
+                Report(worker, ProgressEventArgs.ProgressBarType.DetailBar, ProgressEventArgs.ProgressType.Update, 50, 100, "Dateien werden gezählt", "");
 
                 // Anzahl und Größe, freier Speicher im Ziel
                 SetFileCountAndSize();
-                Report(worker, ProgressEventArgs.ProgressBarType.MainBar, ProgressEventArgs.ProgressType.Update, 3, 4, "Speicherplatz wird geprüft", "");
+                Report(worker, ProgressEventArgs.ProgressBarType.DetailBar, ProgressEventArgs.ProgressType.Update, 75, 100, "Speicherplatz wird geprüft", "");
                 long free = GetFreeSpace(DestinationDirPath);
                 if (free >= 0 && (ulong)free < _bytesToCopy)
                 {
