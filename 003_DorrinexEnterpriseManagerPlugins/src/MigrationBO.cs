@@ -238,6 +238,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 
             bool ok = !ErrorMessages.Any();
             Log($"Prüfung {SourceDirPath} -> {DestinationDirPath}: {FilesToCopy} Dateien, {DirSizeToCopy}, {(ok ? "ohne Fehler" : ErrorMessages.Count + " Fehler")}");
+            Report(worker, ProgressEventArgs.ProgressBarType.DetailBar, ProgressEventArgs.ProgressType.Done, 100, 100, "Prüfung läuft", "");
             Report(worker, ProgressEventArgs.ProgressBarType.MainBar, ProgressEventArgs.ProgressType.Done, 4, 4, ok ? "Prüfung abgeschlossen" : "Prüfung mit Fehlern abgeschlossen", "");
             return ok;
         }

@@ -656,7 +656,9 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshData();
         }
 
-        public void PostEditor() { Grid.CommitEdit(DataGridViewDataErrorContexts.Commit); }
+        // A handler of the edit's EditValueChanged may post again while the value is being stored (003).
+        public void PostEditor() { if (!_pushing) Grid.CommitEdit(DataGridViewDataErrorContexts.Commit); }
+        private bool _pushing;
         public bool UpdateCurrentRow() { Grid.EndEdit(); return true; }
         public void CloseEditor() { Grid.EndEdit(); }
         public void ShowEditor() { Grid.BeginEdit(true); }
@@ -668,6 +670,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void SetList(IList list)
         {
+            if (_pushing && Grid.IsHandleCreated)
+            {
+                // Rebinding while a cell value is being stored breaks Mono's DataGridView: rebind afterwards (003).
+                Grid.BeginInvoke(new Action(() => SetList(list)));
+                return;
+            }
             _list = list;
             _properties = list == null ? null : ListBindingHelper.GetListItemProperties(list);
             BuildColumns();
@@ -846,8 +854,16 @@ namespace DevExpress.XtraGrid.Views.Base
             int listIndex = _rows[e.RowIndex];
             object stored = e.Value;
             Action<object> store = value => { stored = value; SetValue(listIndex, column, value); };
-            if (column.ColumnEdit != null) column.ColumnEdit.EditCell(this, GetValue(listIndex, column), e.Value, store);
-            else store(e.Value);
+            _pushing = true;
+            try
+            {
+                if (column.ColumnEdit != null) column.ColumnEdit.EditCell(this, GetValue(listIndex, column), e.Value, store);
+                else store(e.Value);
+            }
+            finally
+            {
+                _pushing = false;
+            }
             Grid.InvalidateRow(e.RowIndex);
             if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(e.RowIndex, column, stored));
         }
