@@ -73,10 +73,11 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             ErrorMessages = new List<ErrorMessage>();
             _settings = settings;
 
-            // Ohne gespeicherte Auswahl wird die ganze Quelle kopiert.
+            // Die gespeicherte Auswahl ("<Quelle>|<Schlüssel>|...") gilt für ihre Quelle; sonst wird die ganze Quelle kopiert.
             PluginSetting saved = settings?[SelectedPathsSettingName];
-            _selectedPaths = saved != null && saved.Any() && !string.IsNullOrEmpty(saved.GetValueAt(0))
-                ? saved.GetValueAt(0).Split('|').ToList()
+            string[] parts = saved != null && saved.Any() ? saved.GetValueAt(0).Split('|') : new string[0];
+            _selectedPaths = parts.Length > 0 && parts[0].Equals(sourceDirPath, StringComparison.OrdinalIgnoreCase)
+                ? parts.Skip(1).ToList()
                 : new List<string> { "\\" };
 
             Instance = this;
@@ -143,7 +144,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 return;
             }
 
-            string value = string.Join("|", _selectedPaths);
+            string value = string.Join("|", new[] { SourceDirPath }.Concat(_selectedPaths));
             if (_settings[SelectedPathsSettingName] == null)
             {
                 _settings.Add(new PluginSetting(PluginSettingType.String, SelectedPathsSettingName, new List<string> { value }));
