@@ -42,7 +42,6 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 
         public string SourceDirPath { get; private set; }
         public string DestinationDirPath { get; private set; }
-        public HostLoginData SourceLoginData { get; private set; }
         public HostLoginData DestinationLoginData { get; private set; }
         public List<ErrorMessage> ErrorMessages { get; private set; }
         public bool Overwrite { get; set; }
@@ -68,7 +67,6 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         {
             SourceDirPath = sourceDirPath;
             DestinationDirPath = destinationDirPath;
-            SourceLoginData = new HostLoginData(GetHost(sourceDirPath), "", "", "", !IsUnc(sourceDirPath));
             DestinationLoginData = new HostLoginData(GetHost(destinationDirPath), "", "", "", !IsUnc(destinationDirPath));
             ErrorMessages = new List<ErrorMessage>();
             _settings = settings;

@@ -126,11 +126,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             }
 
             // setting lists
-            if (this._settings[PluginSettingName.SendMail] == null)
-            {
-                _settings.Add(new PluginSetting(PluginSettingType.String, PluginSettingName.SendMail, new System.Collections.Generic.List<string> { this.barLargeButtonItemMail.Down.ToString() }));
-            }
-            else if (this._settings[PluginSettingName.SendMail].Any())
+            if (this._settings[PluginSettingName.SendMail].Any())
             {
                 this._settings[PluginSettingName.SendMail].SetValueAt(0, this.barLargeButtonItemMail.Down.ToString());
             }
