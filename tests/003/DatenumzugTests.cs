@@ -40,6 +40,7 @@ namespace Dorrinex.Tests.P003
             Directory.CreateDirectory(_target);
             Foundation.Application.SettingsDirectory = Path.Combine(_root, "settings");
             Foundation.Application.Restart();
+            Dorrinex.Tests.P008.FoundationTestSupport.PostToThisThread();
         }
 
         public void Dispose()

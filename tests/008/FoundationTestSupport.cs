@@ -30,6 +30,24 @@ namespace Dorrinex.Tests.P008
             return dir;
         }
 
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts through one control, made on the first thread that made
+        /// any control. xunit runs the other collections on other pool threads: when one of them came first, every
+        /// post (a BackgroundWorker's RunWorkerCompleted) went to a queue nobody pumps. The control is made anew on
+        /// this thread; the collection runs alone, so no other thread still needs the old one.
+        /// </summary>
+        public static void PostToThisThread()
+        {
+            var field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
+            var control = field == null ? null : (Control)field.GetValue(null);
+            if (control != null && control.InvokeRequired)
+            {
+                control = new Control();
+                control.CreateControl();
+                field.SetValue(null, control);
+            }
+        }
+
         public static T Find<T>(Control form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();

@@ -33,6 +33,7 @@ namespace Dorrinex.Tests.Host
             File.WriteAllText(Path.Combine(_inst, "db.cfg"), "[KANZLEI]\r\nName=Kanzlei\r\nServer=127.0.0.1\r\nServerPfad=" + Path.Combine(_dir, "daten") + "\r\n");
             Application.SettingsDirectory = Path.Combine(_dir, "settings");
             Application.Restart();
+            Dorrinex.Tests.P008.FoundationTestSupport.PostToThisThread();
         }
 
         public void Dispose()
