@@ -33,7 +33,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
                 System.DateTime parsedDate;
                 // The zone abbreviations are swapped for an offset so TryParse accepts them; an
                 // unparsable date leaves MinValue.
-                if (System.DateTime.TryParse(matchLine.Groups["date"].Value.Replace("CEST", "+2").Replace("MESZ", "+2"), out parsedDate))
+                if (System.DateTime.TryParse(matchLine.Groups["date"].Value.Replace("CEST", "+2").Replace("MESZ", "+2").Replace("CET", "+1").Replace("MEZ", "+1"), out parsedDate))
                 {
                     Date = parsedDate;
                 }

@@ -1,7 +1,7 @@
 // Stand-in for the DevExpress WinForms suite (DevExpress.XtraBars): the bar manager turns each bar's
 // item links into a Windows Forms ToolStrip (in the matching BarDockControl, or docked on the form);
-// buttons, check items, edit items (combo box / text box) and static texts raise their events when
-// used. PopupMenu shows the items as a context menu. Only members the project uses.
+// buttons, check items, edit items (the repository item's edit after its caption) and static texts raise
+// their events when used. PopupMenu shows the items as a context menu. Only members the project uses.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars
@@ -213,11 +214,14 @@ namespace DevExpress.XtraBars
         protected override ToolStripItem CreateToolItemCore(bool inMenu) { return new ToolStripLabel(); }
     }
 
-    /// <summary>An edit in the bar: a combo box for RepositoryItemComboBox, else a text box.</summary>
+    /// <summary>
+    /// An edit in the bar: the repository item's own edit (button edit, combo box; a text edit for a spin
+    /// edit, whose value may be a word such as "Nie"), after its caption unless PaintStyle is Standard.
+    /// </summary>
     public partial class BarEditItem : BarItem
     {
         private object _editValue;
-        private bool _syncing;
+        private ToolStripLabel _captionItem;
 
         public RepositoryItem Edit { get; set; }
         public int EditWidth { get; set; } = 100;
@@ -231,70 +235,47 @@ namespace DevExpress.XtraBars
             {
                 if (Equals(_editValue, value)) return;
                 _editValue = value;
-                ShowValue();
                 if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
             }
         }
 
         protected override ToolStripItem CreateToolItemCore(bool inMenu)
         {
-            var combo = Edit as RepositoryItemComboBox;
-            if (combo != null)
+            var edit = Edit == null || Edit is RepositoryItemSpinEdit ? new TextEdit() : Edit.CreateEditor();
+            if (Edit != null) edit.UseProperties(Edit);
+            edit.Size = new Size(EditWidth, edit.PreferredSize.Height);
+            edit.EditValue = EditValue;
+            EditValueChanged += (s, e) => edit.EditValue = EditValue;
+            // Typed text reaches the item when the edit is left (not while its page is taken off the form
+            // and disposed) or Enter is pressed; a choice at once.
+            EventHandler post = (s, e) => { if (edit.FindForm() != null) EditValue = edit.EditValue; };
+            if (edit.Inner is TextBox)
             {
-                var box = new ToolStripComboBox { Width = EditWidth };
-                // Mono's ToolStripControlHost disposes its control from the finalizer thread, which fails.
-                GC.SuppressFinalize(box);
-                box.DropDownStyle = combo.TextEditStyle == DevExpress.XtraEditors.Controls.TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-                combo.Items.Changed += (s, e) => FillCombo(box, combo);
-                FillCombo(box, combo);
-                box.SelectedIndexChanged += (s, e) =>
-                {
-                    if (_syncing) return;
-                    EditValue = box.SelectedItem;
-                    combo.RaiseSelectedIndexChanged(this);
-                };
-                return box;
+                edit.Leave += post;
+                edit.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) post(s, e); };
             }
-            var buttonEdit = CreateButtonEditItem();
-            if (buttonEdit != null) return buttonEdit;
-            var text = new ToolStripTextBox { AutoSize = false, Width = EditWidth };
-            GC.SuppressFinalize(text);
-            text.TextChanged += (s, e) => { if (!_syncing) EditValue = text.Text; };
-            return text;
+            else edit.EditValueChanged += post;
+            var host = new ToolStripControlHost(edit);
+            // Mono's ToolStripControlHost disposes its control from the finalizer thread, which fails.
+            GC.SuppressFinalize(host);
+            return host;
         }
 
-        private void FillCombo(ToolStripComboBox box, RepositoryItemComboBox combo)
+        /// <summary>The caption before the edit (none with PaintStyle Standard).</summary>
+        internal ToolStripItem CreateCaptionItem()
         {
-            _syncing = true;
-            try
-            {
-                box.Items.Clear();
-                foreach (var item in combo.Items) box.Items.Add(item);
-            }
-            finally { _syncing = false; }
-            ShowValue();
-        }
-
-        private void ShowValue()
-        {
-            _syncing = true;
-            try
-            {
-                var box = ToolItem as ToolStripComboBox;
-                if (box != null) box.SelectedIndex = _editValue == null ? -1 : box.Items.IndexOf(_editValue);
-                var text = ToolItem as ToolStripTextBox;
-                if (text != null) text.Text = _editValue == null ? "" : _editValue.ToString();
-            }
-            finally { _syncing = false; }
+            if (PaintStyle == BarItemPaintStyle.Standard || string.IsNullOrEmpty(Caption)) return null;
+            return _captionItem = new ToolStripLabel(Caption);
         }
 
         internal protected override void Apply()
         {
             if (ToolItem == null) return;
-            ShowValue();
+            bool visible = Visibility == BarItemVisibility.Always || Visibility == BarItemVisibility.OnlyInRuntime;
             ToolItem.Enabled = Enabled;
-            ToolItem.Visible = Visibility == BarItemVisibility.Always || Visibility == BarItemVisibility.OnlyInRuntime;
+            ToolItem.Visible = visible;
             ToolItem.ToolTipText = SuperTip != null ? SuperTip.ToString() : Hint;
+            if (_captionItem != null) { _captionItem.Enabled = Enabled; _captionItem.Visible = visible; }
         }
     }
 
@@ -353,6 +334,8 @@ namespace DevExpress.XtraBars
             {
                 if (link.Item.Manager == null) link.Item.Manager = Manager;
                 if (link.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
+                var caption = link.Item is BarEditItem ? ((BarEditItem)link.Item).CreateCaptionItem() : null;
+                if (caption != null) strip.Items.Add(caption);
                 strip.Items.Add(link.Item.CreateToolItem(false));
             }
             ToolStrip = strip;

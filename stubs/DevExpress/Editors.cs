@@ -138,6 +138,7 @@ namespace DevExpress.XtraEditors
 
         private bool _horizontal = true;
         private SplitCollapsePanel _collapsePanel;
+        private bool _collapsed;
 
         public SplitContainerControl() { Orientation = Orientation.Vertical; LookAndFeel = new UserLookAndFeel(); }
 
@@ -161,16 +162,18 @@ namespace DevExpress.XtraEditors
             set { base.FixedPanel = (FixedPanel)(int)value; }
         }
 
-        public SplitCollapsePanel CollapsePanel { get { return _collapsePanel; } set { _collapsePanel = value; } }
+        /// <summary>The panel that Collapsed hides; a Collapsed set before it takes effect here.</summary>
+        public SplitCollapsePanel CollapsePanel { get { return _collapsePanel; } set { _collapsePanel = value; Collapsed = _collapsed; } }
 
         /// <summary>Collapses or shows the panel named by CollapsePanel.</summary>
         public void SetPanelCollapsed(bool collapsed) { Collapsed = collapsed; }
 
         public bool Collapsed
         {
-            get { return _collapsePanel == SplitCollapsePanel.Panel1 ? Panel1Collapsed : _collapsePanel == SplitCollapsePanel.Panel2 && Panel2Collapsed; }
+            get { return _collapsed; }
             set
             {
+                _collapsed = value;
                 if (_collapsePanel == SplitCollapsePanel.Panel1) Panel1Collapsed = value;
                 else if (_collapsePanel == SplitCollapsePanel.Panel2) Panel2Collapsed = value;
             }
@@ -344,9 +347,10 @@ namespace DevExpress.XtraEditors
             Properties.RaiseEditValueChanged(this);
         }
 
-        /// <summary>Runs the Validating/Validated handlers; false when one cancels.</summary>
+        /// <summary>Clears the error, then runs the Validating/Validated handlers; false when one cancels.</summary>
         public bool DoValidate()
         {
+            ErrorText = null;
             var e = new CancelEventArgs();
             OnValidating(e);
             if (e.Cancel) return false;
@@ -455,7 +459,10 @@ namespace DevExpress.XtraEditors
 
     }
 
-    /// <summary>A drop-down list of Properties.Items on a ComboBox; EditValue is the chosen item.</summary>
+    /// <summary>
+    /// A drop-down list of Properties.Items on a ComboBox; EditValue is the chosen item. Closing the list
+    /// raises Properties.Closed.
+    /// </summary>
     public partial class ComboBoxEdit : ButtonEdit
     {
         protected override Control CreateInner()
@@ -468,6 +475,7 @@ namespace DevExpress.XtraEditors
                 if (SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
                 Properties.RaiseSelectedIndexChanged(this);
             };
+            combo.DropDownClosed += (s, e) => Properties.RaiseClosed(this, new ClosedEventArgs(PopupCloseMode.Normal));
             return combo;
         }
 
@@ -476,12 +484,7 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)PropertiesBase; } }
 
-        protected override RepositoryItem CreateRepositoryItem()
-        {
-            var item = new RepositoryItemComboBox();
-            item.Items.Changed += (s, e) => FillItems();
-            return item;
-        }
+        protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemComboBox(); }
 
         public event EventHandler SelectedIndexChanged;
 

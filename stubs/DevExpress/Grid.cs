@@ -474,7 +474,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (ShowingEditor != null) ShowingEditor(this, args);
                 e.Cancel = args.Cancel;
             };
-            Grid.CurrentCellDirtyStateChanged += (s, e) => { if (Grid.IsCurrentCellDirty && Grid.CurrentCell is DataGridViewCheckBoxCell) Grid.CommitEdit(DataGridViewDataErrorContexts.Commit); };
+            Grid.CellMouseClick += GridCellMouseClick;
             Grid.CurrentCellChanged += (s, e) => UpdateFocusedRow();
             Grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0 && GridControl != null) GridControl.InvokeDoubleClick(); };
             Grid.CellClick += (s, e) => { if (e.RowIndex >= 0 && GridControl != null) GridControl.InvokeClick(); };
@@ -623,9 +623,12 @@ namespace DevExpress.XtraGrid.Views.Base
                     else gridColumn = new DataGridViewTextBoxColumn();
                     gridColumn.HeaderText = column.GetCaption();
                     gridColumn.Width = column.Width;
+                    // With ColumnAutoWidth the columns share the width in proportion to their own.
+                    if (column.Width > 0) gridColumn.FillWeight = column.Width;
                     gridColumn.Tag = column;
                     gridColumn.SortMode = DataGridViewColumnSortMode.Programmatic;
-                    gridColumn.ReadOnly = !CanEdit(column);
+                    // A check box is toggled by a click (GridCellMouseClick), not in the grid's edit mode.
+                    gridColumn.ReadOnly = !CanEdit(column) || gridColumn is DataGridViewCheckBoxColumn;
                     var alignment = column.AppearanceCell.TextOptions.HAlignment;
                     if (alignment == HorzAlignment.Far) gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                     if (alignment == HorzAlignment.Center) gridColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -762,22 +765,45 @@ namespace DevExpress.XtraGrid.Views.Base
         private void GridCellValuePushed(object sender, DataGridViewCellValueEventArgs e)
         {
             if (e.RowIndex < 0 || e.RowIndex >= _rows.Count) return;
-            var column = Grid.Columns[e.ColumnIndex].Tag as GridColumn;
-            int listIndex = _rows[e.RowIndex];
-            object stored = e.Value;
-            Action<object> store = value => { stored = value; SetValue(listIndex, column, value); };
             _pushing = true;
             try
             {
-                if (column.ColumnEdit != null) column.ColumnEdit.EditCell(this, GetValue(listIndex, column), e.Value, store);
-                else store(e.Value);
+                StoreCell(_rows[e.RowIndex], Grid.Columns[e.ColumnIndex].Tag as GridColumn, e.Value);
             }
             finally
             {
                 _pushing = false;
             }
-            Grid.InvalidateRow(e.RowIndex);
-            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(e.RowIndex, column, stored));
+        }
+
+        /// <summary>
+        /// A click on an editable check box toggles it once the grid has handled the click (ShowingEditor may
+        /// refuse): Mono's DataGridView broke when its rows were rebuilt during a check box edit (003).
+        /// </summary>
+        private void GridCellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.RowIndex >= _rows.Count || e.ColumnIndex < 0 || e.Button != MouseButtons.Left) return;
+            var column = Grid.Columns[e.ColumnIndex].Tag as GridColumn;
+            if (!(Grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn) || !CanEdit(column)) return;
+            int listIndex = _rows[e.RowIndex];
+            Grid.BeginInvoke(new Action(() =>
+            {
+                var showing = new CancelEventArgs();
+                if (ShowingEditor != null) ShowingEditor(this, showing);
+                if (!showing.Cancel) StoreCell(listIndex, column, !Equals(GetValue(listIndex, column), true));
+            }));
+        }
+
+        /// <summary>A value the user gave a cell: the column edit's events, the row, then CellValueChanged.</summary>
+        private void StoreCell(int listIndex, GridColumn column, object value)
+        {
+            object stored = value;
+            Action<object> store = v => { stored = v; SetValue(listIndex, column, v); };
+            if (column.ColumnEdit != null) column.ColumnEdit.EditCell(this, GetValue(listIndex, column), value, store);
+            else store(value);
+            int rowHandle = _rows.IndexOf(listIndex);
+            if (rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.InvalidateRow(rowHandle);
+            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column, stored));
         }
 
         private void GridCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -920,7 +946,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             OptionsMenu = new GridOptionsMenu();
             OptionsPrint = new GridOptionsPrint();
             OptionsSelection = new GridOptionsSelection(this);
-            OptionsView = new GridOptionsView(this);
+            OptionsView = new GridOptionsView(this) { ColumnAutoWidth = true };
             Appearance = new GridViewAppearances();
         }
 

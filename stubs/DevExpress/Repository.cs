@@ -151,6 +151,7 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemComboBox()
         {
             Items = new ComboBoxItemCollection();
+            Items.Changed += (s, e) => Changed();
         }
 
         public ComboBoxItemCollection Items { get; private set; }
@@ -161,6 +162,11 @@ namespace DevExpress.XtraEditors.Repository
         internal void RaiseSelectedIndexChanged(object sender)
         {
             if (SelectedIndexChanged != null) SelectedIndexChanged(sender, EventArgs.Empty);
+        }
+
+        internal void RaiseClosed(object sender, ClosedEventArgs e)
+        {
+            if (Closed != null) Closed(sender, e);
         }
 
         internal override BaseEdit CreateEditor() { return new ComboBoxEdit(); }

@@ -167,6 +167,8 @@ namespace DevExpress.XtraTreeList
             _view.KeyDown += (s, e) => OnKeyDown(e);
             _view.MouseUp += (s, e) => { OnMouseUp(e); if (e.Button == MouseButtons.Right) RaisePopupMenuShowing(e.Location); };
             _view.MouseDown += (s, e) => OnMouseDown(e);
+            // The suite draws the cells from the data each time: values changed elsewhere (003's grid) show here.
+            _view.MouseEnter += (s, e) => Refresh();
             _view.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) _view.SelectedNode = e.Node; };
             _view.Click += (s, e) => OnClick(e);
             _view.DoubleClick += (s, e) => OnDoubleClick(e);
@@ -254,6 +256,8 @@ namespace DevExpress.XtraTreeList
             _view.BeginUpdate();
             try
             {
+                // The old nodes go: Mono's TreeView would keep the selected one (and focus it again below).
+                _view.SelectedNode = null;
                 Nodes.ClearCore();
                 _nextId = 0;
                 if (_dataSource != null)
@@ -434,13 +438,18 @@ namespace DevExpress.XtraTreeList
             if (ShowingEditor != null) ShowingEditor(this, showing);
             if (showing.Cancel) return;
             var column = Columns.FirstOrDefault(c => c.ColumnEdit is RepositoryItemCheckEdit);
-            Action<object> store = value =>
+            // The cell's edit: the check column's events get it as sender, holding the new value.
+            using (var editor = new DevExpress.XtraEditors.CheckEdit())
             {
-                if (column != null) SetCellValue(node, column, value);
-                node.Checked = Equals(value, true);
-            };
-            if (column != null) column.ColumnEdit.EditCell(this, GetCellValue(node, column), !e.Node.Checked, store);
-            else store(!e.Node.Checked);
+                Action<object> store = value =>
+                {
+                    editor.EditValue = value;
+                    if (column != null) SetCellValue(node, column, value);
+                    node.Checked = Equals(value, true);
+                };
+                if (column != null) column.ColumnEdit.EditCell(editor, GetCellValue(node, column), !e.Node.Checked, store);
+                else store(!e.Node.Checked);
+            }
         }
 
         /// <summary>What lies at a point: a node's cell, its expand button or nothing.</summary>
@@ -620,12 +629,14 @@ namespace DevExpress.XtraTreeList.Nodes
             else _parent.ViewNode.Nodes.Clear();
         }
 
-        internal void AddCore(TreeListNode node)
+        internal void AddCore(TreeListNode node) { InsertCore(_nodes.Count, node); }
+
+        internal void InsertCore(int index, TreeListNode node)
         {
             node.ParentNode = _parent;
-            _nodes.Add(node);
+            _nodes.Insert(index, node);
             var viewNodes = _parent == null ? _treeList.View.Nodes : _parent.ViewNode.Nodes;
-            viewNodes.Add(node.ViewNode);
+            viewNodes.Insert(index, node.ViewNode);
             node.Show();
         }
 
@@ -748,6 +759,8 @@ namespace DevExpress.XtraTreeList.Nodes
                 {
                     _childrenAsked = true;
                     _childRecords = TreeList.GetChildRecords(Record);
+                    var list = _childRecords as IBindingList;
+                    if (list != null) list.ListChanged += ChildListChanged;
                 }
                 return _childRecords ?? (IList)new object[0];
             }
@@ -763,20 +776,41 @@ namespace DevExpress.XtraTreeList.Nodes
             foreach (var record in records) Nodes.AddCore(new TreeListNode(TreeList, record));
         }
 
+        /// <summary>The record's child list changed: a child node is added or removed in step, else they are made again.</summary>
+        private void ChildListChanged(object sender, ListChangedEventArgs e)
+        {
+            // A node no longer in the tree stops following the list.
+            if (ViewNode.TreeView == null) { ((IBindingList)sender).ListChanged -= ChildListChanged; return; }
+            if (!_childrenCreated) { ViewNode.Nodes.Clear(); Show(); }
+            else if (e.ListChangedType == ListChangedType.ItemAdded) Nodes.InsertCore(e.NewIndex, new TreeListNode(TreeList, ChildRecords[e.NewIndex]));
+            else if (e.ListChangedType == ListChangedType.ItemDeleted) Nodes.Remove(Nodes[e.NewIndex]);
+            else if (e.ListChangedType == ListChangedType.ItemChanged) Nodes[e.NewIndex].RefreshText();
+            else
+            {
+                Nodes.ClearCore();
+                _childrenCreated = false;
+                CreateChildren();
+            }
+        }
+
         internal List<TreeListNode> CreatedNodes { get { return Nodes.Created; } }
 
         /// <summary>Sets text, check mark, image and the expand button (a placeholder child until expanded).</summary>
         internal void Show()
         {
-            RefreshText();
-            var column = TreeList.Columns.FirstOrDefault(c => c.ColumnEdit is RepositoryItemCheckEdit);
             TreeList.View.CheckBoxes = TreeList.CheckColumnShown;
-            if (column != null) Checked = Equals(GetValue(column), true);
+            RefreshText();
             TreeList.ApplyImage(this);
             if (!_childrenCreated && ChildRecords.Count > 0) ViewNode.Nodes.Add(new TreeNode(Placeholder));
         }
 
-        internal void RefreshText() { ViewNode.Text = TreeList.GetNodeText(this); }
+        /// <summary>Shows the node's cells as the data holds them: the text and the check mark.</summary>
+        internal void RefreshText()
+        {
+            ViewNode.Text = TreeList.GetNodeText(this);
+            var column = TreeList.Columns.FirstOrDefault(c => c.ColumnEdit is RepositoryItemCheckEdit);
+            if (column != null) Checked = Equals(GetValue(column), true);
+        }
 
         internal void EnsureVisible()
         {

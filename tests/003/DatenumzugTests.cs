@@ -225,6 +225,89 @@ namespace Dorrinex.Tests.P003
             Assert.Equal("2", Label(control, "labelControlFileCount"));
         }
 
+        /// <summary>Pumpt, bis die Bedingung gilt.</summary>
+        private static void Until(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "Zeitüberschreitung");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void Auswahl_MehrereOrdnerImRasterUndImBaumAnUndAbwaehlen()
+        {
+            var control = Open();
+            SetSource(control, _source);
+            Click(control, "barLargeButtonItemValidate_ItemClick");
+
+            Exception failure = null;
+            Click(control, "simpleButtonSourceDirs_Click", null, form =>
+            {
+                if (!(form is ChooseDirectoriesForm))
+                {
+                    form.DialogResult = DialogResult.Yes;
+                    return;
+                }
+                try
+                {
+                    Choose(form);
+                }
+                catch (Exception e)
+                {
+                    // schließt den Dialog: ein Fehler beendet den Test, statt in der modalen Schleife zu hängen
+                    failure = e;
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            });
+            if (failure != null)
+                throw failure;
+
+            var selection = Get<MigrationBO>(control, "_bo").SelectedDirList.Children;
+            Assert.True(selection.Single(x => x.Name == "dokumente").Selected);
+            Assert.False(selection.Single(x => x.Name == "Vorlagen").Selected);
+            Assert.Equal("2", Label(control, "labelControlFileCount"));
+        }
+
+        /// <summary>Im Raster dokumente und Vorlagen ab, im Baum dokumente wieder an, dann Schließen.</summary>
+        private static void Choose(Form form)
+        {
+            var tree = Dorrinex.Tests.P004.Ui.Alle<TreeView>(form).Single();
+            var grid = Dorrinex.Tests.P004.Ui.Alle<DataGridView>(form).Single();
+            Func<string, int> row = name => grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == name).Index;
+            Action<string> tick = name =>
+            {
+                // wie ein Mausklick auf das Kästchen: die Zeile wird aktuell, dann der Klick
+                int index = row(name);
+                grid.CurrentCell = grid.Rows[index].Cells[0];
+                typeof(DataGridView).GetMethod("OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, index, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            };
+            Func<string, bool> idle = name => grid.ColumnCount > 0 && grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells[1].Value == name) && form.Cursor == Cursors.Default;
+
+            tree.Nodes[0].Expand();
+            Until(() => idle("dokumente"));
+            tick("dokumente");
+            Until(() => idle("Vorlagen") && !(bool)grid.Rows[row("dokumente")].Cells[0].Value);
+            tick("Vorlagen");
+            Until(() => idle("Vorlagen") && !(bool)grid.Rows[row("Vorlagen")].Cells[0].Value);
+            Assert.False((bool)grid.Rows[row("dokumente")].Cells[0].Value);
+
+            // im Baum (die Maus kommt hinein) wird dokumente wieder gewählt
+            tree.Nodes[0].Expand();
+            Until(() => tree.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text == "dokumente"));
+            typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
+            var dokumente = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "dokumente");
+            Assert.False(dokumente.Checked);
+            dokumente.Checked = true;
+            Until(() => idle("b.txt"));
+            Get<DevExpress.XtraEditors.SimpleButton>(form, "simpleButtonClose").PerformClick();
+        }
+
         [Fact]
         public void Fehlermeldungen_Protokoll_Benachrichtigung()
         {

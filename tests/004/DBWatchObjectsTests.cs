@@ -140,10 +140,16 @@ namespace Dorrinex.Tests.P004
             Aktualisiere(Tick, "4-0003;50;Beleg;1;0;1");
             Assert.Equal(7, Objekte().Length);
 
-            ToolStripTextBox intervall = Ui.Alle<ToolStrip>(_control).SelectMany(t => t.Items.OfType<ToolStripTextBox>()).Single();
-            intervall.Text = "3";
+            // Eingabe ins Intervallfeld der Leiste, mit Enter bestätigt
+            TextEdit intervall = Ui.Alle<TextEdit>(_control).Single(e => e.GetType() == typeof(TextEdit));
+            Action<string> eingeben = text =>
+            {
+                intervall.Text = text;
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(intervall, new object[] { new KeyEventArgs(Keys.Enter) });
+            };
+            eingeben("3");
             Assert.Equal(5 * 60000, Zeitgeber().Interval);
-            intervall.Text = "0";
+            eingeben("0");
             Assert.False(Zeitgeber().Enabled);
             Assert.Equal("Nie", intervall.Text);
             Aktualisiere(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_control, new object[] { new KeyEventArgs(Keys.F5) }), "4-0004;50;Beleg;1;1;0");

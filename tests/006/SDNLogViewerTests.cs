@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Dorrinex.EnterpriseManager.Foundation.Framework;
@@ -87,14 +86,17 @@ namespace Dorrinex.Tests.P006
 
         private bool FilterAktiv { get { return Dialoge.Feld<DevExpress.XtraBars.BarEditItem>(_control, "barEditItemDateFilter").Enabled; } }
 
+        /// <summary>Wählt den Eintrag in der Filter-Auswahl der Leiste: Liste öffnen, Eintrag, Liste schließen.</summary>
         private System.Collections.Generic.List<string> Filtern(int index, params Func<Form, DialogResult>[] antworten)
         {
-            var combo = new ComboBoxEdit();
-            combo.Properties.Items.AddRange(new object[] { "Alles", "Letzte Stunde", "Heute", "Letzte Woche", "Zeitraum angeben:" });
-            combo.SelectedIndex = index;
-            var gesehen = Dialoge.Beantworten(() => Dialoge.Rufe(_control, "repositoryItemComboBoxDateFilter_Closed", combo,
-                new ClosedEventArgs(DevExpress.XtraEditors.PopupCloseMode.Normal)), antworten);
-            Assert.Equal((int)Bo.Filter, combo.SelectedIndex);
+            var auswahl = Dorrinex.Tests.P004.Ui.Alle<ComboBox>(_control).Single();
+            var gesehen = Dialoge.Beantworten(() =>
+            {
+                auswahl.DroppedDown = true;
+                auswahl.SelectedIndex = index;
+                auswahl.DroppedDown = false;
+            }, antworten);
+            Assert.Equal((int)Bo.Filter, auswahl.SelectedIndex);
             return gesehen;
         }
 
@@ -219,6 +221,8 @@ namespace Dorrinex.Tests.P006
             Assert.Equal(new object[] { "sdn@sdn", "", 4712, PostgreLogEntry.EntrySeverity.Fehler, "Relation existiert nicht" },
                 new object[] { postgre.User, postgre.RemoteHostName, postgre.PId, postgre.Severity, postgre.Text });
 
+            // Winterzeit: CET/MEZ liegen eine Stunde vor UTC
+            Assert.Equal(new DateTimeOffset(2024, 1, 3, 14, 22, 1, TimeSpan.FromHours(1)).LocalDateTime, new SdnLogEntry("[2024-01-03 14:22:01 MEZ] Start").Date);
             var sdn = new SdnLogEntry("[2024-05-03 14:22:01] Dienst wird installiert");
             Assert.Equal(new DateTime(2024, 5, 3, 14, 22, 1), sdn.Date);
             Assert.Equal("Dienst wird installiert", sdn.Text);

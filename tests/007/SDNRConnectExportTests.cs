@@ -99,6 +99,23 @@ namespace Dorrinex.Tests.P007
             return node == null ? null : (ISchedulerConfigNode)Baum(page).GetDataRecordByNode(node);
         }
 
+        /// <summary>Die Knoten, die der Baum zeigt, als Pfad ("Datenbanken/Kanzlei").</summary>
+        private static List<string> Gezeigt(PluginUserControl page)
+        {
+            var gezeigt = new List<string>();
+            Action<TreeNodeCollection, string> lesen = null;
+            lesen = (nodes, pfad) =>
+            {
+                foreach (TreeNode node in nodes)
+                {
+                    gezeigt.Add(pfad + node.Text);
+                    lesen(node.Nodes, pfad + node.Text + "/");
+                }
+            };
+            lesen(Dorrinex.Tests.P004.Ui.Alle<TreeView>(Baum(page)).Single().Nodes, "");
+            return gezeigt;
+        }
+
         private static void Fokus(PluginUserControl page, string name)
         {
             Baum(page).FocusedNode = Suche(Baum(page), Baum(page).Nodes, name);
@@ -179,11 +196,12 @@ namespace Dorrinex.Tests.P007
             var gesehen = Klick(page, "barLargeButtonItemNewDb_ItemClick", Datenbank("Kanzlei"), f => DialogResult.OK, f => DialogResult.Cancel);
             Assert.StartsWith("Taskduplikat", gesehen[1]);
             Assert.Equal(3, gesehen.Count);
-            Assert.Single(Knoten(page, "Datenbanken").Children);
+            Klick(page, "barLargeButtonItemNewDb_ItemClick", Datenbank("Faktura"));
+            Assert.Equal(new[] { "Datenbanken", "Datenbanken/Kanzlei", "Datenbanken/Faktura" }, Gezeigt(page));
 
             Fokus(page, "Kanzlei");
             Klick(page, "barLargeButtonItemDeleteDb_ItemClick");
-            Assert.Empty(Knoten(page, "Datenbanken").Children);
+            Assert.Equal(new[] { "Datenbanken", "Datenbanken/Faktura" }, Gezeigt(page));
         }
 
         [Fact]
@@ -194,7 +212,7 @@ namespace Dorrinex.Tests.P007
             Klick(page, "barButtonItemEdit_ItemClick");
             Fokus(page, "Kanzlei");
             Assert.Equal(new[] { "Neuer Taskeintrag" }, Klick(page, "barLargeButtonItemNewTask_ItemClick", NeuerTask("Finanzbuchhaltung")));
-            Assert.Equal(new[] { "BWA", "Finanzbuchhaltung" }, Knoten(page, "Kanzlei").Children.Select(t => t.Name));
+            Assert.Equal(new[] { "Datenbanken", "Datenbanken/Kanzlei", "Datenbanken/Kanzlei/BWA", "Datenbanken/Kanzlei/Finanzbuchhaltung" }, Gezeigt(page));
 
             Fokus(page, "Kanzlei");
             var gesehen = Klick(page, "barLargeButtonItemNewTask_ItemClick", NeuerTask("BWA"), f => DialogResult.OK, f => DialogResult.Cancel);
@@ -203,7 +221,7 @@ namespace Dorrinex.Tests.P007
 
             Fokus(page, "BWA");
             Klick(page, "barLargeButtonItemDeleteTask_ItemClick");
-            Assert.Equal("Finanzbuchhaltung", Assert.Single(Knoten(page, "Kanzlei").Children).Name);
+            Assert.Equal(new[] { "Datenbanken", "Datenbanken/Kanzlei", "Datenbanken/Kanzlei/Finanzbuchhaltung" }, Gezeigt(page));
         }
 
         [Fact]

@@ -161,6 +161,25 @@ namespace Dorrinex.Tests.P008
         }
 
         [Fact]
+        public void AMailFieldFilledInAfterAFailedSaveIsSaved()
+        {
+            NewSettings();
+            using (var dialog = GlobalDialog())
+            {
+                Find<CheckEdit>(dialog, "checkEditEnableMail").Checked = true;
+                Find<TextEdit>(dialog, "memoEditMailRecipients").Text = "x@y.de";
+                Find<TextEdit>(dialog, "textEditMailserver").Text = "127.0.0.1";
+                Click(dialog, "simpleButtonSave");
+                Assert.NotEmpty(Find<TextEdit>(dialog, "textEditMailSender").ErrorText);
+                Assert.False(Application.Instance.GlobalConfig.MailConfig.Enabled);
+
+                Find<TextEdit>(dialog, "textEditMailSender").Text = "a@b.de";
+                Click(dialog, "simpleButtonSave");
+            }
+            Assert.Equal("a@b.de", Application.Instance.GlobalConfig.MailConfig.Sender);
+        }
+
+        [Fact]
         public void PluginSettingsAreSavedUnderThePluginName()
         {
             NewSettings();

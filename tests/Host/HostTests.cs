@@ -164,6 +164,28 @@ namespace Dorrinex.Tests.Host
         }
 
         [Fact]
+        public void Protokolle_AktualisierenLiestDieGewaehlteDateiNeu()
+        {
+            string logs = Path.Combine(_dir, "logs");
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
+            string datei = Path.Combine(logs, "Datenumzug", "Datenumzug-Aktuell.log");
+            Directory.CreateDirectory(Path.GetDirectoryName(datei));
+            File.WriteAllText(datei, "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=Erster Lauf\r\n");
+            using (LogfilesForm form = new LogfilesForm())
+            {
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var tree = Feld<DevExpress.XtraTreeList.TreeList>(form.Logfiles, "treeListLogfiles");
+                tree.SetFocusedNode(tree.Nodes[0].Nodes[0]);
+                MemoEdit memo = Feld<MemoEdit>(form.Logfiles, "memoEditContent");
+                Warte(() => memo.Text.Contains("Erster Lauf"));
+                File.AppendAllText(datei, "2024-05-06 14:10:00=Zweiter Lauf\r\n");
+                Dorrinex.Tests.P004.Ui.Alle<ToolStrip>(form.Logfiles).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Aktualisieren").PerformClick();
+                Warte(() => memo.Text.Contains("Zweiter Lauf"));
+            }
+        }
+
+        [Fact]
         public void ServerUndDatenbanken_EigeneEintraegeAnlegenBearbeitenLoeschen()
         {
             Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
