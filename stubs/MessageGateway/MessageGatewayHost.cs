@@ -11,11 +11,13 @@ namespace Stubs.MessageGateway
     /// </summary>
     public class MessageGatewayHost : IDisposable
     {
-        public readonly MessageGatewayService Service = new MessageGatewayService();
+        public readonly MessageGatewayService Service;
         readonly ServiceHost _host;
 
-        public MessageGatewayHost(int port)
+        /// <summary>Öffnet den Host für service (ohne Angabe ein leerer Dienst); dessen Daten stehen dann schon.</summary>
+        public MessageGatewayHost(int port, MessageGatewayService service = null)
         {
+            Service = service ?? new MessageGatewayService();
             var baseAddress = string.Format("http://127.0.0.1:{0}/lmg/", port);
             _host = new ServiceHost(Service, new Uri(baseAddress));
             // Je Endpunkt ein eigenes Binding: unter Mono bleiben Anfragen sonst unbeantwortet.

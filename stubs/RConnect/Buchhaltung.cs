@@ -68,6 +68,8 @@ namespace RConnect.Definitions
     {
         internal readonly Buchhaltung Daten;
         internal DateTime? LockZeit;
+        /// <summary>Mandanten, deren Aktionsjournal der Lauf seit der Sperre gelesen hat.</summary>
+        internal readonly HashSet<XElement> GeleseneJournale = new HashSet<XElement>();
         private bool _open = true;
 
         internal BoLibrary(Buchhaltung daten) { Daten = daten; }
@@ -83,15 +85,15 @@ namespace RConnect.Definitions
         }
 
         /// <summary>
-        /// Gibt die Sperre frei und vermerkt für jeden Mandanten mit aktivem Journal den Abgleich:
-        /// seit dem Beginn des letzten Wirtschaftsjahres (oder dem bisherigen Beginn) bis zum
-        /// letzten gebuchten Monat, Zeitpunkt der Sperre.
+        /// Gibt die Sperre frei und vermerkt für jeden Mandanten, dessen aktives Journal der Lauf
+        /// gelesen hat, den Abgleich: seit dem Beginn des letzten Wirtschaftsjahres (oder dem
+        /// bisherigen Beginn) bis zum letzten gebuchten Monat, Zeitpunkt der Sperre.
         /// </summary>
         public void UnLock()
         {
             if (LockZeit == null)
                 return;
-            foreach (var journal in Daten.Doc.Root.Elements("Mandant").Elements("Journal").Where(j => X.B(j, "Aktiv")))
+            foreach (var journal in Daten.Doc.Root.Elements("Mandant").Elements("Journal").Where(j => X.B(j, "Aktiv") && GeleseneJournale.Contains(j.Parent)))
             {
                 var projekt = new FibuProjekt(new Mandant(this, journal.Parent));
                 var wj = projekt.GetLastWJ();
@@ -105,6 +107,7 @@ namespace RConnect.Definitions
                 sync.SetAttributeValue("Zeitpunkt", LockZeit.Value.ToString("o"));
             }
             LockZeit = null;
+            GeleseneJournale.Clear();
             Daten.Doc.Save(Daten.Pfad);
         }
 

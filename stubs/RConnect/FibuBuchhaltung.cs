@@ -317,7 +317,12 @@ namespace RConnect.Definitions
     {
         private readonly FibuProjekt _p;
         private readonly XElement _e;
-        internal Journal(FibuProjekt p) { _p = p; _e = p.M.E.Element("Journal") ?? new XElement("Journal"); }
+        internal Journal(FibuProjekt p)
+        {
+            _p = p;
+            _e = p.M.E.Element("Journal") ?? new XElement("Journal");
+            p.M.Lib.GeleseneJournale.Add(p.M.E);
+        }
         public void Dispose() { }
 
         public bool IsLockedForSynchronization(SynchronizationTopic topic) { return _p.M.Lib.LockZeit != null; }
@@ -327,8 +332,12 @@ namespace RConnect.Definitions
             ref DateTime sinceDate, ref DateTime untilDate, ref DateTime lastSyncDate, ref int lastSyncNanoSeconds)
         {
             var sync = _e.Element("Sync");
+            // Nie abgeglichen: kein Zeitraum (MinValue), woran der Aufrufer die Vollkopie erkennt.
             if (sync == null)
-                return 1;
+            {
+                sinceDate = untilDate = lastSyncDate = DateTime.MinValue;
+                return 0;
+            }
             sinceDate = X.Dt(sync, "Seit").Value;
             untilDate = X.Dt(sync, "Bis").Value;
             lastSyncDate = X.Dt(sync, "Zeitpunkt").Value;

@@ -148,6 +148,56 @@ namespace Dorrinex.Tests.P011
             Assert.Equal(new[] { "1", "2", "3", "4", "5" }, File.ReadAllLines(Out("buchungen.csv")).Where(l => l.StartsWith("B;")).Select(l => l.Split(';')[1]));
         }
 
+        /// <summary>Beide Mandanten mit aktivem Aktionsjournal, noch nie abgeglichen.</summary>
+        private void JournaleAktiv()
+        {
+            var doc = XDocument.Load(_books);
+            foreach (var mandant in doc.Root.Elements("Mandant"))
+            {
+                mandant.Elements("Journal").Remove();
+                mandant.AddFirst(new XElement("Journal", new XAttribute("Aktiv", true)));
+            }
+            doc.Save(_books);
+        }
+
+        private string[] BuchungsNummern() { return File.ReadAllLines(Out("buchungen.csv")).Where(l => l.StartsWith("B;")).Select(l => l.Split(';')[1]).ToArray(); }
+
+        [Fact]
+        public void Abgleich_NieAbgeglichenesJournal_ErsterLaufVollkopieZweiterNurNeues()
+        {
+            JournaleAktiv();
+            string[] args = { "mandant=4711", "firmenDaten", "buchungen", "ExportOnly", "firmenDatenFileName=" + Out("firma.csv"), "buchungenFileName=" + Out("buchungen.csv") };
+            Assert.Equal(0, Run(args));
+            Assert.Contains("needDomainDelete=1", File.ReadAllText(Out("firma.csv")));
+            Assert.Equal(new[] { "1", "2", "3", "4" }, BuchungsNummern());
+
+            Assert.Equal(0, Run(args));
+            Assert.Contains("needDomainDelete=0", File.ReadAllText(Out("firma.csv")));
+            Assert.Empty(BuchungsNummern());
+        }
+
+        [Fact]
+        public void Abgleich_LaufOhneJournalDesAnderenMandanten_VermerktDessenAbgleichNicht()
+        {
+            JournaleAktiv();
+            string[] args = { "mandant=4712", "buchungen", "ExportOnly", "buchungenFileName=" + Out("buchungen.csv") };
+            Assert.Equal(0, Run(args));
+
+            // RE-101 wird nach dem Abgleich von 4712 gebucht und im Journal vermerkt; danach läuft nur 4711.
+            var doc = XDocument.Load(_books);
+            var mandant = doc.Root.Elements("Mandant").Last();
+            var guid = Guid.NewGuid();
+            mandant.Element("Wirtschaftsjahr").Add(XElement.Parse("<Buchung Nr='2' Belegdatum='2024-01-30' Guid='" + guid
+                + "'><Detail Konto='10000' Gegenkonto='8400' Betrag='10.00' Beleg1='RE-101' Text='x' /></Buchung>"));
+            mandant.Element("Journal").Add(new XElement("Eintrag", new XAttribute("Zeit", DateTime.Now.ToString("o")),
+                new XAttribute("Aktion", "atAdd"), new XAttribute("Objekt", "ojTransfer"), new XAttribute("Guid", guid)));
+            doc.Save(_books);
+            Assert.Equal(0, Run("mandant=4711", "grusu", "ExportOnly", "grusuFileName=" + Out("grusu.csv")));
+
+            Assert.Equal(0, Run(args));
+            Assert.Equal(new[] { "2" }, BuchungsNummern());
+        }
+
         [Fact]
         public void UnbekannterMandantOderFehlendeKonfiguration_EndetMitMeldung()
         {
