@@ -172,6 +172,8 @@ namespace Common.App.Kanzlei.eEinspruch
             cbKanzlei.Items.Clear();
             cbKanzlei.Items.AddRange(kanzleien.ToArray());
             cbKanzlei.SelectedIndex = kanzlei;
+            // Ein gespeicherter Einspruch bleibt in seiner Kanzlei: gespeichert würde er sonst ein zweites Mal, in der anderen.
+            cbKanzlei.Enabled = Esp.EinspruchsNr == 0;
             var standorte = new List<string>();
             int standort = _bo.GetStandortAuswahl(standorte);
             cbStandort.Items.Clear();
@@ -303,6 +305,9 @@ namespace Common.App.Kanzlei.eEinspruch
             int id = 0;
             MandantenType typ;
             bool gefunden = uint.TryParse(tbMandant.Text, out nr) && _bo.CheckMandant(nr, out name, out id, out typ);
+            // Ein anderer Mandant bringt seine eigenen Finanzämter und Steuernummern mit.
+            if (Esp.MandantNr != (gefunden ? (int)nr : 0))
+                cbFinanzamt.Text = tbSteuernummer.Text = "";
             Esp.MandantNr = gefunden ? (int)nr : 0;
             Esp.MandantId = gefunden ? id : 0;
             lblMandant.Text = name;
@@ -454,7 +459,11 @@ namespace Common.App.Kanzlei.eEinspruch
 
         internal int Loeschen()
         {
-            int rc = _bo.DeleteEinsprueche(Markierte());
+            var markiert = Markierte();
+            int rc = _bo.DeleteEinsprueche(markiert);
+            // Der gelöschte Einspruch bleibt nicht im Formular, sonst speicherte ihn "Speichern" wieder.
+            if (markiert.Contains(Tuple.Create(Esp.KanzleiNr, Esp.EinspruchsNr)))
+                Neu();
             ListeLaden();
             return rc;
         }

@@ -1,11 +1,13 @@
 // Stand-in for the office application's model system (Dorrinex.ModelSystem.Runtime.Core): the service
 // locator, where the application registers its providers, and the application's object pickers, which
-// choose from the office data file (the back office's data, see stubs/RConnect).
+// choose from the office data file (the back office's data, see stubs/RConnect); staff and notices are
+// those of the back office's current office, where the objection's container looks them up.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Dorrinex.ModelSystem.Contracts.Core;
+using RConnect.Definitions;
 
 namespace Dorrinex.ModelSystem.Runtime.Core
 {
@@ -44,14 +46,13 @@ namespace Dorrinex.ModelSystem.Runtime.Core
             {
                 { "Mandant", p => Daten("Mandant").Where(m => (string)m.Attribute("Kanzlei") != "true")
                     .Select(m => Zeile("Nummer", (string)m.Attribute("Nr"), "Name", (string)m.Attribute("Kurz"), "PsId", (string)m.Attribute("Id"))) },
-                { "Sachbearbeiter", p => Daten("Kanzlei").Elements("Mitarbeiter")
-                    .Select(m => Zeile("Mitarbeiternummer", (string)m.Attribute("Nr"), "Mitarbeitername", m.Attribute("Vorname").Value + " " + m.Attribute("Nachname").Value,
-                        "Kanzlei", (string)m.Parent.Attribute("Name"))) },
+                { "Sachbearbeiter", p => Kanzlei().Elements("Mitarbeiter")
+                    .Select(m => Zeile("Mitarbeiternummer", (string)m.Attribute("Nr"), "Mitarbeitername", m.Attribute("Vorname").Value + " " + m.Attribute("Nachname").Value)) },
                 { "Dokumentauswahl", p => Daten("Dokument").Where(d => (long)d.Attribute("MandantNr") == p.GetMemberNumber("MandantenNummer")
                         && (p.GetMemberNumber("ProjektNummer") == uint.MaxValue || d.Attribute("ProjektNummer") == null
                             || (long)d.Attribute("ProjektNummer") == p.GetMemberNumber("ProjektNummer")))
                     .Select(d => Zeile("Title", (string)d.Attribute("Titel"), "Type", (string)d.Attribute("Typ"), "Link", (string)d.Attribute("Link"))) },
-                { "eEinspruchBescheidAuswahl", p => Daten("Kanzlei").Elements("Bescheid").Where(b => p.GetMemberNumber("MandantNr") == 0 || (long)b.Attribute("MandantNr") == p.GetMemberNumber("MandantNr"))
+                { "eEinspruchBescheidAuswahl", p => Kanzlei().Elements("Bescheid").Where(b => p.GetMemberNumber("MandantNr") == 0 || (long)b.Attribute("MandantNr") == p.GetMemberNumber("MandantNr"))
                     .Select(b => Zeile("Nr", (string)b.Attribute("Nr"), "Mandant", (string)b.Attribute("MandantNr"), "Verwaltungsakt", (string)b.Attribute("Verwaltungsakt"),
                         "Jahr", (string)b.Attribute("Jahr"), "Bescheiddatum", (string)b.Attribute("Bescheiddatum"), "Selection", (int)b.Attribute("Nr"))) },
                 { "eEinspruchAuswahl", p => new[] { "", "Einspruchstatusinfo=Keiner", "Einspruchstatusinfo=Erledigt" }
@@ -71,6 +72,12 @@ namespace Dorrinex.ModelSystem.Runtime.Core
         private IEnumerable<XElement> Daten(string element)
         {
             return XDocument.Load(_datei).Root.Elements(element);
+        }
+
+        /// <summary>Die aktuelle Kanzlei des Back Office; ist noch keine bekannt, alle.</summary>
+        private IEnumerable<XElement> Kanzlei()
+        {
+            return Daten("Kanzlei").Where(k => ResourceConnection.AktuelleKanzlei == null || (uint)k.Attribute("TopfId") == ResourceConnection.AktuelleKanzlei);
         }
 
         private static Dictionary<string, object> Zeile(params object[] werte)

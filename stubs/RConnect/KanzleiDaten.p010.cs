@@ -15,6 +15,12 @@ using RConnect.Definitions.Kanzlei;
 
 namespace RConnect.Definitions
 {
+    public static partial class ResourceConnection
+    {
+        /// <summary>Die aktuelle Kanzlei (TopfId): die des Einspruchs, der zuletzt angelegt, gelesen oder einer Kanzlei zugeordnet wurde.</summary>
+        public static uint? AktuelleKanzlei { get; internal set; }
+    }
+
     internal partial class BoLibrary : IGlobalDataFactory
     {
         private XElement Root { get { return Daten.Doc.Root; } }
@@ -228,11 +234,14 @@ namespace RConnect.Definitions
             return esp;
         }
 
-        /// <summary>Speichert den Einspruch (ein neuer bekommt die nächste Nummer und den Status 1) samt seinem Elster-Auftrag.</summary>
+        /// <summary>
+        /// Speichert den Einspruch (ein neuer bekommt die nächste Nummer und den Status 1) samt seinem Elster-Auftrag;
+        /// einen, dessen Nummer die Kanzlei nicht (mehr) führt, nicht.
+        /// </summary>
         public int Store(IeEinspruch einspruch, bool mitSperre)
         {
             var esp = einspruch as Einspruch;
-            if (esp == null)
+            if (esp == null || esp.EinspruchsNr != 0 && EinspruchElement(esp.EinspruchsNr) == null)
                 return 1;
             if (esp.EinspruchsNr == 0)
             {
@@ -304,7 +313,8 @@ namespace RConnect.Definitions
     {
         internal int Nr;
         public int EinspruchsNr { get { return Nr; } }
-        public uint KanzleiNr { get; set; }
+        private uint _kanzleiNr;
+        public uint KanzleiNr { get { return _kanzleiNr; } set { ResourceConnection.AktuelleKanzlei = _kanzleiNr = value; } }
         public int KanzleiStandortNr { get; set; }
         public int MandantNr { get; set; }
         public int MandantId { get; set; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -34,20 +35,27 @@ namespace Dorrinex.Tests.P010
 
         public void Dispose()
         {
-            if (_dlg != null)
-                _dlg.Dispose();
+            Schliessen();
             SynchronizationContext.SetSynchronizationContext(_kontext);
             Directory.Delete(_dir, true);
         }
 
+        /// <summary>Schließt den Dialog, wenn seine Prüfungen fertig sind: deren Back Office liest die Datendatei.</summary>
+        private void Schliessen()
+        {
+            if (_dlg == null)
+                return;
+            Warten();
+            _dlg.Dispose();
+        }
+
         private eEinspruchDlg Oeffnen(string umgebung = "Client")
         {
+            Schliessen();
             var doc = XDocument.Load(_daten);
             doc.Root.SetAttributeValue("Umgebung", umgebung);
             doc.Save(_daten);
             Common.App.Kanzlei.eEinspruch.Beispiel.Program.Einrichten(_daten);
-            if (_dlg != null)
-                _dlg.Dispose();
             _dlg = new eEinspruchDlg();
             _dlg.Show();
             Warten();
@@ -76,6 +84,35 @@ namespace Dorrinex.Tests.P010
         {
             c.SelectedItem = wert;
             Warten();
+        }
+
+        /// <summary>Klickt den n-ten Knopf mit dem Text, wählt in der Objektauswahl die Zeile, deren Spalte den Wert hat; gibt die Spalte aller Zeilen.</summary>
+        private string[] Auswahl(string knopf, int n, int spalte, string wert)
+        {
+            string[] zeilen = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 20 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var liste = Application.OpenForms.Cast<Form>().Where(f => f.Modal).SelectMany(f => f.Controls.OfType<ListView>()).FirstOrDefault();
+                    if (liste == null)
+                        return;
+                    timer.Stop();
+                    var items = liste.Items.Cast<ListViewItem>().ToList();
+                    zeilen = items.Select(i => i.SubItems[spalte].Text).ToArray();
+                    items.ForEach(i => i.Selected = i.SubItems[spalte].Text == wert);
+                    liste.FindForm().DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                Knoepfe(_dlg).Where(b => b.Text == knopf).ElementAt(n).PerformClick();
+            }
+            Warten();
+            return zeilen;
+        }
+
+        private static IEnumerable<Button> Knoepfe(Control c)
+        {
+            return c.Controls.OfType<Button>().Concat(c.Controls.Cast<Control>().SelectMany(Knoepfe));
         }
 
         /// <summary>Einspruch zum Bescheid 5001 (Einkommensteuer 2022 von Dr. Hans Müller) mit Begründung.</summary>
@@ -124,6 +161,29 @@ namespace Dorrinex.Tests.P010
             Assert.Equal("215/5678/1234", dlg.tbSteuernummer.Text);
             Assert.Equal("JK", dlg.lblMitarbeiter.Text);
             Assert.True(dlg.Geschaeftsobjekt.HasChanged(true));
+        }
+
+        [Fact]
+        public void Job2_AndererMandantBringtSeineFinanzaemter()
+        {
+            var dlg = Oeffnen();
+            Setze(dlg.tbMandant, "10002");
+            dlg.MandantSetzen();
+            Setze(dlg.tbMandant, "10001");
+            dlg.MandantSetzen();
+            Assert.Equal("5215", dlg.cbFinanzamt.Text);
+            Assert.Equal("215/5678/1234", dlg.tbSteuernummer.Text);
+        }
+
+        [Fact]
+        public void Job1_AuswahlenBietenDieAktuelleKanzlei()
+        {
+            var dlg = Oeffnen();
+            dlg.cbKanzlei.SelectedIndex = 1;
+            Assert.Equal(new[] { "Peter Hoffmann", "Sabine Roth" }, Auswahl("…", 1, 1, "Sabine Roth"));
+            Assert.Equal("Sabine Roth", dlg.lblMitarbeiter.Text);
+            Assert.Equal(new[] { "7001" }, Auswahl("Aus Bescheid…", 0, 0, "7001"));
+            Assert.Equal("Rhein Logistik KG", dlg.lblMandant.Text);
         }
 
         [Fact]
