@@ -173,6 +173,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                 Configuration.DbCfgPfad = dbCfgPath;
                 Configuration.CustomDbCfg = true;
                 Configuration.CreateDatabseInfoList(true);
+                // The list is refilled in place without notice: the grid reads it again.
+                datenbankInfoBindingSource.ResetBindings(false);
             }
             else
             {

@@ -5,7 +5,7 @@ using Dorrinex.EnterpriseManager.Foundation.LogManager;
 namespace Dorrinex.EnterpriseManager.Foundation.UI
 {
     /// <summary>
-    /// Druckbericht eines Protokolls: der Protokollname, dann je Abschnitt Datum und Name mit
+    /// Druckbericht eines Protokolls: der Protokollname, dann je Abschnitt sein Name (sein Zeitpunkt) mit
     /// seinen Einträgen (Uhrzeit, Text). DataSource ist die Liste der LogSection.
     /// </summary>
     public class XtraReportLog : XtraReport
@@ -26,7 +26,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             {
                 foreach (LogSection section in sections)
                 {
-                    lines.Add(section.GetDateTime().ToString("dd.MM.yyyy HH:mm:ss") + "   " + section.Name);
+                    lines.Add(section.Name);
                     foreach (LogEntry entry in section.Entries)
                     {
                         lines.Add("        " + entry.Time + "   " + entry.Text);

@@ -34,14 +34,15 @@ namespace Dorrinex.Tests.P008
         public void NewInstallationWithItsDatabasesIsCurrentAfterARestart()
         {
             var dir = NewSettings();
-            var installation = Path.Combine(dir, "dorrinex");
+            // letter case counts on this file system: the folder is found as typed
+            var installation = Path.Combine(dir, "Kanzlei-Nord");
             Directory.CreateDirectory(installation);
             File.WriteAllText(Path.Combine(installation, "db.cfg"),
                 "[KANZLEI]\nName=Kanzlei\nServer=srv01\nServerPfad=D:\\Daten\\Kanzlei\n\n[MANDANTEN]\nServer=srv01\nServerPfad=D:\\Daten\\Mandanten\n");
 
             using (var dialog = PathDialog("Kanzlei Nord", installation))
             {
-                Click(dialog, "simpleButtonOK");
+                Assert.Empty(CloseMessageBoxes(() => Click(dialog, "simpleButtonOK")));
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 // as ConfigurationSuchen's "Neu" takes the dialog's result
                 var configuration = new Configuration(dialog.Bezeichnung, dialog.GetInstallationsPfad(), dialog.GetLogPfad());

@@ -20,7 +20,7 @@ namespace Dorrinex.Tests.P008
 
     internal static class FoundationTestSupport
     {
-        /// <summary>A new empty settings folder (lower-case path), and a fresh Application.</summary>
+        /// <summary>A new empty settings folder, and a fresh Application.</summary>
         public static string NewSettings()
         {
             var dir = Path.Combine(Path.GetTempPath(), "p008-" + Guid.NewGuid().ToString("N"));

@@ -81,6 +81,21 @@ namespace Dorrinex.Tests.Host
         }
 
         [Fact]
+        public void StartErweitert_GlobaleEinstellungenZeigenDenEMailVersand()
+        {
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
+            bool mailSichtbar = false;
+            Bei<HauptFenster>(fenster =>
+            {
+                Bei<GlobalConfigEigenschaften>(dialog => { mailSichtbar = Feld<GroupBox>(dialog, "groupBoxMail").Visible; dialog.Close(); });
+                Menue(fenster, "Globale Einstellungen...");
+                fenster.Close();
+            });
+            typeof(HauptFenster).Assembly.GetType("Dorrinex.EnterpriseManager.Host.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "erweitert" } });
+            Assert.True(mailSichtbar);
+        }
+
+        [Fact]
         public void NeueInstallation_StandardKonfigurationWirdAbgelehnt()
         {
             using (DorrinexInstallationPfad pfad = new DorrinexInstallationPfad(Path.Combine(_dir, "logs")))

@@ -25,9 +25,14 @@ namespace Dorrinex.EnterpriseManager.Foundation.Framework
             return Normalize(path, throwOnError).ToUpperInvariant();
         }
 
+        /// <summary>
+        /// Klein geschrieben nur unter Windows: wo das Dateisystem Groß- und Kleinschreibung
+        /// unterscheidet, bleibt der Pfad wie eingegeben, sonst wäre es ein anderer Ordner.
+        /// </summary>
         public static string NormalizePathLower(string path, bool throwOnError)
         {
-            return Normalize(path, throwOnError).ToLowerInvariant();
+            string normalized = Normalize(path, throwOnError);
+            return Environment.OSVersion.Platform == PlatformID.Win32NT ? normalized.ToLowerInvariant() : normalized;
         }
 
         /// <summary>
