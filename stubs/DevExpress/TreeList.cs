@@ -285,7 +285,7 @@ namespace DevExpress.XtraTreeList
 
         public override void Refresh()
         {
-            foreach (var node in AllNodes()) node.RefreshText();
+            foreach (var node in AllNodes()) node.RefreshCells();
             base.Refresh();
         }
 
@@ -342,7 +342,7 @@ namespace DevExpress.XtraTreeList
                 var property = column.FieldName == null ? null : TypeDescriptor.GetProperties(node.Record)[column.FieldName];
                 if (property != null) property.SetValue(node.Record, value);
             }
-            node.RefreshText();
+            node.RefreshCells();
         }
 
         /// <summary>The node's text: its visible columns' values (CustomDrawNodeCell may change them).</summary>
@@ -784,7 +784,7 @@ namespace DevExpress.XtraTreeList.Nodes
             if (!_childrenCreated) { ViewNode.Nodes.Clear(); Show(); }
             else if (e.ListChangedType == ListChangedType.ItemAdded) Nodes.InsertCore(e.NewIndex, new TreeListNode(TreeList, ChildRecords[e.NewIndex]));
             else if (e.ListChangedType == ListChangedType.ItemDeleted) Nodes.Remove(Nodes[e.NewIndex]);
-            else if (e.ListChangedType == ListChangedType.ItemChanged) Nodes[e.NewIndex].RefreshText();
+            else if (e.ListChangedType == ListChangedType.ItemChanged) Nodes[e.NewIndex].RefreshCells();
             else
             {
                 Nodes.ClearCore();
@@ -799,13 +799,13 @@ namespace DevExpress.XtraTreeList.Nodes
         internal void Show()
         {
             TreeList.View.CheckBoxes = TreeList.CheckColumnShown;
-            RefreshText();
+            RefreshCells();
             TreeList.ApplyImage(this);
             if (!_childrenCreated && ChildRecords.Count > 0) ViewNode.Nodes.Add(new TreeNode(Placeholder));
         }
 
         /// <summary>Shows the node's cells as the data holds them: the text and the check mark.</summary>
-        internal void RefreshText()
+        internal void RefreshCells()
         {
             ViewNode.Text = TreeList.GetNodeText(this);
             var column = TreeList.Columns.FirstOrDefault(c => c.ColumnEdit is RepositoryItemCheckEdit);
