@@ -38,7 +38,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         private List<string> _filesToCopy = new List<string>();
         private ulong _bytesToCopy;
         private ulong _bytesCopied;
-        private readonly List<string> _log = new List<string>();
+        private readonly ILogfileWriter _log = Application.Instance.LogfileProvider.CreateNewLogfileWriter("Datenumzug", LogfileType.Web, LogfileContentType.SecurityRelevant);
 
         public string SourceDirPath { get; private set; }
         public string DestinationDirPath { get; private set; }
@@ -205,9 +205,11 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 }
                 else
                 {
+                    // Innerhalb liegt nur die Quelle selbst und was darunter liegt, nicht ein Geschwister wie "<Quelle>-archiv".
+                    string sourceFolder = SourceDirPath.TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
                     foreach (string path in ReadIniSection(SourceDirPath, "Pfade").Values)
                     {
-                        if (Path.IsPathRooted(path) && !path.StartsWith(SourceDirPath, StringComparison.OrdinalIgnoreCase))
+                        if (Path.IsPathRooted(path) && !(path.TrimEnd('\\', '/') + Path.DirectorySeparatorChar).StartsWith(sourceFolder, StringComparison.OrdinalIgnoreCase))
                         {
                             TomainDeviantPaths.Add(path);
                             AddError(ErrorMessage.ErrorPhase.Validate, ErrorMessage.ErrorType.TomainIni, path, "Der Pfad aus der tomain.ini liegt außerhalb der Quellinstallation und wird nicht mitkopiert.", true);
@@ -521,9 +523,12 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             }
         }
 
+        /// <summary>
+        /// Der Schreiber versieht die Zeile mit der Zeit, zu der sie geschieht.
+        /// </summary>
         private void Log(string line)
         {
-            _log.Add(line);
+            _log.WriteLine(line);
         }
 
         /// <summary>
@@ -532,13 +537,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         /// </summary>
         private void WriteLog()
         {
-            ILogfileWriter writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter("Datenumzug", LogfileType.Web, LogfileContentType.SecurityRelevant);
-            _log.ForEach(writer.WriteLine);
-            _log.Clear();
             EMailConfig mailConfig = Application.Instance.GlobalConfig.MailConfig;
             try
             {
-                writer.Save(mailConfig.SendInAllPlugins || EMailInPluginActivated ? mailConfig : new EMailConfig());
+                _log.Save(mailConfig.SendInAllPlugins || EMailInPluginActivated ? mailConfig : new EMailConfig());
             }
             catch (Exception ex) when (ex is System.Net.Mail.SmtpException || ex is FormatException || ex is InvalidOperationException)
             {

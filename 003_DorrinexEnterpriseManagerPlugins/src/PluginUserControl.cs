@@ -560,7 +560,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 
                         // A copy run that skipped files changes the caption to offer a retry. The
                         // Start handler then passes Rerun.
-                        if (_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.Rerun)
+                        if (_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.Rerun || _startMode == WorkerStartMode.ValidateAndRun)
                         {
                             if (this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any())
                             {
@@ -685,6 +685,13 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         /// Moves the BO options from the checkboxes and the mail toggle into the BO before every
         /// run, so a change between runs takes effect without revalidating.
         /// </summary>
+        private void SetBoOptions()
+        {
+            this._bo.Overwrite = this.checkEditPullOverwrite.Checked;
+            this._bo.StopDorrinexServices = this.checkEditPullStopService.Checked;
+            this._bo.EMailInPluginActivated = this.barLargeButtonItemMail.Down;
+        }
+
         private void barLargeButtonItemStart_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // True or null skips validation and copies straight away. If the last run was a copy
@@ -698,12 +705,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 if (this._bo != null)
                 {
                     // Skipped files from the previous run make the next start a Rerun, but only
-                    // when the previous mode was Run.
+                    // when the previous mode was Run or ValidateAndRun.
                     errorIgnore = this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any();
 
-                    this._bo.Overwrite = this.checkEditPullOverwrite.Checked;
-                    this._bo.StopDorrinexServices = this.checkEditPullStopService.Checked;
-                    this._bo.EMailInPluginActivated = this.barLargeButtonItemMail.Down;
+                    this.SetBoOptions();
                 }
 
                 // Kopie starten                
@@ -717,7 +722,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 this.ResetBackgroundWorker();
 
                 // start Worker
-                this._backgroundWorkerMigration.RunWorkerAsync(_startMode == WorkerStartMode.Run && errorIgnore ? WorkerStartMode.Rerun : WorkerStartMode.Run);
+                this._backgroundWorkerMigration.RunWorkerAsync((_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.ValidateAndRun) && errorIgnore ? WorkerStartMode.Rerun : WorkerStartMode.Run);
             }
             else
             {
@@ -726,6 +731,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 if (valid != false)
                 {
                     this.Cursor = Cursors.WaitCursor;
+                    this.SetBoOptions();
 
                     // deactivate controls
                     this.EnableControls(false);

@@ -231,7 +231,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         {
             if (DBAuswahl())
             {
-                timerUpdateConnectedClients.Enabled = true;
+                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
                 barEditItemDatenbankAuswahl.EditValue = DatabaseInfo.CustomName;
             }
         }

@@ -155,15 +155,25 @@ namespace Dorrinex.Tests.P003
             Assert.Equal(false, Get<bool?>(control, "_isValid"));
         }
 
-        [Fact]
-        public void Starten_KopiertOhneUeberschreiben_UndWiederholtUebersprungene()
+        /// <summary>
+        /// Öffnet das Plugin mit der Quelle; im Ziel steht dokumente\b.txt schon, und Vorlagen\C.txt ist ein Ordner
+        /// (die Datei wird übersprungen).
+        /// </summary>
+        private PluginUserControl OpenMitBelegtemZiel(bool overwrite)
         {
             var control = Open();
             SetSource(control, _source);
             Directory.CreateDirectory(Path.Combine(_target, "dokumente"));
             File.WriteAllText(Path.Combine(_target, "dokumente", "b.txt"), "alt");
             Directory.CreateDirectory(Path.Combine(_target, "Vorlagen", "C.txt"));
-            Get<DevExpress.XtraEditors.CheckEdit>(control, "checkEditPullOverwrite").Checked = false;
+            Get<DevExpress.XtraEditors.CheckEdit>(control, "checkEditPullOverwrite").Checked = overwrite;
+            return control;
+        }
+
+        [Fact]
+        public void Starten_KopiertOhneUeberschreiben_UndWiederholtUebersprungene()
+        {
+            var control = OpenMitBelegtemZiel(false);
             Click(control, "barLargeButtonItemValidate_ItemClick");
 
             Assert.Equal(new[] { "CopyErrorForm" }, Click(control, "barLargeButtonItemStart_ItemClick"));
@@ -177,6 +187,28 @@ namespace Dorrinex.Tests.P003
             Assert.Empty(Click(control, "barLargeButtonItemStart_ItemClick"));
             Assert.Equal("C", File.ReadAllText(Path.Combine(_target, "Vorlagen", "C.txt")));
             Assert.Equal("Starten", Get<DevExpress.XtraBars.BarLargeButtonItem>(control, "barLargeButtonItemStart").Caption);
+        }
+
+        [Fact]
+        public void Starten_OhnePruefen_UebernimmtOptionen()
+        {
+            var control = OpenMitBelegtemZiel(true);
+
+            Assert.Equal(new[] { "CopyErrorForm" }, Click(control, "barLargeButtonItemStart_ItemClick"));
+            Assert.Equal("B", File.ReadAllText(Path.Combine(_target, "dokumente", "b.txt")));
+            Assert.Equal("Übersprungene Dateien nochmals versuchen zu kopieren.", Get<DevExpress.XtraBars.BarLargeButtonItem>(control, "barLargeButtonItemStart").Caption);
+        }
+
+        [Fact]
+        public void Pruefen_MeldetPfadNebenDerQuelle()
+        {
+            string archiv = _source + "-archiv";
+            Write("tomain.ini", $"[Version]\nStand=26.1.0\n[Pfade]\nDaten={Path.Combine(_source, "daten")}\nArchiv={archiv}\n");
+            var control = Open();
+            SetSource(control, _source);
+
+            Assert.Equal(new[] { "CopyErrorForm" }, Click(control, "barLargeButtonItemValidate_ItemClick"));
+            Assert.Equal(new[] { archiv }, Get<MigrationBO>(control, "_bo").ErrorMessages.Where(m => m.Type == ErrorMessage.ErrorType.TomainIni).Select(m => m.Name));
         }
 
         [Fact]
