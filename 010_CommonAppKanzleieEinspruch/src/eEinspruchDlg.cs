@@ -294,6 +294,10 @@ namespace Common.App.Kanzlei.eEinspruch
             cbStandort.SelectedIndex = standorte.Count > 0 ? standort : -1;
             _laden = false;
             _bo.SetStandort(Math.Max(standort, 0));
+            // Der Sachbearbeiter gilt unter seiner Nummer in der neuen Kanzlei; hat sie ihn nicht, entfällt er.
+            MitarbeiterSetzen();
+            if (Esp.Mitarbeiter == null)
+                tbMitarbeiter.Text = "";
             Geaendert();
         }
 

@@ -179,9 +179,17 @@ namespace Dorrinex.Tests.P010
         public void Job1_AuswahlenBietenDieAktuelleKanzlei()
         {
             var dlg = Oeffnen();
+            Auswahl("…", 1, 1, "Jonas Krause");
+            // Nach dem Kanzleiwechsel gilt die Nummer des Sachbearbeiters in der neuen Kanzlei.
             dlg.cbKanzlei.SelectedIndex = 1;
-            Assert.Equal(new[] { "Peter Hoffmann", "Sabine Roth" }, Auswahl("…", 1, 1, "Sabine Roth"));
             Assert.Equal("Sabine Roth", dlg.lblMitarbeiter.Text);
+            Setze(dlg.tbMandant, "20001");
+            dlg.MandantSetzen();
+            Assert.True(dlg.Speichern(false), dlg.lblMeldung.Text);
+            var mitarbeiter = XDocument.Load(_daten).Descendants("Einspruch").Single().Element("Mitarbeiter");
+            Assert.Equal(new[] { "200", "2" }, new[] { (string)mitarbeiter.Attribute("KanzleiNr"), (string)mitarbeiter.Attribute("MitarbeiterNr") });
+            Assert.Equal(new[] { "Peter Hoffmann", "Sabine Roth" }, Auswahl("…", 1, 1, "Peter Hoffmann"));
+            Assert.Equal("Peter Hoffmann", dlg.lblMitarbeiter.Text);
             Assert.Equal(new[] { "7001" }, Auswahl("Aus Bescheid…", 0, 0, "7001"));
             Assert.Equal("Rhein Logistik KG", dlg.lblMandant.Text);
         }
