@@ -162,7 +162,6 @@ namespace Dorrinex.EnterpriseManager.Host
                 }
                 _panelPlugin.Controls.Clear();
                 AktivesPlugin = null;
-                _treeViewPlugins.SelectedNode = null;
             }
             return true;
         }
@@ -176,6 +175,8 @@ namespace Dorrinex.EnterpriseManager.Host
             {
                 return;
             }
+            // Ohne gewählten Knoten öffnet ein Klick das verlassene Plugin wieder.
+            _treeViewPlugins.SelectedNode = null;
             using (ConfigurationSuchen dialog = new ConfigurationSuchen(Application.Instance.Configurations))
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)

@@ -81,6 +81,46 @@ namespace Dorrinex.Tests.Host
         }
 
         [Fact]
+        public void PluginWechsel_NachDerSpeichernFrageOeffnetDerKlickDasGewaehltePlugin()
+        {
+            const string katalog = "Master/StandardProfiles/__DORRINEX__/0/0/SDN_RConnectExport";
+            string repo = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(repo, "Dorrinex.sln")))
+            {
+                repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+            }
+            Directory.CreateDirectory(Path.Combine(_inst, katalog));
+            Directory.CreateDirectory(Path.Combine(_inst, "config"));
+            File.Copy(Path.Combine(repo, "examples/Installation", katalog, "ExportTasks.xml"), Path.Combine(_inst, katalog, "ExportTasks.xml"));
+            File.WriteAllText(Path.Combine(_inst, "lizenz.ini"), "[LICENSE]\nKundenNr=12345\n");
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
+            using (HauptFenster fenster = new HauptFenster(AppDomain.CurrentDomain.BaseDirectory))
+            {
+                fenster.Show();
+                TreeView baum = Feld<TreeView>(fenster, "_treeViewPlugins");
+                TreeNode cockpit = Knoten(baum.Nodes, new[] { "DORRINEX-Installation", "Kanzlei Cockpit" });
+                TreeNode protokolle = cockpit.NextNode;
+                Klicke(baum, cockpit);
+                Control seite = Feld<Panel>(fenster, "_panelPlugin").Controls[0];
+                Dorrinex.Tests.P004.Ui.Alle<ToolStrip>(seite).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Bearbeiten").PerformClick();
+                Feld<ButtonEdit>(seite, "buttonEditLogs").Text = Path.Combine(_dir, "logs");
+                // Abbrechen behält die Seite mit ihren Änderungen, Nein öffnet das geklickte Plugin.
+                foreach (DialogResult antwort in new[] { DialogResult.Cancel, DialogResult.No })
+                {
+                    using (MeldungenBestaetigen(antwort))
+                    {
+                        Klicke(baum, protokolle);
+                    }
+                    System.Windows.Forms.Application.DoEvents();
+                    TreeNode gewaehlt = antwort == DialogResult.No ? protokolle : cockpit;
+                    Assert.Same(gewaehlt, baum.SelectedNode);
+                    Assert.Same(gewaehlt.Tag, fenster.AktivesPlugin);
+                }
+                Assert.Single(Feld<Panel>(fenster, "_panelPlugin").Controls.Cast<Control>());
+            }
+        }
+
+        [Fact]
         public void StartErweitert_GlobaleEinstellungenZeigenDenEMailVersand()
         {
             Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
@@ -283,6 +323,15 @@ namespace Dorrinex.Tests.Host
         private static void Menue(HauptFenster fenster, string text)
         {
             fenster.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(m => m.Text == text).PerformClick();
+        }
+
+        /// <summary>Ein Mausklick (linke Taste drücken und loslassen) auf den Text des Knotens.</summary>
+        private static void Klicke(TreeView baum, TreeNode node)
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            IntPtr punkt = (IntPtr)((node.Bounds.Y + 2) << 16 | (node.Bounds.X + 2));
+            wndProc.Invoke(baum, new object[] { Message.Create(baum.Handle, 0x201, (IntPtr)1, punkt) });
+            wndProc.Invoke(baum, new object[] { Message.Create(baum.Handle, 0x202, IntPtr.Zero, punkt) });
         }
 
         private static TreeNode Knoten(TreeNodeCollection nodes, string[] pfad)
