@@ -95,6 +95,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                     if (encrypt)
                     {
                         zipFile.Password = Resources.ZipPassword;
+                        zipFile.Encryption = EncryptionAlgorithm.WinZipAes256;
                     }
                     // "." places the entry at the archive root, so entry names are bare temp file
                     // names.
@@ -123,7 +124,8 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                 using (var zipFile = ZipFile.Read(zipFileFullpath))
                 {
                     // The password is always set before extraction, whatever the backup's encrypt
-                    // flag was.
+                    // flag was. Each entry's cipher is read from the archive, so older backups
+                    // written with the weak zip cipher still open.
                     zipFile.Password = Resources.ZipPassword;
 
                     // Extract files into temp folder
@@ -295,6 +297,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                     if (encrypt)
                     {
                         zipFile.Password = Resources.ZipPassword;
+                        zipFile.Encryption = EncryptionAlgorithm.WinZipAes256;
                     }
                     zipFile.AddFile(tempFile.FileFullName, ".");
 
@@ -378,6 +381,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                         if (encrypt)
                         {
                             zipFile.Password = Resources.ZipPassword;
+                            zipFile.Encryption = EncryptionAlgorithm.WinZipAes256;
                         }
                         // Both entries sit at the archive root with distinct extensions. The
                         // restore methods tell them apart by name ending.

@@ -16,6 +16,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
         private readonly string _fullPathAppConfig;
         private TimeSpan? _operationTimeout;
 
+        private CustomClientChannelFactory<TContract> _factory;
         private TContract _channel;
         /// <summary>
         /// SOAP Channel to communicate with LMG WorkerServices.
@@ -28,10 +29,10 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                 if (_channel == null)
                 {
                     // -create the ChannelFactory object
-                    CustomClientChannelFactory<TContract> factory = new CustomClientChannelFactory<TContract>(_endpointName, _fullPathAppConfig);
+                    _factory = new CustomClientChannelFactory<TContract>(_endpointName, _fullPathAppConfig);
 
                     // -Open a connection to the service
-                    _channel = factory.CreateChannel();
+                    _channel = _factory.CreateChannel();
 
                     // -Apply operationTimeout
                     if (_operationTimeout != null)
@@ -61,7 +62,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
         }
 
         /// <summary>
-        /// Dispose gracefully 
+        /// Dispose gracefully, the channel and then its factory
         /// </summary>
         public void Dispose()
         {
@@ -73,6 +74,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
             try
             {
                 ((System.ServiceModel.IClientChannel)_channel).Close();
+                _factory.Close();
             }
             catch (Exception ex)
             {
@@ -80,6 +82,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                 try
                 {
                     ((System.ServiceModel.IClientChannel)_channel).Abort();
+                    _factory.Abort();
                 }
                 catch { }
             }

@@ -332,11 +332,14 @@ namespace Dorrinex.Business.Portal.LmgImportExport
 
             using (var mg = this.CreateChannel<IMessageGateway>())
             {
+                // Stays true if the lock call itself throws, as the lock may have been taken.
+                var locked = true;
                 try
                 {
                     // The message is read only if the lock succeeds. If the lock fails, both out
                     // values stay null and no exception is raised.
-                    if (mg.Channel.LockMessage(queueName, messageId))
+                    locked = mg.Channel.LockMessage(queueName, messageId);
+                    if (locked)
                     {
                         mg.Channel.ReadMessage(queueName, messageId, out messageDescription, out content);
                     }
@@ -351,11 +354,15 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                 }
                 finally
                 {
-                    // Unlock runs on every path, even when the lock was never obtained. Any error
-                    // from it is swallowed so it cannot replace an exception already in flight.
+                    // Unlock runs on every path except a refused lock, which another consumer
+                    // may hold. Any error from it is swallowed so it cannot replace an exception
+                    // already in flight.
                     try
                     {
-                        mg.Channel.UnlockMessage(queueName, messageId);
+                        if (locked)
+                        {
+                            mg.Channel.UnlockMessage(queueName, messageId);
+                        }
                     }
                     catch
                     {
@@ -393,36 +400,49 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                 // message-provider and message-consumer application. The message-provider is inactive cause there are
                 // messages queued and the message-consumer does not remove them (ProcessRequestMessage) and does not
                 // call CompleteMessage(queueName, messageId) on fail.
-                if (mg.Channel.LockMessage(queueName, messageId))
+                var locked = mg.Channel.LockMessage(queueName, messageId);
+                try
                 {
-                    mg.Channel.ReadMessage(queueName, messageId, out messageDescription, out content);
-
-                    // Deleting only after content was read keeps a message from being removed
-                    // without its data reaching the caller.
-                    if (null != content)
+                    if (locked)
                     {
-                        mg.Channel.DeleteMessage(queueName, messageId);
+                        mg.Channel.ReadMessage(queueName, messageId, out messageDescription, out content);
+
+                        // Deleting only after content was read keeps a message from being removed
+                        // without its data reaching the caller.
+                        if (null != content)
+                        {
+                            mg.Channel.DeleteMessage(queueName, messageId);
+                        }
+                    }
+
+                    // This branch is also reached when the lock fails, because content is still null
+                    // then.
+                    if (null == content)
+                    {
+                        // AMS' Note:
+                        // One possible reason we got here: The database is slow or not responding and we cannot get the
+                        // content for this message.
+                        // we need to shield this for each item otherwise we could easily bring down multiple
+                        // messages/threads and have them in error status for a while. The call to unlock message should
+                        // make this error message go away and let it retry later.
+                        // A message whose lock was refused is held by another consumer and keeps its state.
+                        if (locked)
+                        {
+                            mg.Channel.SetMessageStatus(queueName, messageId, MessageState.HandleFailure, "No content");
+                        }
+                        // On this path a locked message is left in HandleFailure state with reason
+                        // "No content" and then unlocked below.
+                        throw new InvalidOperationException("The message cannot be moved.");
                     }
                 }
-
-                // This branch is also reached when the lock fails, because content is still null
-                // then.
-                if (null == content)
+                finally
                 {
-                    // AMS' Note:
-                    // One possible reason we got here: The database is slow or not responding and we cannot get the
-                    // content for this message.
-                    // we need to shield this for each item otherwise we could easily bring down multiple
-                    // messages/threads and have them in error status for a while. The call to unlock message should
-                    // make this error message go away and let it retry later.
-                    mg.Channel.SetMessageStatus(queueName, messageId, MessageState.HandleFailure, "No content");
-                    // On this path the message is left in HandleFailure state with reason "No content",
-                    // and the unlock below is not reached.
-                    throw new InvalidOperationException("The message cannot be moved.");
+                    // Only a lock taken here is released, on every path.
+                    if (locked)
+                    {
+                        mg.Channel.UnlockMessage(queueName, messageId);
+                    }
                 }
-
-                // Reached only after a successful read and delete.
-                mg.Channel.UnlockMessage(queueName, messageId);
             }
         }
 

@@ -56,7 +56,7 @@ namespace Dorrinex.Tests.P001
             _lmg.BackupCredentials(Zip("zd.zip"));
             using (var zip = ZipFile.Read(Zip("zd.zip")))
             {
-                Assert.True(zip[0].UsesEncryption);
+                Assert.Equal(EncryptionAlgorithm.WinZipAes256, zip[0].Encryption);
             }
             _gw.Service.Credentials.Clear();
             _lmg.RestoreCredentialsFromFile(Zip("zd.zip"));
@@ -143,6 +143,24 @@ namespace Dorrinex.Tests.P001
             Assert.Throws<InvalidOperationException>(() => _lmg.CutMessage("1_in", "m1", out description, out content));
 
             Assert.Equal(MessageState.HandleFailure, _gw.Service.Queues["1_in"].Single().State);
+            Assert.False(_gw.Service.Queues["1_in"].Single().Locked);
+        }
+
+        [Fact]
+        public void Von_anderem_Verbraucher_gesperrte_Nachricht_bleibt_unberuehrt()
+        {
+            _gw.Service.Queues["1_in"] = new List<StoredMessage> { Message("m1", "Inhalt 1") };
+            _gw.Service.Queues["1_in"][0].Locked = true;
+
+            MessageDescription description;
+            byte[] content;
+            _lmg.ReadMessage("1_in", "m1", out description, out content);
+            Assert.Null(content);
+            Assert.Throws<InvalidOperationException>(() => _lmg.CutMessage("1_in", "m1", out description, out content));
+
+            var message = _gw.Service.Queues["1_in"].Single();
+            Assert.True(message.Locked);
+            Assert.Equal(MessageState.None, message.State);
         }
 
         [Fact]
