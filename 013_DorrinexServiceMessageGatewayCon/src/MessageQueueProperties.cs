@@ -45,7 +45,7 @@ namespace Dorrinex.Service.MessageGateway.Contract
             var indexOfQueueNameSeparator = properties.Name.IndexOf(MessageQueuePropertiesExtensions.QueueNameSeparator);
             if (indexOfQueueNameSeparator >= 0)
             {
-                return properties.Name.Substring(indexOfQueueNameSeparator + 1);
+                return properties.Name.Substring(indexOfQueueNameSeparator + MessageQueuePropertiesExtensions.QueueNameSeparator.Length);
             }
             return properties.Name;
         }
