@@ -32,7 +32,8 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 ParentId = ParentId,
                 Bezeichnung = Bezeichnung,
                 PositionsTyp = PositionsTyp,
-                Ansicht = Ansicht.Clone() as Ansicht
+                Ansicht = Ansicht.Clone() as Ansicht,
+                WertEigenschaften = WertEigenschaften.Clone() as WertEigenschaften
             };
 
             return clone;

@@ -10,5 +10,27 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         /// </summary>
         public string AuswertungId { get; set; }
         public string PositionId { get; set; }
+
+        /// <summary>
+        /// Erstellen einer Kopie des Objektes
+        /// </summary>
+        /// <returns>Kopie des Objektes</returns>
+        public override object Clone()
+        {
+            var clone = new ReferenzPosition
+            {
+                AuswertungId = AuswertungId,
+                PositionId = PositionId,
+                Id = Id,
+                ParentId = ParentId,
+                Bezeichnung = Bezeichnung,
+                Taxonomie = Taxonomie,
+                PositionsTyp = PositionsTyp,
+                Ansicht = Ansicht.Clone() as Ansicht,
+                WertEigenschaften = WertEigenschaften.Clone() as WertEigenschaften
+            };
+
+            return clone;
+        }
     }
 }

@@ -41,10 +41,15 @@ namespace Dorrinex.Tests.P002
             var kennzahl = new KennzahlenPosition { Schema = 3, Kennzahl = 42, Taxonomie = "ci" };
             kennzahl.Ansicht.OhneBezeichnung = true;
             kennzahl.Ansicht.Ausrichtung = Ausrichtung.LeftBottom;
+            kennzahl.WertEigenschaften.Dezimalstellen = 2;
 
             var kopie = Assert.IsType<KennzahlenPosition>(kennzahl.Clone());
-            Assert.Equal(new object[] { 3UL, 42UL, "ci", true, Ausrichtung.LeftBottom },
-                new object[] { kopie.Schema, kopie.Kennzahl, kopie.Taxonomie, kopie.Ansicht.OhneBezeichnung, kopie.Ansicht.Ausrichtung });
+            Assert.Equal(new object[] { 3UL, 42UL, "ci", true, Ausrichtung.LeftBottom, 2U },
+                new object[] { kopie.Schema, kopie.Kennzahl, kopie.Taxonomie, kopie.Ansicht.OhneBezeichnung, kopie.Ansicht.Ausrichtung, kopie.WertEigenschaften.Dezimalstellen });
+
+            var referenz = new ReferenzPosition { AuswertungId = "BWA-1", PositionId = "P-7", Bezeichnung = "Umsatz lt. BWA" };
+            var referenzKopie = Assert.IsType<ReferenzPosition>(referenz.Clone());
+            Assert.Equal(new[] { "BWA-1", "P-7", "Umsatz lt. BWA" }, new[] { referenzKopie.AuswertungId, referenzKopie.PositionId, referenzKopie.Bezeichnung });
         }
 
         [Fact]
@@ -80,6 +85,26 @@ namespace Dorrinex.Tests.P002
             var konto = Konto(Kontoart.Bestandskonto, new decimal?[] { 10, 20, null }, new decimal?[] { -5, 0, null }, new DateTime(2023, 1, 1), new DateTime(2023, 3, 31));
             Assert.Equal(new decimal?[] { 105, 125, 125 }, konto.MonatlicheSalden.MonthlyValues);
             Assert.Equal(125, konto.Eb);
+
+            // Werte erst für einen Teil des Zeitraums: die übrigen Monate führen den Saldo fort.
+            var teiljahr = Konto(Kontoart.Bestandskonto, new decimal?[] { 10, 20 }, new decimal?[] { -5, 0 }, new DateTime(2023, 1, 1), new DateTime(2023, 3, 31));
+            Assert.Equal(new decimal?[] { 105, 125, 125 }, teiljahr.MonatlicheSalden.MonthlyValues);
+        }
+
+        [Fact]
+        public void Salden_folgen_nachgetragenen_Werten()
+        {
+            var beginn = new DateTime(2023, 1, 1);
+            var ende = new DateTime(2023, 3, 31);
+            var konto = new KontoData { Art = Kontoart.Erfolgskonto, MonatlicheWerteSoll = YearValues.GenerateYearValue(beginn, ende, new decimal?[] { 10, 20, null }) };
+            Assert.Equal(0, konto.Eb);
+            konto.MonatlicheWerteHaben = YearValues.GenerateYearValue(beginn, ende, new decimal?[] { null, -5, null });
+            Assert.Equal(25, konto.Eb);
+
+            var bestand = Konto(Kontoart.Bestandskonto, new decimal?[] { 10, 20, null }, new decimal?[] { -5, 0, null }, beginn, ende);
+            Assert.Equal(125, bestand.Eb);
+            bestand.AB = 200;
+            Assert.Equal(225, bestand.Eb);
         }
 
         [Fact]

@@ -13,14 +13,16 @@ namespace Dorrinex.BusinessModel.Beratung.Base.FiBu
     public class KontoData : KontoInfo, ICloneable
     {
         /// <summary>
-        /// MonatlicheSalden is computed once and cached. Nothing here resets this flag, so later
-        /// changes to the Soll or Haben values are not picked up by the cache.
+        /// MonatlicheSalden is computed once and cached. Setting AB, Soll or Haben sets this flag
+        /// again, so the next read computes the balances anew.
         /// </summary>
         private bool _needUpdate = true;
 
 
         private decimal _anfangsBestand = 0;
         private YearValues _monatlicheSalden;
+        private YearValues _monatlicheWerteSoll;
+        private YearValues _monatlicheWerteHaben;
 
 
         /// <summary>
@@ -34,17 +36,25 @@ namespace Dorrinex.BusinessModel.Beratung.Base.FiBu
         public decimal AB
         {
             get => _anfangsBestand;
-            set => _anfangsBestand = value;
+            set { _anfangsBestand = value; _needUpdate = true; }
         }
 
         /// <summary>
         /// Kontensalden (Soll) nach Monaten
         /// </summary>
-        public YearValues MonatlicheWerteSoll { get; set; }
+        public YearValues MonatlicheWerteSoll
+        {
+            get => _monatlicheWerteSoll;
+            set { _monatlicheWerteSoll = value; _needUpdate = true; }
+        }
         /// <summary>
         /// Kontensalden (Haben) nach Monaten
         /// </summary>
-        public YearValues MonatlicheWerteHaben { get; set; }
+        public YearValues MonatlicheWerteHaben
+        {
+            get => _monatlicheWerteHaben;
+            set { _monatlicheWerteHaben = value; _needUpdate = true; }
+        }
 
         /// <summary>
         /// Kontensalden
@@ -65,18 +75,18 @@ namespace Dorrinex.BusinessModel.Beratung.Base.FiBu
                         // When Soll or Haben is missing, an empty YearValues is cached.
                         if ((MonatlicheWerteSoll != null) && (MonatlicheWerteHaben != null))
                         {
-                            // The length follows the Soll date range. MonthlyValues shorter than
-                            // this throws IndexOutOfRange.
+                            // The length follows the Soll date range. A month beyond the end of
+                            // MonthlyValues counts as 0.
                             var werte = new decimal?[GetPeriodenAnzahl(MonatlicheWerteSoll.StartDate, MonatlicheWerteSoll.EndDate)];
                             for (int i = 0; i < werte.Count(); i++)
                             {
                                 if (i == 0)
                                 {
-                                    werte[i] = AB + (MonatlicheWerteSoll.MonthlyValues[i] ?? 0) + (MonatlicheWerteHaben.MonthlyValues[i] ?? 0);
+                                    werte[i] = AB + (MonatlicheWerteSoll.MonthlyValues.ElementAtOrDefault(i) ?? 0) + (MonatlicheWerteHaben.MonthlyValues.ElementAtOrDefault(i) ?? 0);
                                 }
                                 else
                                 {
-                                    werte[i] = werte[i - 1] + (MonatlicheWerteSoll.MonthlyValues[i] ?? 0) + (MonatlicheWerteHaben.MonthlyValues[i] ?? 0);
+                                    werte[i] = werte[i - 1] + (MonatlicheWerteSoll.MonthlyValues.ElementAtOrDefault(i) ?? 0) + (MonatlicheWerteHaben.MonthlyValues.ElementAtOrDefault(i) ?? 0);
                                 }
                             }
 
@@ -87,11 +97,13 @@ namespace Dorrinex.BusinessModel.Beratung.Base.FiBu
                             _monatlicheSalden.VerwendeteJahreswertBerechnungsmethode = YearValues.JahreswertBerechnung.LetzterWert;
                         }
                     }
-                    else
+                    else if ((MonatlicheWerteSoll != null) && (MonatlicheWerteHaben != null))
                     {
                         // Other account types sum each month on its own, and the year value is the
-                        // sum. Here MonatlicheWerteSoll must not be null.
-                        var salden = new decimal?[GetPeriodenAnzahl(MonatlicheWerteSoll.StartDate, MonatlicheWerteSoll.EndDate)];
+                        // sum. As above, an empty YearValues is cached when Soll or Haben is missing.
+                        // The length follows the Soll date range, or the longer Soll or Haben values.
+                        var salden = new decimal?[Math.Max(GetPeriodenAnzahl(MonatlicheWerteSoll.StartDate, MonatlicheWerteSoll.EndDate),
+                            Math.Max(MonatlicheWerteSoll.MonthlyValues?.Length ?? 0, MonatlicheWerteHaben.MonthlyValues?.Length ?? 0))];
                         if (MonatlicheWerteSoll.MonthlyValues != null)
                         {
                             for (int i = 0; i < MonatlicheWerteSoll.MonthlyValues.Count(); i++)
@@ -105,7 +117,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base.FiBu
                         {
                             for (int i = 0; i < MonatlicheWerteHaben.MonthlyValues.Count(); i++)
                             {
-                                // A missing Soll or Haben month counts as 0. Haben must not be null.
+                                // A missing Soll or Haben month counts as 0.
                                 salden[i] = (salden[i] ?? 0) + (MonatlicheWerteHaben.MonthlyValues[i] ?? 0);
                             }
                             // The Haben range, if set, overrides the Soll range.
