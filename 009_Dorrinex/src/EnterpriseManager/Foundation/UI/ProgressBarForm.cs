@@ -47,7 +47,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             DevExpress.Skins.SkinManager.Default.RegisterAssembly(typeof(DevExpress.UserSkins.Dorrinex.StandardSkin).Assembly);
             DevExpress.Skins.SkinManager.EnableFormSkins();
 
-            // Starts true; only Stop clears it, right before it closes the form.
+            // Starts true; only the starter's Stop clears it, before it closes the form or leaves
+            // that to the Shown handler.
             PreventClosing = true;
             _actionName = actionName;
             _title = title;
@@ -89,6 +90,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         public class ProgressDialogStarter
         {
             private volatile ProgressBarForm _dlg;
+            private readonly object _sync = new object();
+            private bool _stopped;
             private string _actionName;
             private string _title;
             private int _maximumProgress;
@@ -103,8 +106,10 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             public void Start()
             {
                 // Blocks the calling thread in its own message loop until the form closes. _dlg is
-                // assigned before Run starts, so other threads can marshal calls to it.
-                Application.Run(_dlg = new ProgressBarForm(_actionName, _title));
+                // assigned before Run starts, so other threads can marshal calls to it. After an
+                // earlier Stop the form starts with PreventClosing cleared and closes when shown.
+                lock (_sync) _dlg = new ProgressBarForm(_actionName, _title) { PreventClosing = !_stopped };
+                Application.Run(_dlg);
             }
 
             public void Init(Form parent)
@@ -145,8 +150,15 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
             public void Stop()
             {
-                // Does nothing until Start or Init has created the dialog.
-                if (_dlg == null) return;
+                // Before Start has created the dialog, or before its window exists, the Stop is only
+                // noted; the Shown handler then closes the dialog.
+                lock (_sync)
+                {
+                    _stopped = true;
+                    if (_dlg == null) return;
+                    _dlg.PreventClosing = false;
+                    if (!_dlg.IsHandleCreated) return;
+                }
                 if (_dlg.InvokeRequired)
                 {
                     // Exceptions not handled here, calling methods should handle them
