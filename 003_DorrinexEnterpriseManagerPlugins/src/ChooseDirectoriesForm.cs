@@ -339,8 +339,9 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             // RunWorkerCompleted closes it once the worker has finished.
             _closeForm = true;
             _treeNodes.LoadChildrenWorker.CancelAsync();
-            // This static flag is shared by every instance. RunWorkerCompleted and FormClosed
-            // reset it, so the next load does not start out already cancelled.
+            // This static flag is shared by every instance. RunWorkerCompleted, FormClosed and a
+            // close refused in the save prompt reset it, so the next load does not start out
+            // already cancelled.
             TreeListNodeFileSystemItems.CancelLoading = true;
 
             // Wenn der Worker beim ersten Versuch nicht sofort anhält (der Fall tritt auf, wenn
@@ -771,6 +772,13 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 else if (res == DialogResult.Cancel)
                 {
                     e.Cancel = true;
+                    // The dialog stays open, so the close request of the close button no longer
+                    // holds: a later load neither starts cancelled nor closes the dialog at its end.
+                    _closeForm = false;
+                    if (!_treeNodes.LoadChildrenWorker.IsBusy)
+                    {
+                        TreeListNodeFileSystemItems.CancelLoading = false;
+                    }
                 }
             }
         }

@@ -190,6 +190,21 @@ namespace Dorrinex.Tests.P003
         }
 
         [Fact]
+        public void Starten_FehlerImLauf_WirdGemeldet_UndPluginBleibtBedienbar()
+        {
+            var control = Open();
+            SetSource(control, _source);
+            Click(control, "barLargeButtonItemValidate_ItemClick");
+            // das Protokoll des Laufs lässt sich nicht schreiben: wo sein Ordner hingehört, liegt eine Datei
+            Directory.CreateDirectory(Path.Combine(_root, "log"));
+            File.WriteAllText(Path.Combine(_root, "log", "Datenumzug"), "");
+
+            Assert.Equal(new[] { "MessageBoxForm" }, Click(control, "barLargeButtonItemStart_ItemClick"));
+            Assert.True(control.CanClose());
+            Assert.True(Get<DevExpress.XtraBars.BarLargeButtonItem>(control, "barLargeButtonItemStart").Enabled);
+        }
+
+        [Fact]
         public void Starten_OhnePruefen_UebernimmtOptionen()
         {
             var control = OpenMitBelegtemZiel(true);
@@ -232,6 +247,7 @@ namespace Dorrinex.Tests.P003
         [Fact]
         public void Auswahl_PflichtordnerBleibt_UndAuswahlWirdGespeichert()
         {
+            File.WriteAllBytes(Path.Combine(_source, "Vorlagen", "C.txt"), new byte[1024 * 1024]);
             var control = Open();
             SetSource(control, _source);
             Click(control, "barLargeButtonItemValidate_ItemClick");
@@ -251,6 +267,7 @@ namespace Dorrinex.Tests.P003
             Assert.Equal("ChooseDirectoriesForm", shown.First());
             Assert.Equal(2, shown.Count);
             Assert.Equal("2", Label(control, "labelControlFileCount"));
+            Assert.Equal("1 MB", Label(control, "labelControlSize"));
             Assert.True(Get<MigrationBO>(control, "_bo").SelectedDirList.Children.Single(x => x.Name == "Vorlagen").Exists);
             control = Reopen();
             Click(control, "barLargeButtonItemValidate_ItemClick");
@@ -273,21 +290,23 @@ namespace Dorrinex.Tests.P003
         [Fact]
         public void Auswahl_MehrereOrdnerImRasterUndImBaumAnUndAbwaehlen()
         {
+            Write(Path.Combine("dokumente", "b2.txt"), "B");
             var control = Open();
             SetSource(control, _source);
             Click(control, "barLargeButtonItemValidate_ItemClick");
 
             Exception failure = null;
+            bool offenLassen = false;
             Click(control, "simpleButtonSourceDirs_Click", null, form =>
             {
                 if (!(form is ChooseDirectoriesForm))
                 {
-                    form.DialogResult = DialogResult.Yes;
+                    form.DialogResult = offenLassen ? DialogResult.Cancel : DialogResult.Yes;
                     return;
                 }
                 try
                 {
-                    Choose(form);
+                    Choose(form, value => offenLassen = value);
                 }
                 catch (Exception e)
                 {
@@ -302,11 +321,14 @@ namespace Dorrinex.Tests.P003
             var selection = Get<MigrationBO>(control, "_bo").SelectedDirList.Children;
             Assert.True(selection.Single(x => x.Name == "dokumente").Selected);
             Assert.False(selection.Single(x => x.Name == "Vorlagen").Selected);
-            Assert.Equal("2", Label(control, "labelControlFileCount"));
+            Assert.Equal("3", Label(control, "labelControlFileCount"));
         }
 
-        /// <summary>Im Raster dokumente und Vorlagen ab, im Baum dokumente wieder an, dann Schließen.</summary>
-        private static void Choose(Form form)
+        /// <summary>
+        /// Im Raster dokumente und Vorlagen ab, Schließen und in der Frage "Abbrechen" (der Dialog bleibt offen und
+        /// lädt weiter), im Baum dokumente wieder an, dann Schließen.
+        /// </summary>
+        private static void Choose(Form form, Action<bool> offenLassen)
         {
             var tree = Dorrinex.Tests.P004.Ui.Alle<TreeView>(form).Single();
             var grid = Dorrinex.Tests.P004.Ui.Alle<DataGridView>(form).Single();
@@ -329,14 +351,19 @@ namespace Dorrinex.Tests.P003
             Until(() => idle("Vorlagen") && !(bool)grid.Rows[row("Vorlagen")].Cells[0].Value);
             Assert.False((bool)grid.Rows[row("dokumente")].Cells[0].Value);
 
-            // im Baum (die Maus kommt hinein) wird dokumente wieder gewählt
+            offenLassen(true);
+            Get<DevExpress.XtraEditors.SimpleButton>(form, "simpleButtonClose").PerformClick();
+            offenLassen(false);
+            Assert.True(form.Visible);
+
+            // im Baum (die Maus kommt hinein) wird dokumente wieder gewählt und ganz geladen
             tree.Nodes[0].Expand();
             Until(() => tree.Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text == "dokumente"));
             typeof(Control).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
             var dokumente = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "dokumente");
             Assert.False(dokumente.Checked);
             dokumente.Checked = true;
-            Until(() => idle("b.txt"));
+            Until(() => idle("b.txt") && idle("b2.txt"));
             Get<DevExpress.XtraEditors.SimpleButton>(form, "simpleButtonClose").PerformClick();
         }
 
