@@ -61,5 +61,19 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             else
                 return false;
         }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as ErrorMessage);
+        }
+
+        /// <summary>
+        /// Built from Name and Type, like Equals, so hash sets, dictionaries and Distinct treat equal
+        /// messages alike.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return (Name ?? string.Empty).GetHashCode() ^ Type.GetHashCode();
+        }
     }
 }

@@ -18,7 +18,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             DevExpress.Utils.SuperToolTip superToolTip1 = new DevExpress.Utils.SuperToolTip();
             DevExpress.Utils.ToolTipItem toolTipItem1 = new DevExpress.Utils.ToolTipItem();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PluginUserControl));
-            this.barManager1 = new DevExpress.XtraBars.BarManager();
+            this.components = new System.ComponentModel.Container();
+            this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
             this.bar1 = new DevExpress.XtraBars.Bar();
             this.barLargeButtonItemValidate = new DevExpress.XtraBars.BarLargeButtonItem();
             this.barLargeButtonItemStart = new DevExpress.XtraBars.BarLargeButtonItem();
@@ -30,7 +31,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.imageCollectionStatus = new DevExpress.Utils.ImageCollection();
+            this.imageCollectionStatus = new DevExpress.Utils.ImageCollection(this.components);
             this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.repositoryItemTextEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.xtraTabControlMigration = new DevExpress.XtraTab.XtraTabControl();

@@ -111,6 +111,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                     Size = 0;
                 }
             }
+            else
+            {
+                Exists = false;
+            }
 
             return ok;
         }
@@ -305,9 +309,9 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             DirectoryInfo info = new DirectoryInfo(FullName);
             foreach (var file in info.EnumerateFiles())
             {
-                // The full file path is passed as the relative path; Path.Combine returns the
-                // second argument unchanged when it is rooted.
-                var child = new TreeListNodeFileSystemFile(this, Root, file.FullName);
+                // The file's path relative to the root, as GetChildren passes it, so the mandatory
+                // lookup sees the same key.
+                var child = new TreeListNodeFileSystemFile(this, Root, TreeListNodeFileSystemItem.GetRelativePath(Root, file.FullName));
 
                 children.Add(child);
             }
