@@ -15,14 +15,19 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             {
                 components.Dispose();
             }
+            if (disposing && _boldFont != null)
+            {
+                _boldFont.Dispose();
+            }
             base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Datenbankauswahl));
             this.gridControlDatenbankauswahl = new DevExpress.XtraGrid.GridControl();
-            this.datenbankInfoBindingSource = new System.Windows.Forms.BindingSource();
+            this.datenbankInfoBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.gridViewDatenbankauswahl = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.colIsActivated = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colCustomName = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -44,7 +49,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             this.simpleButtonAbbrechen = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButtonOk = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButtonCustomDb = new DevExpress.XtraEditors.SimpleButton();
-            this.imageCollection1 = new DevExpress.Utils.ImageCollection();
+            this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
             this.checkEditCheckAll = new DevExpress.XtraEditors.CheckEdit();
             this.simpleButtonSchliessen = new DevExpress.XtraEditors.SimpleButton();
             this.simpleButtonDeleteCustom = new DevExpress.XtraEditors.SimpleButton();

@@ -22,6 +22,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         private GridView _currentView;
         private bool _noInternalSelection;
         private DatenbankauswahlAnzeigeModus _showMode;
+        private Font _boldFont;
 
         /// <summary>
         /// Eigene EnterpriseManagerDatenbanken
@@ -294,16 +295,16 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             if (_showMode == DatenbankauswahlAnzeigeModus.MehrDatenbankauswahl ||
                 _showMode == DatenbankauswahlAnzeigeModus.MehrDatenpfadAuswahl)
             {
-                // In multi path mode the selection is cleared and then rebuilt from the selected
-                // grid rows.
-                if (_saveDataPaths && _showMode == DatenbankauswahlAnzeigeModus.MehrDatenpfadAuswahl)
+                // In multi path mode a selection of several grid rows replaces the ticked paths;
+                // otherwise the ticks stand, as the IsActivated ticks do in the database mode.
+                if (_saveDataPaths && _showMode == DatenbankauswahlAnzeigeModus.MehrDatenpfadAuswahl && _currentView.SelectedRowsCount > 1)
                 {
                     _selectedDataPaths.Clear();
                 }
 
                 int[] handlers = _currentView.GetSelectedRows();
-                // Rows are applied only when at least two are selected. With one or no selected
-                // row, nothing is activated or added.
+                // Rows are applied only when at least two are selected: the focused row is always
+                // selected, so one selected row is no choice. The ticks are.
                 if (handlers.Length > 1)
                 {
                     foreach (int handle in handlers)
@@ -402,7 +403,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             CheckEdit checkBox = sender as CheckEdit;
             if (checkBox != null)
             {
-                foreach (DatenbankInfo info in Application.Instance.AllDatabaseInfos)
+                // Only the databases the grid shows: own entries may be excluded or a server filter set.
+                foreach (DatenbankInfo info in (System.Collections.IEnumerable)gridControlDatenbankauswahl.DataSource)
                 {
                     // Paths are compared and stored in lower case, so "D:\Daten" and "d:\daten"
                     // count as one selected path.
@@ -501,7 +503,12 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             DatenbankInfo info = _currentView.GetRow(e.RowHandle) as DatenbankInfo;
             if (!info.IsCustom && e.Column.FieldName == "Name")
             {
-                e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+                // One bold font for all cells, released with the form.
+                if (_boldFont == null)
+                {
+                    _boldFont = new Font(e.Appearance.Font, FontStyle.Bold);
+                }
+                e.Appearance.Font = _boldFont;
             }
         }
 
@@ -569,7 +576,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         /// <param name="e">Column-Anzeigetext-Ereignis.</param>
         private void gridViewData_CustomUnboundColumnData(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDataEventArgs e)
         {
-            if (_selectedDataPaths.Count > 0 && e.Column.FieldName == "Selected")
+            if (e.Column.FieldName == "Selected")
             {
                 DatenbankInfo row = e.Row as DatenbankInfo;
                 if (row != null)

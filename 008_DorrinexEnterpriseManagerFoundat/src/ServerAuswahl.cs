@@ -36,6 +36,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         private SimpleButton simpleButtonEditCustom;
         private LabelControl labelControl1;
         private GridColumn colCustomName;
+        private Font _boldFont;
 
         private List<ServerInfo> _customServerInfos { get; set; }
 
@@ -255,9 +256,9 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         {
             if(sender is CheckEdit checkedit)
             {
-                // Iterates AllServerInfos rather than the grid's data source, then refreshes the
-                // grid so the checkboxes show the new state.
-                foreach(ServerInfo server in Application.Instance.AllServerInfos)
+                // Iterates the servers the grid shows, then refreshes the grid so the checkboxes
+                // show the new state.
+                foreach(ServerInfo server in (System.Collections.IEnumerable)gridControlServerauswahl.DataSource)
                 {
                     server.IsActivated = checkedit.Checked;
                 }
@@ -343,8 +344,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         private void gridViewServerAuswahl_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
         {
             // With several rows selected, editing and deleting are disabled. With one row, only
-            // custom entries can be deleted, while every entry can be edited. If no ServerInfo is
-            // focused, the buttons keep their state.
+            // custom entries can be deleted, while every entry can be edited if the dialog includes
+            // custom entries. If no ServerInfo is focused, the buttons keep their state.
             if(gridViewServerAuswahl.SelectedRowsCount <= 1)
             {
                 ServerInfo sinfo = gridViewServerAuswahl.GetRow(e.FocusedRowHandle) as ServerInfo;
@@ -359,7 +360,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                     else
                     {
                         simpleButtonDeleteCustom.Enabled = false;
-                        simpleButtonEditCustom.Enabled = true;
+                        simpleButtonEditCustom.Enabled = _includeCustom;
                     }
                 }            
             }
@@ -377,7 +378,12 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             // Built-in entries show their name in bold; custom entries keep the normal font.
             if(sinfo != null && !sinfo.IsCustom && e.Column == colName)
             {
-                e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+                // One bold font for all cells, released with the form.
+                if(_boldFont == null)
+                {
+                    _boldFont = new Font(e.Appearance.Font, FontStyle.Bold);
+                }
+                e.Appearance.Font = _boldFont;
             }
         }
 
@@ -402,20 +408,25 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             {
                 components.Dispose();
             }
+            if (disposing && _boldFont != null)
+            {
+                _boldFont.Dispose();
+            }
             base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
+            this.components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ServerAuswahl));
             this.simpleButtonDeleteCustom = new SimpleButton();
-            this.imageCollection1 = new DevExpress.Utils.ImageCollection();
+            this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
             this.simpleButtonCustomServer = new SimpleButton();
             this.checkEditCheckAll = new CheckEdit();
             this.simpleButtonOk = new SimpleButton();
             this.simpleButtonAbbrechen = new SimpleButton();
             this.gridControlServerauswahl = new GridControl();
-            this.serverInfoBindingSource = new BindingSource();
+            this.serverInfoBindingSource = new BindingSource(this.components);
             this.gridViewServerAuswahl = new GridView();
             this.colIsActivated = new GridColumn();
             this.colName = new GridColumn();

@@ -180,6 +180,74 @@ namespace Dorrinex.Tests.P008
             Assert.Equal("a@b.de", Application.Instance.GlobalConfig.MailConfig.Sender);
         }
 
+        /// <summary>An installation with two databases on srv01 and one on srv02, made the current one.</summary>
+        private static void InstallationOnTwoServers()
+        {
+            var dir = NewSettings();
+            File.WriteAllText(Path.Combine(dir, "db.cfg"),
+                "[KANZLEI]\nServer=srv01\nServerPfad=D:\\Daten\\Kanzlei\n\n[ARCHIV]\nServer=srv01\nServerPfad=D:\\Daten\\Archiv\n\n[MANDANTEN]\nServer=srv02\nServerPfad=D:\\Daten\\Mandanten\n");
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", dir, dir);
+        }
+
+        private static void PumpUntil(Func<bool> condition)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "timeout");
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        [Fact]
+        public void DataPathSelectionKeepsATickedPathAndSelectsAllOnlyOfTheShownServer()
+        {
+            InstallationOnTwoServers();
+            var paths = Application.Instance.GlobalConfig.SelektierteDatenPfade;
+            using (var dialog = new Datenbankauswahl(DatenbankauswahlAnzeigeModus.MehrDatenpfadAuswahl, true, "srv01"))
+            {
+                dialog.Show();
+                System.Windows.Forms.Application.DoEvents();
+                // a click on the "Selektiert" box of the path D:\Daten\Kanzlei, the first one ticked
+                var grid = Dorrinex.Tests.P004.Ui.Alle<DataGridView>(dialog).Single();
+                int row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == @"D:\Daten\Kanzlei").Index;
+                grid.CurrentCell = grid.Rows[row].Cells[0];
+                typeof(DataGridView).GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                PumpUntil(() => true.Equals(grid.Rows[row].Cells[0].Value));
+                Click(dialog, "simpleButtonSchliessen");
+            }
+            Assert.Equal(new[] { @"d:\daten\kanzlei" }, paths);
+
+            // "Alle Auswählen" takes the paths the grid shows, not those of srv02
+            using (var dialog = new Datenbankauswahl(DatenbankauswahlAnzeigeModus.MehrDatenpfadAuswahl, true, "srv01"))
+            {
+                dialog.Show();
+                Find<CheckEdit>(dialog, "checkEditCheckAll").Checked = true;
+                Click(dialog, "simpleButtonSchliessen");
+            }
+            Assert.Equal(new[] { @"d:\daten\archiv", @"d:\daten\kanzlei" }, paths.OrderBy(x => x));
+        }
+
+        [Fact]
+        public void ServerSelectionWithoutOwnEntriesOffersNoEditAndSelectsOnlyTheShownServers()
+        {
+            InstallationOnTwoServers();
+            Application.Instance.GlobalConfig.ServerInfos.Add(new ServerInfo { Name = "srv09", Address = "10.0.0.9", IsCustom = true });
+            using (var dialog = new ServerAuswahl(DatenbankauswahlAnzeigeModus.MehrDatenbankauswahl, false))
+            {
+                dialog.Show();
+                var view = (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(dialog, "gridControlServerauswahl").MainView;
+                view.FocusedRowHandle = view.LocateByValue("Name", "srv02");
+                Assert.False(Find<SimpleButton>(dialog, "simpleButtonEditCustom").Enabled);
+
+                Find<CheckEdit>(dialog, "checkEditCheckAll").Checked = true;
+                Click(dialog, "simpleButtonSchliessen");
+            }
+            Assert.Equal(new[] { "srv01", "srv02" }, Application.Instance.AllServerInfos.Where(x => x.IsActivated).Select(x => x.Name));
+        }
+
         [Fact]
         public void PluginSettingsAreSavedUnderThePluginName()
         {
