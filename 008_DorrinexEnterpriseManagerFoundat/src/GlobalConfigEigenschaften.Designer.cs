@@ -15,12 +15,13 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GlobalConfigEigenschaften));
 			DevExpress.Utils.SuperToolTip superToolTipMailForAllPlugins = new DevExpress.Utils.SuperToolTip();
 			DevExpress.Utils.ToolTipItem toolTipItemMailForAllPlugins = new DevExpress.Utils.ToolTipItem();
 			DevExpress.Utils.SuperToolTip superToolTipEnableMail = new DevExpress.Utils.SuperToolTip();
 			DevExpress.Utils.ToolTipItem toolTipItemEnableMail = new DevExpress.Utils.ToolTipItem();
-			this.ConfigBindingSource = new System.Windows.Forms.BindingSource();
+			this.ConfigBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.colAccessPfad = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.gridViewDatenbanken = new DevExpress.XtraGrid.Views.Grid.GridView();
 			this.colCustomName1 = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -31,7 +32,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 			this.gridControlDatenbanken = new DevExpress.XtraGrid.GridControl();
 			this.groupBoxDatenbanken = new System.Windows.Forms.GroupBox();
 			this.simpleButtonSave = new DevExpress.XtraEditors.SimpleButton();
-			this.imageCollection1 = new DevExpress.Utils.ImageCollection();
+			this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
 			this.buttonEditLogFilePath = new DevExpress.XtraEditors.ButtonEdit();
 			this.labelControlLogfilePfad = new DevExpress.XtraEditors.LabelControl();
 			this.groupBoxPfade = new System.Windows.Forms.GroupBox();
@@ -63,7 +64,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 			this.colCustomName = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.colAddress = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.colServerName1 = new DevExpress.XtraGrid.Columns.GridColumn();
-			this.serverInfoBindingSource = new System.Windows.Forms.BindingSource();
+			this.serverInfoBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.groupBoxServer = new System.Windows.Forms.GroupBox();
 			((System.ComponentModel.ISupportInitialize)(this.ConfigBindingSource)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.gridViewDatenbanken)).BeginInit();

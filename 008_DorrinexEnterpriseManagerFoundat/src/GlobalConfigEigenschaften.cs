@@ -212,22 +212,22 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
 			if (memoEdit != null)
 			{
-				// Entries are separated by ';'. A trailing ';' yields an empty entry, which is
-				// skipped.
+				// Entries are separated by ';'. A trailing ';' yields an empty or blank entry, which
+				// is skipped.
 				var recipients = memoEdit.Text.Split( ';' );
 
 				string error = "";
-				// An empty memo splits into one empty entry. Input is required only while mail is
-				// enabled, but malformed addresses are reported either way.
+				// An empty memo splits into one empty entry. Input is required and checked only while
+				// mail is enabled, as the disabled field cannot be corrected.
 				if (recipients.Length == 1 && checkEditEnableMail.Checked && string.IsNullOrEmpty(recipients[ 0 ]))
 				{
 					memoEdit.ErrorText = "Bitte Empfänger eingeben.";
 				}
-				else
+				else if (checkEditEnableMail.Checked)
 				{
 					foreach (var recipient in recipients)
 					{
-						if (!string.IsNullOrEmpty(recipient))
+						if (!string.IsNullOrWhiteSpace(recipient))
 						{
 							try
 							{
