@@ -232,7 +232,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
             string errorMessage = "";
             try
             {
-                using (FileStream readStream = new FileStream(xmlFilePath, FileMode.Open))
+                using (FileStream readStream = new FileStream(xmlFilePath, FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer xmlRead = new XmlSerializer(typeof(SchedulerConfiguration));
                     var configObject = xmlRead.Deserialize(readStream) as SchedulerConfiguration;
@@ -734,6 +734,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                 {
                     // Nicht erhalten: der Verweis darf die Sperre nicht am Leben halten.
                     _xmlLock.Dispose();
+                    // Der Klick hat den Check-Button gedrückt; ohne Sperre bleibt er oben.
+                    barLargeButtonItemEdit.Down = false;
                     MessageBox.Show("Die Datei wird an einem anderen Arbeitsplatz bereits bearbeitet.", "Bearbeitung nicht erlaubt", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }

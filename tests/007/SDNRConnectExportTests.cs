@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
@@ -165,6 +166,14 @@ namespace Dorrinex.Tests.P007
             Assert.Equal("BWA", Assert.Single(db.Children).Name);
             Assert.Equal("/protokolle", Protokollpfad(page).Text);
             Assert.False(Protokollpfad(page).Enabled);
+
+            // auch während ein anderer die Konfiguration liest (nur lesend geöffnet)
+            using (File.OpenRead(_xml))
+            {
+                PluginUserControl gelesen = null;
+                Assert.Empty(Dialoge.Beantworten(() => gelesen = Oeffnen(), f => DialogResult.OK));
+                Assert.Equal("BWA", Assert.Single(Knoten(gelesen, "Kanzlei").Children).Name);
+            }
         }
 
         [Fact]
@@ -176,8 +185,10 @@ namespace Dorrinex.Tests.P007
             Assert.True(Bearbeitet(erste));
             Assert.True(Protokollpfad(erste).Enabled);
 
-            Assert.StartsWith("Bearbeitung nicht erlaubt", Assert.Single(Klick(zweite, "barButtonItemEdit_ItemClick", f => DialogResult.OK)));
+            var knopf = Dialoge.Feld<BarLargeButtonItem>(zweite, "barLargeButtonItemEdit");
+            Assert.StartsWith("Bearbeitung nicht erlaubt", Assert.Single(Dialoge.Beantworten(() => knopf.PerformClick(), f => DialogResult.OK)));
             Assert.False(Bearbeitet(zweite));
+            Assert.False(knopf.Down);
 
             Klick(erste, "barButtonItemEdit_ItemClick");
             Assert.False(Bearbeitet(erste));
