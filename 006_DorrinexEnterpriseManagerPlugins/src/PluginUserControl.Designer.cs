@@ -28,7 +28,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PluginUserControl));
-			this.barManager1 = new DevExpress.XtraBars.BarManager();
+			this.components = new System.ComponentModel.Container();
+			this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
 			this.bar1 = new DevExpress.XtraBars.Bar();
 			this.barEditItemDateFilter = new DevExpress.XtraBars.BarEditItem();
 			this.repositoryItemComboBoxDateFilter = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
@@ -38,14 +39,14 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
 			this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
 			this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-			this.imageCollection1 = new DevExpress.Utils.ImageCollection();
+			this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
 			this.xtraScrollableControl1 = new DevExpress.XtraEditors.XtraScrollableControl();
 			this.xtraTabControlLogs = new DevExpress.XtraTab.XtraTabControl();
 			this.xtraTabPageTomcatOverview = new DevExpress.XtraTab.XtraTabPage();
 			this.xtraTabControlTomcat = new DevExpress.XtraTab.XtraTabControl();
 			this.xtraTabPageCatalina = new DevExpress.XtraTab.XtraTabPage();
 			this.gridControlCatalina = new DevExpress.XtraGrid.GridControl();
-			this.sDNLogsBOBindingSource = new System.Windows.Forms.BindingSource();
+			this.sDNLogsBOBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.gridViewCatalina = new DevExpress.XtraGrid.Views.Grid.GridView();
 			this.colCatDate = new DevExpress.XtraGrid.Columns.GridColumn();
 			this.colCatLevel = new DevExpress.XtraGrid.Columns.GridColumn();

@@ -80,6 +80,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
                 {
                     // Pfadangabe war erfolgreich.
 
+                    if (_bo != null)
+                        _bo.Dispose();
                     _bo = new SDNLogsBO(_logFilesPath);
 
                     // ReadLogs reports failure as text, and an empty or whitespace result means
