@@ -48,6 +48,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             if (_serverAdminClient != null)
             {
                 _serverAdminClient.Disconnect();
+                _serverAdminClient.Dispose();
                 _serverAdminClient = null;
             }
 
@@ -122,6 +123,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             if (_serverAdminClient != null)
             {
                 _serverAdminClient.Disconnect();
+                _serverAdminClient.Dispose();
                 _serverAdminClient = null;
             }
 
@@ -382,12 +384,13 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         private void barButtonItemRefresh_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // Stopping and restarting the timer makes the next automatic refresh come a full
-            // interval after this manual one; with the interval "Nie" it stays off.
+            // interval after this manual one; with the interval "Nie" or before the first load it
+            // stays off.
             timerUpdateConnectedClients.Stop();
 
             UpdateObjects();
 
-            timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
+            timerUpdateConnectedClients.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
         }
 
         /// <summary>
@@ -402,7 +405,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
+                timerUpdateConnectedClients.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 
@@ -414,7 +417,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
+                timerUpdateConnectedClients.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 
