@@ -267,6 +267,7 @@ namespace Common.App.Kanzlei.eEinspruch
                                         _einspruch.Veranlagungsjahr = esp.Veranlagungsjahr;
                                         _einspruch.Verwaltungsakt = esp.Verwaltungsakt;
                                         _einspruch.Zeitraum = esp.Zeitraum;
+                                        esp.Dispose();
                                     }
                                     else
                                     {
@@ -1425,6 +1426,7 @@ namespace Common.App.Kanzlei.eEinspruch
                             {
                                 esp.Einspruchstatusinfo = eEinspruchMerker.Erledigt;
                                 nResult = eEinspruchContainer.Store(esp, false);
+                                esp.Dispose();
                             }
                         }
                     }
