@@ -47,7 +47,7 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
                     foreach (var element in fehlerregelpruefung)
                     {
                         // Any exception for one element, such as a missing child whose Value is
-                        // read, skips the rest of that element and continues with the next.
+                        // read, ends the run with IDNOTFOUND like an unsuccessful lookup.
                         try
                         {
                             string id = element.Element(ns + "Feldidentifikator").Value;
@@ -79,7 +79,7 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
                                 {
                                     // A non-empty dictionary may still lack a key, e.g.
                                     // "Pruefbedingung" when no rule row matched; the indexer then
-                                    // throws and the elements added so far stay.
+                                    // throws and the catch below returns IDNOTFOUND.
                                     element.Add(new XElement(ns + "Formularname", formularParameter["Formularname"]));
                                 }
                                 else
@@ -128,7 +128,9 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
                             }
                         }
                         catch (Exception)
-                        { }
+                        {
+                            return (int)Enums.ErrorCodes.IDNOTFOUND;
+                        }
                     }
                 }
                 else
@@ -169,6 +171,7 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
             string jahresdokumentationPfad = GetJahresdokumentationPath(ufa, version);
             Dictionary<string, string> formularParameter = new Dictionary<string, string>();
             string command;
+            OleDbConnection oleDBConn = null;
             try
             {
                 OleDbConnectionStringBuilder conn = new OleDbConnectionStringBuilder();
@@ -178,7 +181,7 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
                 // reader indexers rely on.
                 conn.Add("Extended Properties", "Excel 12.0;HDR=YES");
 
-                OleDbConnection oleDBConn = new OleDbConnection(conn.ConnectionString);
+                oleDBConn = new OleDbConnection(conn.ConnectionString);
                 oleDBConn.Open();
 
                 // ACE lists each worksheet as a table whose name ends in "$" and is quoted when it
@@ -272,12 +275,19 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
                         formularParameter.Add("Pruefbedingung", "Es wurde keine Prüfbedingung gefunden. Die Prüfbedingung steht in der Formulartabelle 'Formale Fehler'.");
                     }
                 }
-                oleDBConn.Close();
             }
             catch (Exception ex)
             {
                 // Only traced; whatever was collected before the failure is still returned.
                 Static.Trace.TraceEvent(TraceEventType.Error, 1, ex.ToString());
+            }
+            finally
+            {
+                // Closing the connection also closes the readers opened on it.
+                if (oleDBConn != null)
+                {
+                    oleDBConn.Close();
+                }
             }
 
             return formularParameter;

@@ -25,11 +25,8 @@ namespace Dorrinex.Tests.P012
         }
 
         [Theory]
-        [InlineData("<EricBearbeiteVorgang xmlns='" + Ns + "'><FehlerRegelpruefung><Feldidentifikator>/USt2A/Abz_VoSt/E3006901</Feldidentifikator>"
-            + "<RegelName>/USt2A/Abz_VoSt/USt_30150</RegelName><FachlicheFehlerId>30150</FachlicheFehlerId><Formularname>USt2A</Formularname>"
-            + "<Beschreibung>Summe Vorsteuer</Beschreibung><Vordruckzeile>87</Vordruckzeile><Pruefbedingung>P</Pruefbedingung></FehlerRegelpruefung></EricBearbeiteVorgang>")]
         [InlineData("<?xml version='1.0' encoding='utf-8'?><EricBearbeiteVorgang xmlns='" + Ns + "'><Erfolg /></EricBearbeiteVorgang>")]
-        public void MitBeschreibungOderOhneFehler_KommtMitCodeNeuGeschriebenZurueck(string input)
+        public void OhneFehler_KommtMitCodeNeuGeschriebenZurueck(string input)
         {
             var xml = input;
             Assert.Equal((int)Enums.ErrorCodes.SUCCESSFULLADDED, Load("2019", ref xml));
@@ -47,8 +44,9 @@ namespace Dorrinex.Tests.P012
 
             xml = "<EricBearbeiteVorgang><FehlerRegelpruefung><Feldidentifikator>E1</Feldidentifikator><RegelName>R</RegelName>"
                 + "<FachlicheFehlerId>1</FachlicheFehlerId></FehlerRegelpruefung></EricBearbeiteVorgang>";
-            Assert.Equal((int)Enums.ErrorCodes.SUCCESSFULLADDED, Load("2019", ref xml));
-            Assert.Contains("<FehlerRegelpruefung>", xml);
+            var ohneJahresdokumentation = xml;
+            Assert.Equal((int)Enums.ErrorCodes.IDNOTFOUND, Load("2019", ref xml));
+            Assert.Equal(ohneJahresdokumentation, xml);
 
             xml = "<EricBearbeiteVorgang><FehlerRegelpruefung></EricBearbeiteVorgang>";
             Assert.Throws<XmlException>(() => Load("2019", ref xml));
