@@ -114,9 +114,8 @@ namespace Common.Business.ReWe.ExportTool
             catch (Exception ex)
             {
                 Static.Trace.TraceInformation("Fehler beim BWA Export: {0}.", ex.Message);
-                // The new exception carries the inner exception of the caught one, not the caught
-                // exception itself.
-                throw new Exception("Fehler beim BWA Export: " + ex.Message.ToString(), ex.InnerException);
+                // The new exception carries the caught one as its inner exception.
+                throw new Exception("Fehler beim BWA Export: " + ex.Message.ToString(), ex);
 
             }            
             finally
@@ -273,9 +272,9 @@ namespace Common.Business.ReWe.ExportTool
                         catch (Exception e)
                         {
                             Static.Trace.TraceInformation("Fehler beim Schreiben der BWAInfo: {0}.", e.Message);
-                            // Only the inner exception is kept, so the original stack trace is
-                            // lost.
-                            throw new Exception("Fehler beim Schreiben der BWAInfo: " + e.Message.ToString(), e.InnerException);
+                            // The caught exception is kept as the inner exception, with its stack
+                            // trace.
+                            throw new Exception("Fehler beim Schreiben der BWAInfo: " + e.Message.ToString(), e);
                         }
                     }
                 }

@@ -92,10 +92,10 @@ namespace Common.Business.ReWe.ExportTool
                 bwaOutputPath = Path.GetTempPath();
             string bwaConfigFileName;
             _argsHelper.GetValueFromArgs("bwaConfigFileName", out bwaConfigFileName);
-            // This is the fallback when "WjBeginn" is absent, provided GetValueFromArgs leaves the
-            // value unchanged in that case.
+            // This is the fallback when "WjBeginn" is absent or cannot be parsed.
             var wjBeginn = DateTime.Now;
-            _argsHelper.GetValueFromArgs("WjBeginn", out wjBeginn);
+            if (_argsHelper.GetValueFromArgs("WjBeginn", out DateTime wjBeginnDateTime))
+                wjBeginn = wjBeginnDateTime;
             int akBuPeriode;
             _argsHelper.GetValueFromArgs("AktBuPeriode", out akBuPeriode);
             int auswertungsKreisNr;
@@ -170,6 +170,7 @@ namespace Common.Business.ReWe.ExportTool
                         using (var mandanten = angulusRConnect.Connector.GetMandanten(false))
                         {
                             foreach (RConnect.Definitions.IMandant mandant in mandanten)
+                            using ((IDisposable)mandant)
                             {
                                 if (_argsHelper.IsExportFromArgs("all"))
                                 {
@@ -208,7 +209,6 @@ namespace Common.Business.ReWe.ExportTool
                                         WriteAndUploadBWAs(bwaOutputPath, mandant, sdnDestMandantNr, bwaConfigFileName, wjBeginn, akBuPeriode, auswertungsKreisNr, false);
                                     }
                                 }
-                                ((IDisposable)mandant).Dispose();
                             }
                         }
 

@@ -1085,6 +1085,10 @@ namespace Common.Business.ReWe.ExportTool
                             if (!actionJournalEntry.TryGetKonto(ref kto)
                                 || (kontoArt != kto.KontoArt))
                             {
+                                if (kto != null)
+                                {
+                                    kto.Dispose();
+                                }
                                 continue;
                             }
                             using (IWirtschaftsjahr wj = kto.GetWJ())
@@ -1117,6 +1121,7 @@ namespace Common.Business.ReWe.ExportTool
                                 default:
                                     break;
                             }
+                            kto.Dispose();
                         }
                         else if (actionJournalEntry.ActionType == ActionJournalCriteria.ActionType.atDelete)
                         {
