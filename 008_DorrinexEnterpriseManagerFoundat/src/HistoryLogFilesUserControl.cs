@@ -45,6 +45,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         private BarButtonItem barButtonItemPrint;
         public event EventHandler<LogfilesForm.LogProgressArgs> LogProgressChanged;
         private BackgroundWorker _workerRead;
+        private int _pendingView;
         private DateTime _startDate;
         private DateTime _endDate;
         private bool _useGlobalReader;
@@ -60,25 +61,20 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
         private void backgroundWorkerRead_DoWork(object sender, DoWorkEventArgs e)
         {
-            try
+            // An exception here reaches the completion handler as its error.
+            int view = Convert.ToInt32(e.Argument);
+            this._reader.ChangeView(view);
+            if (this._reader.LogContent.Count == 0)
             {
-                int view = Convert.ToInt32(e.Argument);
-                this._reader.ChangeView(view);
-                if (this._reader.LogContent.Count == 0)
-                {
-                    // When the current reader has no entries, the view is read from the global
-                    // reader instead; the flag chosen here decides which reader later filter
-                    // changes and rebinds use.
-                    this._globalReader.ChangeView(view);
-                    this._useGlobalReader = true;
-                }
-                else
-                {
-                    this._useGlobalReader = false;
-                }
+                // When the current reader has no entries, the view is read from the global
+                // reader instead; the flag chosen here decides which reader later filter
+                // changes and rebinds use.
+                this._globalReader.ChangeView(view);
+                this._useGlobalReader = true;
             }
-            catch
+            else
             {
+                this._useGlobalReader = false;
             }
         }
 
@@ -88,6 +84,14 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
         private void backgroundWorkerTests_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A view asked for during the read is read now instead of showing this one.
+            if (this._pendingView != 0)
+            {
+                int view = this._pendingView;
+                this._pendingView = 0;
+                this._workerRead.RunWorkerAsync(view);
+                return;
+            }
             if (e.Cancelled)
             {
                 MessageBox.Show("Abgebrochen");
@@ -451,12 +455,15 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             this.repositoryItemComboBoxTime.Items.Clear();
             this.repositoryItemComboBoxTime.Items.AddRange(this._reader.GetFilters());
             this.barStaticItemPeriod.Caption = "";
-            // A new worker is created for each load, and the handlers are attached to that
-            // instance.
-            this._workerRead = new BackgroundWorker();
-            this._workerRead.DoWork += new DoWorkEventHandler(this.backgroundWorkerRead_DoWork);
-            this._workerRead.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroundWorkerTests_RunWorkerCompleted);
-            this._workerRead.WorkerReportsProgress = true;
+            // The worker is created once, so reads never overlap on the readers. A view asked for
+            // while it is busy is read when the running read ends.
+            if (this._workerRead == null)
+            {
+                this._workerRead = new BackgroundWorker();
+                this._workerRead.DoWork += new DoWorkEventHandler(this.backgroundWorkerRead_DoWork);
+                this._workerRead.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroundWorkerTests_RunWorkerCompleted);
+                this._workerRead.WorkerReportsProgress = true;
+            }
             if (!this._workerRead.IsBusy)
             {
                 if (this.LogProgressChanged != null)
@@ -464,6 +471,10 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                     this.LogProgressChanged(this, new LogfilesForm.LogProgressArgs(true));
                 }
                 this._workerRead.RunWorkerAsync(view);
+            }
+            else
+            {
+                this._pendingView = view;
             }
         }
 

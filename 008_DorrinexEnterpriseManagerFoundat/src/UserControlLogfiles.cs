@@ -27,6 +27,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         HistoryLogFilesUserControl _historyLogFilesCtrl;
 
         BackgroundWorker _readWorker;
+        string _pendingPath;
 
         private IContainer components;
         private BarManager barManager1;
@@ -216,8 +217,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             treeListLogfiles.BeginSort();
             var oldFocusedNode = treeListLogfiles.FocusedNode;
             
-            // With no focused node and no nodes at all, oldFocusedNode stays null and nothing is
-            // reloaded.
+            // With no focused node and no nodes at all, oldFocusedNode stays null and the tree is
+            // loaded as on opening (below), with no focus to restore.
             if(oldFocusedNode == null && treeListLogfiles.Nodes.Count > 0)
             {
                 oldFocusedNode = treeListLogfiles.Nodes[0];
@@ -287,6 +288,11 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                     treeListLogfiles.SetFocusedNode(remainingNode);
                 }
             }
+            else
+            {
+                PluginUserControlLogfiles_Load(this, EventArgs.Empty);
+                treeListLogfiles.EndSort();
+            }
         }
 
         /// <summary>
@@ -342,12 +348,13 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
                 if (selectedItem != null && !String.IsNullOrEmpty(selectedItem.Path))
                 {
-                    ILogfileWriter writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter(selectedItem.Path, Application.Instance.LogfileProvider.GetTypeFromContentType(selectedItem.ContentType), LogfileContentType.SageReport);
+                    ILogfileWriter writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter(selectedItem.Path, Application.Instance.LogfileProvider.GetTypeFromContentType(selectedItem.ContentType), selectedItem.ContentType);
                     if (writer.AllowDelete)
                     {
                         if (writer.Delete())
                         {
                             this.treeListLogfiles.FocusedNode.ParentNode.Nodes.Remove(treeListLogfiles.FocusedNode);
+                            Logfiles.RemoveAll(logfile => logfile.FullName == selectedItem.Path);
                         }
                     }
                     else if(MessageBox.Show("Diese Protokolldatei kann nicht gelöscht werden, möchten sie Sie stattdessen leeren?", "Nicht löschbar", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -423,8 +430,16 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                             }
                             // A BackgroundWorker allows one run at a time, and RunWorkerAsync
                             // throws InvalidOperationException while IsBusy is true. The worker is
-                            // created once and reused for every file.
-                            this._readWorker.RunWorkerAsync(item.Path);
+                            // created once and reused for every file; a file chosen while it is
+                            // busy is read when the running read ends.
+                            if (this._readWorker.IsBusy)
+                            {
+                                this._pendingPath = item.Path;
+                            }
+                            else
+                            {
+                                this._readWorker.RunWorkerAsync(item.Path);
+                            }
 
                             // The memo is put back only when Panel2 holds some other control,
                             // compared by control Name.
@@ -451,6 +466,11 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                             // switched.
                             if(this._historyLogFilesCtrl == null || this.splitContainerControl1.Panel2.Controls.Count > 0 && !this.splitContainerControl1.Panel2.Controls[0].Name.Equals(_historyLogFilesCtrl.Name)) 
                             {
+                                // The history control shown before is released.
+                                if (this._historyLogFilesCtrl != null)
+                                {
+                                    this._historyLogFilesCtrl.Dispose();
+                                }
                                 if (parentItem != null)
                                 {
                                     this._historyLogFilesCtrl = new HistoryLogFilesUserControl(parentItem.Name, item.ContentType, item.Name);
@@ -489,11 +509,27 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
         /// <summary>
         /// BackgroundWorker raises this on the thread that started it, so the memo can be written
-        /// directly here. The progress end re-enables the toolbar buttons.
+        /// directly here. A file chosen during the read is read now instead of showing this one.
+        /// The progress end re-enables the toolbar buttons.
         /// </summary>
         private void _readWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            memoEditContent.Text = e.Result.ToString();
+            if (_pendingPath != null)
+            {
+                string path = _pendingPath;
+                _pendingPath = null;
+                _readWorker.RunWorkerAsync(path);
+                return;
+            }
+
+            if (e.Error != null)
+            {
+                MessageBox.Show("Fehler: " + e.Error.Message);
+            }
+            else
+            {
+                memoEditContent.Text = Convert.ToString(e.Result);
+            }
 
             if(LogProgressChanged != null)
             {
@@ -530,7 +566,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             {
                 if(!String.IsNullOrEmpty(selectedItem.Path))
                 {
-                    var writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter(selectedItem.Path, LogfileType.Nitgen, LogfileContentType.SageReport);
+                    var writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter(selectedItem.Path, Application.Instance.LogfileProvider.GetTypeFromContentType(selectedItem.ContentType), selectedItem.ContentType);
                     writer.Clear();
                     this.memoEditContent.Text = "";
                 }
@@ -543,7 +579,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                         switch (result)
                         {
                             case DialogResult.Yes:
-                                var writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter(childNode.Path, LogfileType.Nitgen, LogfileContentType.SageReport);
+                                var writer = Application.Instance.LogfileProvider.CreateNewLogfileWriter(childNode.Path, Application.Instance.LogfileProvider.GetTypeFromContentType(childNode.ContentType), childNode.ContentType);
                                 writer.Clear();
                                 break;
                             case DialogResult.Cancel:

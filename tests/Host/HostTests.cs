@@ -241,6 +241,91 @@ namespace Dorrinex.Tests.Host
         }
 
         [Fact]
+        public void Protokolle_AktualisierenFindetNeueProtokolleAuchInLeeremBaum()
+        {
+            string logs = Path.Combine(_dir, "logs");
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
+            using (LogfilesForm form = new LogfilesForm())
+            {
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.Empty(form.Logfiles.TreeItemLogfiles);
+                string datei = Path.Combine(logs, "Datenumzug", "Datenumzug-Aktuell.log");
+                Directory.CreateDirectory(Path.GetDirectoryName(datei));
+                File.WriteAllText(datei, "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=Erster Lauf\r\n");
+                Dorrinex.Tests.P004.Ui.Alle<ToolStrip>(form.Logfiles).SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Aktualisieren").PerformClick();
+                Assert.Equal("Datenumzug", form.Logfiles.TreeItemLogfiles.Single().Name);
+                Assert.Equal(1, Feld<DevExpress.XtraTreeList.TreeList>(form.Logfiles, "treeListLogfiles").Nodes.Count);
+            }
+        }
+
+        [Fact]
+        public void Protokolle_PfeiltasteWaehrendEinLesenLaeuftZeigtDieNaechsteDatei()
+        {
+            string logs = Path.Combine(_dir, "logs");
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
+            string ordner = Path.Combine(logs, "Datenumzug");
+            Directory.CreateDirectory(ordner);
+            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Aktuell.log"), "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=Zweiter Lauf\r\n");
+            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Historie.log"), "[Start: Sicherung 2024-05-05 14:00:00]\r\n2024-05-05 14:00:05=Erster Lauf\r\n");
+            using (LogfilesForm form = new LogfilesForm())
+            {
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var tree = Feld<DevExpress.XtraTreeList.TreeList>(form.Logfiles, "treeListLogfiles");
+                tree.SetFocusedNode(tree.Nodes[0].Nodes[0]);
+                MemoEdit memo = Feld<MemoEdit>(form.Logfiles, "memoEditContent");
+                Warte(() => memo.Text.Contains("Zweiter Lauf"));
+                // Pfeil nach unten: das Loslassen der Taste kommt, während die Historie noch gelesen wird.
+                TreeView baum = tree.Controls.OfType<TreeView>().Single();
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                wndProc.Invoke(baum, new object[] { Message.Create(baum.Handle, 0x100, (IntPtr)Keys.Down, IntPtr.Zero) });
+                wndProc.Invoke(baum, new object[] { Message.Create(baum.Handle, 0x101, (IntPtr)Keys.Down, IntPtr.Zero) });
+                Assert.Same(tree.Nodes[0].Nodes[1], tree.FocusedNode);
+                Warte(() => memo.Text.Contains("Erster Lauf"));
+            }
+        }
+
+        [Fact]
+        public void Protokolle_AktuellGewaehltWaehrendDieHistorieGelesenWirdZeigtAktuell()
+        {
+            string logs = Path.Combine(_dir, "logs");
+            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
+            string ordner = Path.Combine(logs, "Datenumzug");
+            Directory.CreateDirectory(ordner);
+            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Aktuell.log"), "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=Letzter Lauf\r\n");
+            // eine lange Historie: ein Jahr lang täglich ein Lauf mit vielen Einträgen
+            var historie = new System.Text.StringBuilder();
+            for (DateTime tag = new DateTime(2023, 5, 6); tag < new DateTime(2024, 5, 6); tag = tag.AddDays(1))
+            {
+                historie.Append($"[Start: Sicherung {tag:yyyy-MM-dd} 14:00:00]\r\n");
+                for (int i = 0; i < 300; i++)
+                {
+                    historie.Append($"{tag:yyyy-MM-dd} 14:{i / 60:00}:{i % 60:00}=Datei {i} kopiert\r\n");
+                }
+            }
+            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Historie.log"), historie.ToString());
+            using (LogfilesForm form = new LogfilesForm())
+            {
+                // Beginn und Ende jedes Lesens der Historienansicht; ihr erstes Lesen beginnt, bevor sie den Handler
+                // hat: -1 heißt, alles gelesen.
+                int laeufe = 0;
+                form.Logfiles.LogProgressChanged += (s, e) => laeufe += e.StartProgress ? 1 : -1;
+                form.Show();
+                var ansicht = Warte(() => Feld<DevExpress.XtraEditors.SplitContainerControl>(form.Logfiles, "splitContainerControl1").Panel2.Controls.OfType<HistoryLogFilesUserControl>().FirstOrDefault());
+                GridView abschnitte = Feld<GridView>(ansicht, "gridViewSections");
+                Warte(() => laeufe == -1);
+                Assert.Equal(1, abschnitte.RowCount);
+                var knoepfe = Dorrinex.Tests.P004.Ui.Alle<ToolStrip>(ansicht).SelectMany(t => t.Items.Cast<ToolStripItem>()).ToList();
+                knoepfe.Single(i => i.Text == "Historie").PerformClick();
+                knoepfe.Single(i => i.Text == "Aktuell").PerformClick();
+                Warte(() => laeufe == -1);
+                Assert.Equal(1, abschnitte.RowCount);
+                Assert.Equal("Letzter Lauf", ((Dorrinex.EnterpriseManager.Foundation.LogManager.LogSection)abschnitte.GetRow(0)).Entries.Single().Text);
+            }
+        }
+
+        [Fact]
         public void ServerUndDatenbanken_EigeneEintraegeAnlegenBearbeitenLoeschen()
         {
             Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, "");
