@@ -80,14 +80,14 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                 return;
             }
 
-            if (string.IsNullOrWhiteSpace(textEditPassword.Text))
+            if (string.IsNullOrEmpty(textEditPassword.Text))
             {
                 textEditPassword.ErrorText = "Bitte eingeben.";
                 return;
             }
 
             UserName = textEditUserName.Text.Trim();
-            Password = textEditPassword.Text.Trim();
+            Password = textEditPassword.Text;
             Domain = textEditDomain.Text.Trim();
 
             if (DoAccessCheck)
@@ -115,7 +115,9 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                             "Pfad nicht gefunden!",
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Exclamation);
-                        // No DialogResult is set, so the dialog stays open for another attempt.
+                        // No DialogResult is set, so the dialog stays open for another attempt;
+                        // the connection of this attempt is closed.
+                        uncAccessWithCredentials.Dispose();
                         UncAccess = null;
                     }
                 }

@@ -88,10 +88,9 @@ namespace Dorrinex.EnterpriseManager.Host
             }
             try
             {
-                // The path is normalized from the raw field text, and the result replaces
-                // formatedPath. If this throws, the path counts as malformed and the OK click ends
-                // without closing.
-                formatedPath = AppTools.NormalizePathLower(this.buttonEditDorrinexPfad.Text, true);
+                // The prepared path is normalized, and the result replaces formatedPath. If this
+                // throws, the path counts as malformed and the OK click ends without closing.
+                formatedPath = AppTools.NormalizePathLower(formatedPath, true);
             }
             catch
             {
@@ -126,6 +125,7 @@ namespace Dorrinex.EnterpriseManager.Host
                         else
                         {
                             this.buttonEditDorrinexPfad.ErrorText = "Kein Zugriff auf den Pfad möglich.";
+                            return;
                         }
                     }
                 }
@@ -208,6 +208,7 @@ namespace Dorrinex.EnterpriseManager.Host
             {
                 this.buttonEditDorrinexPfad.EditValue= folderBrowserDialog.SelectedPath;
             }           
+            folderBrowserDialog.Dispose();
         }
 
         private void buttonEditLogFile_Properties_ButtonClick(object sender, ButtonPressedEventArgs e)
@@ -219,6 +220,7 @@ namespace Dorrinex.EnterpriseManager.Host
             {
                 buttonEditLogfilePfad.EditValue = folderBrowserDialog.SelectedPath;
             }
+            folderBrowserDialog.Dispose();
         }
     }
 }
