@@ -295,7 +295,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             this.gridViewEntries.OptionsView.ShowGroupPanel = false;
             this.gridViewEntries.CustomDrawCell += new RowCellCustomDrawEventHandler(this.gridViewEntries_CustomDrawCell);
             this.colTime.Caption = "Uhrzeit";
-            this.colTime.DisplayFormat.FormatString = "hh:mm:ss";
+            this.colTime.DisplayFormat.FormatString = "HH:mm:ss";
             this.colTime.DisplayFormat.FormatType = FormatType.DateTime;
             this.colTime.FieldName = "Time";
             this.colTime.Name = "colTime";
