@@ -181,14 +181,21 @@ namespace Dorrinex.Tests.Host
             Assert.Equal("ARCHIV", configuration.DatenbankInfos.Single().Name);
         }
 
-        [Fact]
-        public void Protokolle_AnzeigenLeerenLoeschenUndHistorieDrucken()
+        /// <summary>Die Installation mit dem Protokollordner von Datenumzug, dessen letzter Lauf eine Meldung hat.</summary>
+        private string DatenumzugProtokolle(string meldung)
         {
             string logs = Path.Combine(_dir, "logs");
             Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
             string ordner = Path.Combine(logs, "Datenumzug");
             Directory.CreateDirectory(ordner);
-            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Aktuell.log"), "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=FO-DB: Kopieren ERFOLGREICH\r\n");
+            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Aktuell.log"), "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=" + meldung + "\r\n");
+            return ordner;
+        }
+
+        [Fact]
+        public void Protokolle_AnzeigenLeerenLoeschenUndHistorieDrucken()
+        {
+            string ordner = DatenumzugProtokolle("FO-DB: Kopieren ERFOLGREICH");
             using (LogfilesForm form = new LogfilesForm())
             {
                 form.Show();
@@ -262,11 +269,7 @@ namespace Dorrinex.Tests.Host
         [Fact]
         public void Protokolle_PfeiltasteWaehrendEinLesenLaeuftZeigtDieNaechsteDatei()
         {
-            string logs = Path.Combine(_dir, "logs");
-            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
-            string ordner = Path.Combine(logs, "Datenumzug");
-            Directory.CreateDirectory(ordner);
-            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Aktuell.log"), "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=Zweiter Lauf\r\n");
+            string ordner = DatenumzugProtokolle("Zweiter Lauf");
             File.WriteAllText(Path.Combine(ordner, "Datenumzug-Historie.log"), "[Start: Sicherung 2024-05-05 14:00:00]\r\n2024-05-05 14:00:05=Erster Lauf\r\n");
             using (LogfilesForm form = new LogfilesForm())
             {
@@ -289,11 +292,7 @@ namespace Dorrinex.Tests.Host
         [Fact]
         public void Protokolle_AktuellGewaehltWaehrendDieHistorieGelesenWirdZeigtAktuell()
         {
-            string logs = Path.Combine(_dir, "logs");
-            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
-            string ordner = Path.Combine(logs, "Datenumzug");
-            Directory.CreateDirectory(ordner);
-            File.WriteAllText(Path.Combine(ordner, "Datenumzug-Aktuell.log"), "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=Letzter Lauf\r\n");
+            string ordner = DatenumzugProtokolle("Letzter Lauf");
             // eine lange Historie: ein Jahr lang täglich ein Lauf mit vielen Einträgen
             var historie = new System.Text.StringBuilder();
             for (DateTime tag = new DateTime(2023, 5, 6); tag < new DateTime(2024, 5, 6); tag = tag.AddDays(1))
