@@ -228,11 +228,7 @@ namespace Dorrinex.Tests.Host
         [Fact]
         public void Protokolle_AktualisierenLiestDieGewaehlteDateiNeu()
         {
-            string logs = Path.Combine(_dir, "logs");
-            Application.Instance.CurrentConfiguration = new Configuration("Kanzlei", _inst, logs);
-            string datei = Path.Combine(logs, "Datenumzug", "Datenumzug-Aktuell.log");
-            Directory.CreateDirectory(Path.GetDirectoryName(datei));
-            File.WriteAllText(datei, "[Start: Sicherung 2024-05-06 14:00:00]\r\n2024-05-06 14:00:05=Erster Lauf\r\n");
+            string datei = Path.Combine(DatenumzugProtokolle("Erster Lauf"), "Datenumzug-Aktuell.log");
             using (LogfilesForm form = new LogfilesForm())
             {
                 form.Show();
