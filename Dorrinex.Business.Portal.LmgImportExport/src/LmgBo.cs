@@ -46,10 +46,10 @@ namespace Dorrinex.Business.Portal.LmgImportExport
         #region LMG configuration settings
         public IEnumerable<ClientConfiguration> GetConfigurations()
         {
-            IEnumerable<ClientConfiguration> _;
-            _lmgClient.ReadLmgConfigurations(out _);
+            IEnumerable<ClientConfiguration> configurations;
+            _lmgClient.ReadLmgConfigurations(out configurations);
 
-            return _;
+            return configurations;
         }
         #endregion
 
