@@ -324,7 +324,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                     zipFile.ExtractAll(tempFolder.FolderFullName, ExtractExistingFileAction.OverwriteSilently);
 
                     // Get the just extracted file
-                    string mainSystemFileName = null;
+                    string mainSystem = null;
                     // If the archive has no entry ending in "mainsystem", the value stays null and
                     // null is still passed to SetMainSystem.
                     var fileName = zipFile.EntryFileNames.FirstOrDefault(f => f.EndsWith("mainsystem", StringComparison.InvariantCultureIgnoreCase));
@@ -333,11 +333,11 @@ namespace Dorrinex.Business.Portal.LmgImportExport
                         fileName = Path.Combine(tempFolder.FolderFullName, fileName);
 
                         // can be empty
-                        mainSystemFileName = File.ReadAllText(fileName);
+                        mainSystem = File.ReadAllText(fileName);
                     }
 
                     // Write into LMG instances
-                    SetMainSystem(mainSystemFileName);
+                    SetMainSystem(mainSystem);
                 }
             }
         }
