@@ -7,7 +7,7 @@ namespace Dorrinex.Business.Portal.LmgImportExport
     /// </summary>
     public class NoCredentialsException : Exception
     {
-        public NoCredentialsException() : this((string)null) { }
+        public NoCredentialsException() : this(null) { }
 
         public NoCredentialsException(string message) : base(message) { }
     }
