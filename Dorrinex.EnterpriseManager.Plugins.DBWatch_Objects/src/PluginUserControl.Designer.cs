@@ -50,7 +50,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
             this.imageCollection1 = new DevExpress.Utils.ImageCollection(this.components);
-            this.timerUpdateConnectedClients = new System.Windows.Forms.Timer(this.components);
+            this.timerUpdateObjects = new System.Windows.Forms.Timer(this.components);
             this.gridColumnWMode = new DevExpress.XtraGrid.Columns.GridColumn();
             this.gridColumnWDepth = new DevExpress.XtraGrid.Columns.GridColumn();
             this.gridColumnWClients = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -269,9 +269,9 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             this.imageCollection1.Images.SetKeyName(0, "ebeleg_aktion_nichtaktualisieren.png");
             this.imageCollection1.Images.SetKeyName(1, "aktualisierungmehrjahresvergleich.png");
             // 
-            // timerUpdateConnectedClients
+            // timerUpdateObjects
             // 
-            this.timerUpdateConnectedClients.Tick += new System.EventHandler(this.timerUpdateConnectedClients_Tick);
+            this.timerUpdateObjects.Tick += new System.EventHandler(this.timerUpdateObjects_Tick);
             // 
             // gridColumnWMode
             // 
@@ -407,7 +407,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         private DevExpress.XtraBars.BarEditItem barEditItemRefresh;
         private DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit repositoryItemSpinEdit1;
         private DevExpress.Utils.ImageCollection imageCollection1;
-        private System.Windows.Forms.Timer timerUpdateConnectedClients;
+        private System.Windows.Forms.Timer timerUpdateObjects;
         private DevExpress.XtraGrid.GridControl gridControlObjects;
         private DevExpress.XtraGrid.Views.Grid.GridView gridViewObjects;
         private DevExpress.XtraGrid.Columns.GridColumn gridColumnLMode;

@@ -167,7 +167,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             return _canClose;
         }
 
-        private void timerUpdateConnectedClients_Tick(object sender, EventArgs e)
+        private void timerUpdateObjects_Tick(object sender, EventArgs e)
         {
             UpdateObjects();
         }
@@ -198,10 +198,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                 _serverAdminClient = null;
             }
 
-            timerUpdateConnectedClients.Stop();
-            timerUpdateConnectedClients.Tick -= new EventHandler(this.timerUpdateConnectedClients_Tick);
-            timerUpdateConnectedClients.Dispose();
-            timerUpdateConnectedClients = null;
+            timerUpdateObjects.Stop();
+            timerUpdateObjects.Tick -= new EventHandler(this.timerUpdateObjects_Tick);
+            timerUpdateObjects.Dispose();
+            timerUpdateObjects = null;
         }
         #endregion
 
@@ -233,7 +233,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         {
             if (DBAuswahl())
             {
-                timerUpdateConnectedClients.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
+                timerUpdateObjects.Enabled = !"Nie".Equals(barEditItemRefresh.EditValue);
                 barEditItemDatenbankAuswahl.EditValue = DatabaseInfo.CustomName;
             }
         }
@@ -306,7 +306,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                     if (!_isStarted)
                     {
                         _isStarted = true;
-                        timerUpdateConnectedClients.Enabled = true;
+                        timerUpdateObjects.Enabled = true;
                     }
 
                     // The message repeats on every refresh, including timer ticks, for as long as
@@ -356,20 +356,20 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                 // Aktualisierung aus
                 if (aktualisierungsIntervall == 0)
                 {
-                    timerUpdateConnectedClients.Enabled = false; // Timer stoppen
+                    timerUpdateObjects.Enabled = false; // Timer stoppen
                     barEditItemRefresh.EditValue = "Nie";
                 }
                 // Aktualisierung aktiviert
                 else if (aktualisierungsIntervall >= 5)
                 {
                     // Converts minutes to milliseconds for the timer, e.g. 5 * 1000 * 60 = 300000.
-                    timerUpdateConnectedClients.Interval = Convert.ToInt32(barEditItemRefresh.EditValue) * 1000 * 60;
+                    timerUpdateObjects.Interval = Convert.ToInt32(barEditItemRefresh.EditValue) * 1000 * 60;
 
                     // Polling is only switched on here after the first successful load has set
                     // _isStarted, so changing the interval earlier does not start the timer.
                     if (_isStarted)
                     {
-                        timerUpdateConnectedClients.Enabled = true;
+                        timerUpdateObjects.Enabled = true;
                     }
                 }
             }
@@ -378,7 +378,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         private void PluginUserControl_Load(object sender, EventArgs e)
         {
             // The timer stays off until the first load completes.
-            timerUpdateConnectedClients.Enabled = false;
+            timerUpdateObjects.Enabled = false;
         }
 
         private void barButtonItemRefresh_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -386,11 +386,11 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
             // Stopping and restarting the timer makes the next automatic refresh come a full
             // interval after this manual one; with the interval "Nie" or before the first load it
             // stays off.
-            timerUpdateConnectedClients.Stop();
+            timerUpdateObjects.Stop();
 
             UpdateObjects();
 
-            timerUpdateConnectedClients.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
+            timerUpdateObjects.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
         }
 
         /// <summary>
@@ -401,11 +401,11 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         {
             if (e.KeyData == Keys.F5)
             {
-                timerUpdateConnectedClients.Stop();
+                timerUpdateObjects.Stop();
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
+                timerUpdateObjects.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 
@@ -413,11 +413,11 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
         {
             if (e.KeyData == Keys.F5)
             {
-                timerUpdateConnectedClients.Stop();
+                timerUpdateObjects.Stop();
 
                 UpdateObjects();
 
-                timerUpdateConnectedClients.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
+                timerUpdateObjects.Enabled = _isStarted && !"Nie".Equals(barEditItemRefresh.EditValue);
             }
         }
 

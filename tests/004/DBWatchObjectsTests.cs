@@ -81,7 +81,7 @@ namespace Dorrinex.Tests.P004
 
         private Timer Zeitgeber()
         {
-            return (Timer)typeof(PluginUserControl).GetField("timerUpdateConnectedClients", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_control);
+            return (Timer)typeof(PluginUserControl).GetField("timerUpdateObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_control);
         }
 
         private void Tick()
