@@ -316,7 +316,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.DBWatch_Objects
                         MessageBox.Show("Es konnten keine Datenbankobjekte gefunden werden. Die DORRINEX-Anwendung muss für diese Funktion gestartet und bei der gewählten Datenbank(" + DatabaseInfo.Name + ") angemeldet sein.", "Keine Objekte gefunden", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
 
-                };
+                }
             }
 
             // Buttons and closing are re-enabled after every outcome, including errors,
