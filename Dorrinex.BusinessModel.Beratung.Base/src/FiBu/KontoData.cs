@@ -167,12 +167,12 @@ namespace Dorrinex.BusinessModel.Beratung.Base.FiBu
         {
             // Counts the month steps from start while still before end, for example Jan 1 to Dec
             // 31 gives 12. end <= start gives 0.
-            var harryPotter = start;
+            var zeitpunkt = start;
             var anzahl = 0;
-            while (harryPotter < end)
+            while (zeitpunkt < end)
             {
                 anzahl++;
-                harryPotter = harryPotter.AddMonths(1);
+                zeitpunkt = zeitpunkt.AddMonths(1);
             }
             return anzahl;
         }
