@@ -264,11 +264,11 @@ namespace Dorrinex.BusinessModel.Beratung.Base.Common
             if (searchMonth == startDatum.Month)
                 return 0; // nice
 
-            var endDatumMonth = startDatum.Month;
+            var startDatumMonth = startDatum.Month;
             // A month belongs to the cycle when it has the same remainder as the start month.
             // Example: start May, cycle 3: 5 % 3 = 2, so August (8 % 3 = 2) gives index (8 - 5) /
             // 3 = 1.
-            var restzyklus = endDatumMonth % zyklus; // e.g. 5 % 3
+            var restzyklus = startDatumMonth % zyklus; // e.g. 5 % 3
             if (searchMonth % zyklus == restzyklus) // searchDatum.Month 7 % 3 = 1 
                 return (searchMonth - startDatum.Month) / zyklus;
             return -1;
