@@ -43,13 +43,11 @@ namespace Dorrinex.BusinessModel.Beratung.Base
 
         public object Clone()
         {
-            var clone = new AkteAuswertungsArt
+            return new AkteAuswertungsArt
             {
                 Id = Id,
                 Bezeichnung = Bezeichnung
             };
-
-            return clone;
         }
     }
 }

@@ -42,12 +42,11 @@ namespace Dorrinex.BusinessModel.Beratung.Base
 
         public object Clone()
         {
-            var clone = new AkteAuswertungsDichte()
+            return new AkteAuswertungsDichte()
             {
                 Id = Id,
                 Bezeichnung = Bezeichnung
             };
-            return clone;
         }
     }
 }

@@ -124,7 +124,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
 
         public object Clone()
         {
-            var clone = new Ansicht
+            return new Ansicht
             {
                 OhneBezeichnung = OhneBezeichnung,
                 Ausrichtung = Ausrichtung,
@@ -138,7 +138,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 Drehen = Drehen,
                 HervorhebungVeraenderungen = HervorhebungVeraenderungen
             };
-            return clone;
         }
 
         /// <summary>

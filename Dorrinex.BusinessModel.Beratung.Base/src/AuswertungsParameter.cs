@@ -60,13 +60,12 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         /// </summary>
         public object Clone()
         {
-            var clone = new AuswertungsParameter
+            return new AuswertungsParameter
             {
                 AuswertungsSchema = AuswertungsSchema != null ? AuswertungsSchema.Clone() as AuswertungsSchemaBase : null,
                 AkteAuswertungsArt = AkteAuswertungsArt != null ? AkteAuswertungsArt.Clone() as AkteAuswertungsArt : null,
                 AkteAuswertungsDichte = AkteAuswertungsDichte != null ? AkteAuswertungsDichte.Clone() as AkteAuswertungsDichte : null
             };
-            return clone;
         }
     }
 }

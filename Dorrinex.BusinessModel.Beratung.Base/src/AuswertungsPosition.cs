@@ -40,7 +40,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         {
             // The copy leaves out WirtschaftsJahr, AuswertungsParameter, Konten and
             // WertEigenschaften; they keep constructor defaults, so Konten is a new empty list.
-            AuswertungsPosition clone = new AuswertungsPosition
+            return new AuswertungsPosition
             {
                 Nummer = Nummer,
                 Id = Id,
@@ -50,8 +50,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 PositionsTyp = PositionsTyp,
                 Ansicht = Ansicht.Clone() as Ansicht
             };
-
-            return clone;
         }
     }
 }

@@ -96,7 +96,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
 
         public object Clone()
         {
-            var clone = new AuswertungsSchemaBase
+            return new AuswertungsSchemaBase
             {
                 Id = Id,
                 Nummer = Nummer,
@@ -106,7 +106,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 GueltigkeitVon = GueltigkeitVon,
                 GueltigkeitBis = GueltigkeitBis
             };
-            return clone;
         }
 
         public string ToShortString()

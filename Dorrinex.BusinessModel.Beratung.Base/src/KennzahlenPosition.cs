@@ -23,7 +23,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         /// <returns>Kopie des Objektes</returns>
         public override object Clone()
         {
-            var clone = new KennzahlenPosition
+            return new KennzahlenPosition
             {
                 Schema = Schema,
                 Kennzahl = Kennzahl,
@@ -35,8 +35,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 Ansicht = Ansicht.Clone() as Ansicht,
                 WertEigenschaften = WertEigenschaften.Clone() as WertEigenschaften
             };
-
-            return clone;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         public object Clone()
         {
             // The copy receives a new Id, so it never equals the source by Id.
-            var clone = new KontoBase
+            return new KontoBase
             {
                 Id = Guid.NewGuid().ToString(),
                 Nummer = Nummer,
@@ -53,7 +53,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 WertKumuliert = WertKumuliert,
                 WertPeriode = WertPeriode
             };
-            return clone;
         }
     }
 }

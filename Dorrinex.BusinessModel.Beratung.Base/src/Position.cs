@@ -139,7 +139,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         {
             // Id is kept, so the copy stands for the same tree node. Konten and Werte are not
             // copied.
-            var clone = new Position
+            return new Position
             {
                 Id = Id,
                 ParentId = ParentId,
@@ -149,8 +149,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 Ansicht = Ansicht.Clone() as Ansicht,
                 WertEigenschaften = WertEigenschaften.Clone() as WertEigenschaften
             };
-
-            return clone;
         }
     }
 }

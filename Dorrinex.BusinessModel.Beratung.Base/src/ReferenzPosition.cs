@@ -17,7 +17,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         /// <returns>Kopie des Objektes</returns>
         public override object Clone()
         {
-            var clone = new ReferenzPosition
+            return new ReferenzPosition
             {
                 AuswertungId = AuswertungId,
                 PositionId = PositionId,
@@ -29,8 +29,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 Ansicht = Ansicht.Clone() as Ansicht,
                 WertEigenschaften = WertEigenschaften.Clone() as WertEigenschaften
             };
-
-            return clone;
         }
     }
 }

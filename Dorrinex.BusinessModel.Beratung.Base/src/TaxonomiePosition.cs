@@ -8,7 +8,7 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         public override object Clone()
         {
             // WertEigenschaften is not copied, so the copy starts with the defaults.
-            var clone = new TaxonomiePosition
+            return new TaxonomiePosition
             {
                 Id = Id,
                 ParentId = ParentId,
@@ -17,8 +17,6 @@ namespace Dorrinex.BusinessModel.Beratung.Base
                 PositionsTyp = PositionsTyp,
                 Ansicht = Ansicht.Clone() as Ansicht
             };
-
-            return clone;
         }
     }
 }

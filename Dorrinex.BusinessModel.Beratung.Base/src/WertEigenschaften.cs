@@ -42,13 +42,12 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         
         public object Clone()
         {
-            var clone = new WertEigenschaften
+            return new WertEigenschaften
             {
                 Dezimalstellen = Dezimalstellen,
                 Multiplikator =  Multiplikator,
                 Prozent = Prozent
             };
-            return clone;
         }
     }
 }

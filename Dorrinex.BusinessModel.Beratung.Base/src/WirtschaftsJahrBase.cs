@@ -41,14 +41,12 @@ namespace Dorrinex.BusinessModel.Beratung.Base
 
         public object Clone()
         {
-            var clone = new WirtschaftsJahrBase
+            return new WirtschaftsJahrBase
             {
                 Id = Id,
                 Beginn = Beginn,
                 Ende = Ende
             };
-
-            return clone;
         }
 
         /// <summary>
@@ -81,12 +79,11 @@ namespace Dorrinex.BusinessModel.Beratung.Base
         public WirtschaftsJahrBase AddYear(int years)
         {
             // The result gets a new Id. Feb 29 shifted into a non-leap year becomes Feb 28.
-            var clone = new WirtschaftsJahrBase
+            return new WirtschaftsJahrBase
             {
                 Beginn = Beginn.AddYears(years),
                 Ende = Ende.AddYears(years)
             };
-            return clone;
         }
     }
 }
