@@ -17,30 +17,30 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
 
         public void VirtualTreeGetCellValue(VirtualTreeGetCellValueInfo info)
         {
-            ISchedulerConfigNode person = info.Node as ISchedulerConfigNode;
-            if (person != null)
+            ISchedulerConfigNode node = info.Node as ISchedulerConfigNode;
+            if (node != null)
             {
                 // Every column shows the same value, because the nodes ignore the field name.
-                info.CellData = person.GetColumnData(info.Column.FieldName);
+                info.CellData = node.GetColumnData(info.Column.FieldName);
             }
         }
 
         public void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info)
         {
-            ISchedulerConfigNode person = info.Node as ISchedulerConfigNode;
-            if (person != null)
+            ISchedulerConfigNode node = info.Node as ISchedulerConfigNode;
+            if (node != null)
             {
-                info.Children = person.Children;
+                info.Children = node.Children;
             }
         }
 
         public void VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info)
         {
-            ISchedulerConfigNode person = info.Node as ISchedulerConfigNode;
-            if (person != null)
+            ISchedulerConfigNode node = info.Node as ISchedulerConfigNode;
+            if (node != null)
             {
                 // An edit in any column overwrites the node's Name.
-                person.SetColumnData(info.NewCellData);
+                node.SetColumnData(info.NewCellData);
             }
         }
 
