@@ -500,7 +500,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
             if (_isInUpdate)
             {
 
-                bool noDuplicates = true;
+                bool isDuplicate = true;
                 DialogResult dialogResult = DialogResult.None;
                 do
                 {
@@ -513,10 +513,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                     if (newDbNode != null && result.SelectedDbs.Any())
                     {
                         var selectedDatabase = result.SelectedDbs[0];
-                        noDuplicates =
+                        isDuplicate =
                             newDbNode.Children.Where(configNode => configNode.Name.Equals(selectedDatabase.Name))
                                 .Any();
-                        if (noDuplicates)
+                        if (isDuplicate)
                         {
                             MessageBox.Show("Diese Datenbank wurde schon konfiguriert. Bitte wählen Sie eine andere Datenbank.",
                                             "Taskduplikat", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -538,7 +538,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             _modified = true;
                         }
                     }
-                } while (noDuplicates && dialogResult == DialogResult.OK);
+                } while (isDuplicate && dialogResult == DialogResult.OK);
 
             }
         }
@@ -571,8 +571,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
             {
                 using (NewTaskForm form = new NewTaskForm(_settingsDoc))
                 {
-                    bool noDuplicates = true;
-                    while (noDuplicates &&
+                    bool isDuplicate = true;
+                    while (isDuplicate &&
                            form.ShowDialog(this) == DialogResult.OK &&
                            !string.IsNullOrWhiteSpace(form.TaskName))
                     {
@@ -594,10 +594,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                                 }
                                 if (selectedDbNode != null)
                                 {
-                                    noDuplicates =
+                                    isDuplicate =
                                     (selectedTaskNode != null && selectedTaskNode.Name.Equals(form.TaskName)) ||
                                     selectedDbNode.Children.Where(node => node.Name.Equals(form.TaskName)).Any();
-                                    if (noDuplicates)
+                                    if (isDuplicate)
                                     {
                                         MessageBox.Show(
                                             "Dieser Task ist schon für die gewählte Datenbank konfiguriert. Bitte wählen Sie einen anderen Task.",
