@@ -507,14 +507,14 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                     DatabaseSelectionResult result =
                         FoundationDialogStarter.ShowDatabaseSelectionDialog(false, true, "");
                     dialogResult = result.DialogResult;
-                    var newDbNode = _treeNodes[0] as SchedulerDatabaseNode;
+                    var rootNode = _treeNodes[0] as SchedulerDatabaseNode;
                     // With no selection the loop condition is unchanged, so confirming an empty
                     // selection reopens the dialog.
-                    if (newDbNode != null && result.SelectedDbs.Any())
+                    if (rootNode != null && result.SelectedDbs.Any())
                     {
                         var selectedDatabase = result.SelectedDbs[0];
                         isDuplicate =
-                            newDbNode.Children.Where(configNode => configNode.Name.Equals(selectedDatabase.Name))
+                            rootNode.Children.Where(configNode => configNode.Name.Equals(selectedDatabase.Name))
                                 .Any();
                         if (isDuplicate)
                         {
@@ -523,9 +523,9 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                         }
                         else
                         {
-                            var newDbName = new SchedulerDatabaseNode(newDbNode, selectedDatabase.Name,
+                            var newDbNode = new SchedulerDatabaseNode(rootNode, selectedDatabase.Name,
                                 selectedDatabase.AccessPfad);
-                            newDbNode.Children.Add(newDbName);
+                            rootNode.Children.Add(newDbNode);
                             treeListDatabases.Refresh();
                             if (treeListDatabases.Nodes[0].HasChildren)
                             {
@@ -605,8 +605,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                                     }
                                     else
                                     {
-                                        var newTaskName = new SchedulerTaskNode(selectedDbNode, form.TaskName);
-                                        selectedDbNode.Children.Add(newTaskName);
+                                        var newTaskNode = new SchedulerTaskNode(selectedDbNode, form.TaskName);
+                                        selectedDbNode.Children.Add(newTaskNode);
                                         treeListDatabases.Refresh();
                                         // If a task was focused, it has no children, so focus
                                         // stays on it.
