@@ -282,8 +282,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             {
                                 foreach (var prop in task.Properties)
                                 {
-                                    var proper = new SchedulerTaskProperty(prop.Name, prop.Value);
-                                    taskNode.Properties.Add(proper);
+                                    var taskProperty = new SchedulerTaskProperty(prop.Name, prop.Value);
+                                    taskNode.Properties.Add(taskProperty);
                                 }
                             }
                             newDbNode.Children.Add(taskNode);
@@ -817,10 +817,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             value = ((ValueItem)editedRow.Properties.Value).Value;
                         }
 
-                        SchedulerTaskProperty proper = null;
+                        SchedulerTaskProperty taskProperty = null;
                         if (selectedNode.Properties != null)
                         {
-                            proper = selectedNode.Properties.Find(x => x.Name.ToLower().Equals(editedRow.Name.ToLower()));
+                            taskProperty = selectedNode.Properties.Find(x => x.Name.ToLower().Equals(editedRow.Name.ToLower()));
                         }
                         else
                         {
@@ -828,12 +828,12 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             // added as new.
                             selectedNode.Properties = new List<SchedulerTaskProperty>();
                         }
-                        if (proper == null)
+                        if (taskProperty == null)
                         {
-                            proper = new SchedulerTaskProperty(editedRow.Name, value);
-                            selectedNode.Properties.Add(proper);
+                            taskProperty = new SchedulerTaskProperty(editedRow.Name, value);
+                            selectedNode.Properties.Add(taskProperty);
                         }
-                        proper.Value = value;
+                        taskProperty.Value = value;
                     }
                 }
             }
