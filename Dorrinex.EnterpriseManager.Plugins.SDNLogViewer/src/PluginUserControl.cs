@@ -143,7 +143,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNLogViewer
 					// Index 4 is the fifth combo item, "Zeitraum angeben:". The casts to
 					// SDNLogsBO.DateFilter rely on the combo items keeping the same order as that
 					// enum.
-					if (comboBox.SelectedIndex == 4)
+					if (comboBox.SelectedIndex == (int) SDNLogsBO.DateFilter.ChooseDate)
 					{
 						// Filter "Zeitraum" wurde ausgewählt.
 
