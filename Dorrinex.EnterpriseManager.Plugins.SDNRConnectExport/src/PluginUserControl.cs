@@ -282,8 +282,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             {
                                 foreach (var prop in task.Properties)
                                 {
-                                    var proper = new SchedulerTaskProperty(prop.Name, prop.Value);
-                                    taskNode.Properties.Add(proper);
+                                    var taskProperty = new SchedulerTaskProperty(prop.Name, prop.Value);
+                                    taskNode.Properties.Add(taskProperty);
                                 }
                             }
                             newDbNode.Children.Add(taskNode);
@@ -500,32 +500,32 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
             if (_isInUpdate)
             {
 
-                bool noDuplicates = true;
+                bool isDuplicate = true;
                 DialogResult dialogResult = DialogResult.None;
                 do
                 {
                     DatabaseSelectionResult result =
                         FoundationDialogStarter.ShowDatabaseSelectionDialog(false, true, "");
                     dialogResult = result.DialogResult;
-                    var newDbNode = _treeNodes[0] as SchedulerDatabaseNode;
+                    var rootNode = _treeNodes[0] as SchedulerDatabaseNode;
                     // With no selection the loop condition is unchanged, so confirming an empty
                     // selection reopens the dialog.
-                    if (newDbNode != null && result.SelectedDbs.Any())
+                    if (rootNode != null && result.SelectedDbs.Any())
                     {
                         var selectedDatabase = result.SelectedDbs[0];
-                        noDuplicates =
-                            newDbNode.Children.Where(configNode => configNode.Name.Equals(selectedDatabase.Name))
+                        isDuplicate =
+                            rootNode.Children.Where(configNode => configNode.Name.Equals(selectedDatabase.Name))
                                 .Any();
-                        if (noDuplicates)
+                        if (isDuplicate)
                         {
                             MessageBox.Show("Diese Datenbank wurde schon konfiguriert. Bitte wählen Sie eine andere Datenbank.",
                                             "Taskduplikat", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         else
                         {
-                            var newDbName = new SchedulerDatabaseNode(newDbNode, selectedDatabase.Name,
+                            var newDbNode = new SchedulerDatabaseNode(rootNode, selectedDatabase.Name,
                                 selectedDatabase.AccessPfad);
-                            newDbNode.Children.Add(newDbName);
+                            rootNode.Children.Add(newDbNode);
                             treeListDatabases.Refresh();
                             if (treeListDatabases.Nodes[0].HasChildren)
                             {
@@ -538,7 +538,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             _modified = true;
                         }
                     }
-                } while (noDuplicates && dialogResult == DialogResult.OK);
+                } while (isDuplicate && dialogResult == DialogResult.OK);
 
             }
         }
@@ -571,8 +571,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
             {
                 using (NewTaskForm form = new NewTaskForm(_settingsDoc))
                 {
-                    bool noDuplicates = true;
-                    while (noDuplicates &&
+                    bool isDuplicate = true;
+                    while (isDuplicate &&
                            form.ShowDialog(this) == DialogResult.OK &&
                            !string.IsNullOrWhiteSpace(form.TaskName))
                     {
@@ -594,10 +594,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                                 }
                                 if (selectedDbNode != null)
                                 {
-                                    noDuplicates =
+                                    isDuplicate =
                                     (selectedTaskNode != null && selectedTaskNode.Name.Equals(form.TaskName)) ||
                                     selectedDbNode.Children.Where(node => node.Name.Equals(form.TaskName)).Any();
-                                    if (noDuplicates)
+                                    if (isDuplicate)
                                     {
                                         MessageBox.Show(
                                             "Dieser Task ist schon für die gewählte Datenbank konfiguriert. Bitte wählen Sie einen anderen Task.",
@@ -605,8 +605,8 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                                     }
                                     else
                                     {
-                                        var newTaskName = new SchedulerTaskNode(selectedDbNode, form.TaskName);
-                                        selectedDbNode.Children.Add(newTaskName);
+                                        var newTaskNode = new SchedulerTaskNode(selectedDbNode, form.TaskName);
+                                        selectedDbNode.Children.Add(newTaskNode);
                                         treeListDatabases.Refresh();
                                         // If a task was focused, it has no children, so focus
                                         // stays on it.
@@ -817,10 +817,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             value = ((ValueItem)editedRow.Properties.Value).Value;
                         }
 
-                        SchedulerTaskProperty proper = null;
+                        SchedulerTaskProperty taskProperty = null;
                         if (selectedNode.Properties != null)
                         {
-                            proper = selectedNode.Properties.Find(x => x.Name.ToLower().Equals(editedRow.Name.ToLower()));
+                            taskProperty = selectedNode.Properties.Find(x => x.Name.ToLower().Equals(editedRow.Name.ToLower()));
                         }
                         else
                         {
@@ -828,12 +828,12 @@ namespace Dorrinex.EnterpriseManager.Plugins.SDNRConnectExport
                             // added as new.
                             selectedNode.Properties = new List<SchedulerTaskProperty>();
                         }
-                        if (proper == null)
+                        if (taskProperty == null)
                         {
-                            proper = new SchedulerTaskProperty(editedRow.Name, value);
-                            selectedNode.Properties.Add(proper);
+                            taskProperty = new SchedulerTaskProperty(editedRow.Name, value);
+                            selectedNode.Properties.Add(taskProperty);
                         }
-                        proper.Value = value;
+                        taskProperty.Value = value;
                     }
                 }
             }
