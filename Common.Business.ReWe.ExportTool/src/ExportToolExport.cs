@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Text;
 using System.IO;
 using System.Globalization;
-using DorrinexRConnect = RConnect.Definitions;
 using Enums = RConnect.Definitions.Enums;
 
 using Dorrinex.Framework.Base;
