@@ -170,7 +170,7 @@ namespace Common.Business.ReWe.ExportTool
                         using (var mandanten = angulusRConnect.Connector.GetMandanten(false))
                         {
                             foreach (RConnect.Definitions.IMandant mandant in mandanten)
-                            using ((IDisposable)mandant)
+                            using (mandant)
                             {
                                 if (_argsHelper.IsExportFromArgs("all"))
                                 {
