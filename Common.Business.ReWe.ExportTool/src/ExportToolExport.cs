@@ -152,7 +152,7 @@ namespace Common.Business.ReWe.ExportTool
                                     // Comparisons are made at month granularity, so any day within
                                     // the month matches.
                                     var vonMonatBeginn = new DateTime(_vonDate.Year, _vonDate.Month, 1);
-                                    var bisMotatBeginn = new DateTime(_bisDate.Year, _bisDate.Month, 1);
+                                    var bisMonatBeginn = new DateTime(_bisDate.Year, _bisDate.Month, 1);
 
                                     // With the journal inactive, or a full copy forced by the
                                     // arguments, a full copy is always required.
@@ -182,11 +182,11 @@ namespace Common.Business.ReWe.ExportTool
                                             {
                                                 _needProjectDelete = true;
                                             }
-                                            else if (synchUntilDateMonatBeginn < bisMotatBeginn)
+                                            else if (synchUntilDateMonatBeginn < bisMonatBeginn)
                                             {
                                                 // ok() just get the recent changes
                                             }
-                                            else if (synchUntilDateMonatBeginn > bisMotatBeginn)
+                                            else if (synchUntilDateMonatBeginn > bisMonatBeginn)
                                             {
                                                 _needProjectDelete = true;
                                             }
