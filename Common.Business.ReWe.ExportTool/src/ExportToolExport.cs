@@ -321,13 +321,11 @@ namespace Common.Business.ReWe.ExportTool
                                 string sEMail = string.Empty;
                                 List<Kommunikation> kommunikationenliste = kontakt.Kommunikation;
                                 // The preferred e-mail address is used, otherwise the first one.
-                                // The variable name says tel1, but it holds the e-mail entry.
-                                Kommunikation tel1Obj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse && kom.Bevorzugt);
-                                if (tel1Obj == null)
+                                Kommunikation emailObj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse && kom.Bevorzugt);
+                                if (emailObj == null)
                                 {
-                                    tel1Obj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse);
+                                    emailObj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse);
                                 }
-                                Kommunikation emailObj = tel1Obj;
                                 if (emailObj != null)
                                 {
                                     sEMail = emailObj.Nummer;
