@@ -335,14 +335,13 @@ namespace Common.Business.ReWe.ExportTool
                                 {
                                     telefonObj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Telefon);
                                 }
-                                Kommunikation tel1 = telefonObj;
-                                if (tel1 != null)
+                                if (telefonObj != null)
                                 {
-                                    sTel1 = tel1.Nummer;
+                                    sTel1 = telefonObj.Nummer;
                                 }
                                 // Tel2 is the first phone entry other than the one chosen for
                                 // Tel1.
-                                Kommunikation tel2 = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Telefon && kom != tel1);
+                                Kommunikation tel2 = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Telefon && kom != telefonObj);
                                 if (tel2 != null)
                                 {
                                     sTel2 = tel2.Nummer;
