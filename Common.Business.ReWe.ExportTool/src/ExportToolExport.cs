@@ -831,8 +831,8 @@ namespace Common.Business.ReWe.ExportTool
                                                                 // are read in full, starting the day after that year
                                                                 // ends. Changes inside the synced years come from
                                                                 // the journal.
-                                                                var oldVonDateTmp = wjUntil.Ende.AddDays(1);
-                                                                WriteKontenFromProject(outFile, fibuProject, oldVonDateTmp, bisDateTmp);
+                                                                var newVonDateTmp = wjUntil.Ende.AddDays(1);
+                                                                WriteKontenFromProject(outFile, fibuProject, newVonDateTmp, bisDateTmp);
                                                                 WriteKontenFromActionJournal(outFile, fibuActionJournalManager, lastSyncDate, lastSyncNanoSeconds,
                                                                     sinceWjBeginn, untilWjBeginn);
                                                                 LastSyncVarianteKonto = SynchronizationVariant.veNeu;
