@@ -101,8 +101,8 @@ namespace Common.Business.ReWe.ExportTool
                 {
                     using (IMandant man = addonRConnect.Connector.GetMandant(baseConfig.MandantNummer, baseConfig.KanzleiMandant))
                     {
-                        ProfileContext _profileContext = new ProfileContext(ProfileType.Global, ModuleNumber.ReWe, baseConfig.WJBegin, this.GetType());
-                        string profileLocation = new FileSystemProfileProvider().GetProfileLocation(_profileContext);
+                        ProfileContext profileContext = new ProfileContext(ProfileType.Global, ModuleNumber.ReWe, baseConfig.WJBegin, this.GetType());
+                        string profileLocation = new FileSystemProfileProvider().GetProfileLocation(profileContext);
 
                         // Export is done for the current year only; prevYear is passed as false
                         // here.
