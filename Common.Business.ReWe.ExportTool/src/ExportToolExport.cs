@@ -1430,9 +1430,9 @@ namespace Common.Business.ReWe.ExportTool
                                                     // within the already synced range. Example: synced
                                                     // until March, requested until May: April and May
                                                     // come from the project.
-                                                    var newVonDataOld = new DateTime(synchUntilDateMonatBeginn.Year, synchUntilDateMonatBeginn.Month, 1);
-                                                    newVonDataOld = newVonDataOld.Date;
-                                                    var newVonDateTmp = newVonDataOld.AddMonths(1);
+                                                    var newVonDateOld = new DateTime(synchUntilDateMonatBeginn.Year, synchUntilDateMonatBeginn.Month, 1);
+                                                    newVonDateOld = newVonDateOld.Date;
+                                                    var newVonDateTmp = newVonDateOld.AddMonths(1);
                                                     this.WriteBuchungenFromProject(outFile, fibuProject, newVonDateTmp, bisDateTmp);
                                                     this.WriteBuchungenFromActionJournal(outFile, actionJournalManager,
                                                                 lastSyncDate, lastSyncNanoSeconds, synchSinceDateMonatBeginn, synchUntilDateMonatBeginn, fibuProject);
