@@ -1788,11 +1788,11 @@ namespace Common.Business.ReWe.ExportTool
                             }
                             else if (item.ActionType == ActionJournalCriteria.ActionType.atDelete)
                             {
-                                StringBuilder deletBuchungsSatz = new StringBuilder();
-                                deletBuchungsSatz.Append("BDelete;");
-                                deletBuchungsSatz.AppendLine(item.ObjectGuid.ToString());
-                                outfile.Write(deletBuchungsSatz.ToString());
-                                deletBuchungsSatz.Clear();
+                                StringBuilder deleteBuchungsSatz = new StringBuilder();
+                                deleteBuchungsSatz.Append("BDelete;");
+                                deleteBuchungsSatz.AppendLine(item.ObjectGuid.ToString());
+                                outfile.Write(deleteBuchungsSatz.ToString());
+                                deleteBuchungsSatz.Clear();
                             }
                             item.Dispose();
                         }
