@@ -365,8 +365,7 @@ namespace Common.Business.ReWe.ExportTool
 
                         foreach (AuswertungSpaltendefinition spalte in art.Spalten)
                         {
-                            string data = string.Format(@"3;{0};{1};{2};{3}", spalte.Ueberschrift1, spalte.Ueberschrift2, spalte.Ueberschrift3, spalte.Grafik);
-                            f.WriteLine(data);
+                            f.WriteLine(string.Format(@"3;{0};{1};{2};{3}", spalte.Ueberschrift1, spalte.Ueberschrift2, spalte.Ueberschrift3, spalte.Grafik));
                         }
 
                         foreach (IBwaPosition position in positions)
