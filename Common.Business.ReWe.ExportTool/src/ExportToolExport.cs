@@ -135,7 +135,7 @@ namespace Common.Business.ReWe.ExportTool
             if (_vonDate != DateTime.MinValue
                 && _bisDate != DateTime.MinValue)
             {
-                string sMB;
+                string sKanzleiOderMandant;
                 using (IProject project = _mandant.GetProject(ProjektSachgebiet.psFibu, 0))
                 {
                     if (project != null
@@ -216,8 +216,8 @@ namespace Common.Business.ReWe.ExportTool
                     }
                     else
                     {
-                        sMB = _mandant.IsKanzlei() ? "Kanzlei" : "Mandant";
-                        Static.Trace.TraceInformation("Kein Zugriff auf das Fibuprojekt fuer {1} Nr: {0}.", _mandant.MandantNr, sMB);
+                        sKanzleiOderMandant = _mandant.IsKanzlei() ? "Kanzlei" : "Mandant";
+                        Static.Trace.TraceInformation("Kein Zugriff auf das Fibuprojekt fuer {1} Nr: {0}.", _mandant.MandantNr, sKanzleiOderMandant);
                     }
                 }
             }
