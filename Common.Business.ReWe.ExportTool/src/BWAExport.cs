@@ -101,8 +101,8 @@ namespace Common.Business.ReWe.ExportTool
                 {
                     using (IMandant man = addonRConnect.Connector.GetMandant(baseConfig.MandantNummer, baseConfig.KanzleiMandant))
                     {
-                        ProfileContext _profileContext = new ProfileContext(ProfileType.Global, ModuleNumber.ReWe, baseConfig.WJBegin, this.GetType());
-                        string profileLocation = new FileSystemProfileProvider().GetProfileLocation(_profileContext);
+                        ProfileContext profileContext = new ProfileContext(ProfileType.Global, ModuleNumber.ReWe, baseConfig.WJBegin, this.GetType());
+                        string profileLocation = new FileSystemProfileProvider().GetProfileLocation(profileContext);
 
                         // Export is done for the current year only; prevYear is passed as false
                         // here.
@@ -365,8 +365,7 @@ namespace Common.Business.ReWe.ExportTool
 
                         foreach (AuswertungSpaltendefinition spalte in art.Spalten)
                         {
-                            string data = string.Format(@"3;{0};{1};{2};{3}", spalte.Ueberschrift1, spalte.Ueberschrift2, spalte.Ueberschrift3, spalte.Grafik);
-                            f.WriteLine(data);
+                            f.WriteLine(string.Format(@"3;{0};{1};{2};{3}", spalte.Ueberschrift1, spalte.Ueberschrift2, spalte.Ueberschrift3, spalte.Grafik));
                         }
 
                         foreach (IBwaPosition position in positions)

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Text;
 using System.IO;
 using System.Globalization;
-using DorrinexRConnect = RConnect.Definitions;
 using Enums = RConnect.Definitions.Enums;
 
 using Dorrinex.Framework.Base;
@@ -136,7 +135,7 @@ namespace Common.Business.ReWe.ExportTool
             if (_vonDate != DateTime.MinValue
                 && _bisDate != DateTime.MinValue)
             {
-                string sMB;
+                string sKanzleiOderMandant;
                 using (IProject project = _mandant.GetProject(ProjektSachgebiet.psFibu, 0))
                 {
                     if (project != null
@@ -153,7 +152,7 @@ namespace Common.Business.ReWe.ExportTool
                                     // Comparisons are made at month granularity, so any day within
                                     // the month matches.
                                     var vonMonatBeginn = new DateTime(_vonDate.Year, _vonDate.Month, 1);
-                                    var bisMotatBeginn = new DateTime(_bisDate.Year, _bisDate.Month, 1);
+                                    var bisMonatBeginn = new DateTime(_bisDate.Year, _bisDate.Month, 1);
 
                                     // With the journal inactive, or a full copy forced by the
                                     // arguments, a full copy is always required.
@@ -183,11 +182,11 @@ namespace Common.Business.ReWe.ExportTool
                                             {
                                                 _needProjectDelete = true;
                                             }
-                                            else if (synchUntilDateMonatBeginn < bisMotatBeginn)
+                                            else if (synchUntilDateMonatBeginn < bisMonatBeginn)
                                             {
                                                 // ok() just get the recent changes
                                             }
-                                            else if (synchUntilDateMonatBeginn > bisMotatBeginn)
+                                            else if (synchUntilDateMonatBeginn > bisMonatBeginn)
                                             {
                                                 _needProjectDelete = true;
                                             }
@@ -217,8 +216,8 @@ namespace Common.Business.ReWe.ExportTool
                     }
                     else
                     {
-                        sMB = _mandant.IsKanzlei() ? "Kanzlei" : "Mandant";
-                        Static.Trace.TraceInformation("Kein Zugriff auf das Fibuprojekt fuer {1} Nr: {0}.", _mandant.MandantNr, sMB);
+                        sKanzleiOderMandant = _mandant.IsKanzlei() ? "Kanzlei" : "Mandant";
+                        Static.Trace.TraceInformation("Kein Zugriff auf das Fibuprojekt fuer {1} Nr: {0}.", _mandant.MandantNr, sKanzleiOderMandant);
                     }
                 }
             }
@@ -322,13 +321,11 @@ namespace Common.Business.ReWe.ExportTool
                                 string sEMail = string.Empty;
                                 List<Kommunikation> kommunikationenliste = kontakt.Kommunikation;
                                 // The preferred e-mail address is used, otherwise the first one.
-                                // The variable name says tel1, but it holds the e-mail entry.
-                                Kommunikation tel1Obj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse && kom.Bevorzugt);
-                                if (tel1Obj == null)
+                                Kommunikation emailObj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse && kom.Bevorzugt);
+                                if (emailObj == null)
                                 {
-                                    tel1Obj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse);
+                                    emailObj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Emailadresse);
                                 }
-                                Kommunikation emailObj = tel1Obj;
                                 if (emailObj != null)
                                 {
                                     sEMail = emailObj.Nummer;
@@ -338,14 +335,13 @@ namespace Common.Business.ReWe.ExportTool
                                 {
                                     telefonObj = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Telefon);
                                 }
-                                Kommunikation tel1 = telefonObj;
-                                if (tel1 != null)
+                                if (telefonObj != null)
                                 {
-                                    sTel1 = tel1.Nummer;
+                                    sTel1 = telefonObj.Nummer;
                                 }
                                 // Tel2 is the first phone entry other than the one chosen for
                                 // Tel1.
-                                Kommunikation tel2 = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Telefon && kom != tel1);
+                                Kommunikation tel2 = kommunikationenliste.FirstOrDefault(kom => kom.Typ == Enums.KommunikationsTyp.Telefon && kom != telefonObj);
                                 if (tel2 != null)
                                 {
                                     sTel2 = tel2.Nummer;
@@ -835,8 +831,8 @@ namespace Common.Business.ReWe.ExportTool
                                                                 // are read in full, starting the day after that year
                                                                 // ends. Changes inside the synced years come from
                                                                 // the journal.
-                                                                var oldVonDateTmp = wjUntil.Ende.AddDays(1);
-                                                                WriteKontenFromProject(outFile, fibuProject, oldVonDateTmp, bisDateTmp);
+                                                                var newVonDateTmp = wjUntil.Ende.AddDays(1);
+                                                                WriteKontenFromProject(outFile, fibuProject, newVonDateTmp, bisDateTmp);
                                                                 WriteKontenFromActionJournal(outFile, fibuActionJournalManager, lastSyncDate, lastSyncNanoSeconds,
                                                                     sinceWjBeginn, untilWjBeginn);
                                                                 LastSyncVarianteKonto = SynchronizationVariant.veNeu;
@@ -1434,9 +1430,9 @@ namespace Common.Business.ReWe.ExportTool
                                                     // within the already synced range. Example: synced
                                                     // until March, requested until May: April and May
                                                     // come from the project.
-                                                    var newVonDataOld = new DateTime(synchUntilDateMonatBeginn.Year, synchUntilDateMonatBeginn.Month, 1);
-                                                    newVonDataOld = newVonDataOld.Date;
-                                                    var newVonDateTmp = newVonDataOld.AddMonths(1);
+                                                    var newVonDateOld = new DateTime(synchUntilDateMonatBeginn.Year, synchUntilDateMonatBeginn.Month, 1);
+                                                    newVonDateOld = newVonDateOld.Date;
+                                                    var newVonDateTmp = newVonDateOld.AddMonths(1);
                                                     this.WriteBuchungenFromProject(outFile, fibuProject, newVonDateTmp, bisDateTmp);
                                                     this.WriteBuchungenFromActionJournal(outFile, actionJournalManager,
                                                                 lastSyncDate, lastSyncNanoSeconds, synchSinceDateMonatBeginn, synchUntilDateMonatBeginn, fibuProject);
@@ -1792,11 +1788,11 @@ namespace Common.Business.ReWe.ExportTool
                             }
                             else if (item.ActionType == ActionJournalCriteria.ActionType.atDelete)
                             {
-                                StringBuilder deletBuchungsSatz = new StringBuilder();
-                                deletBuchungsSatz.Append("BDelete;");
-                                deletBuchungsSatz.AppendLine(item.ObjectGuid.ToString());
-                                outfile.Write(deletBuchungsSatz.ToString());
-                                deletBuchungsSatz.Clear();
+                                StringBuilder deleteBuchungsSatz = new StringBuilder();
+                                deleteBuchungsSatz.Append("BDelete;");
+                                deleteBuchungsSatz.AppendLine(item.ObjectGuid.ToString());
+                                outfile.Write(deleteBuchungsSatz.ToString());
+                                deleteBuchungsSatz.Clear();
                             }
                             item.Dispose();
                         }
