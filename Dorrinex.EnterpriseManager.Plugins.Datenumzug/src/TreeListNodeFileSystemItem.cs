@@ -141,37 +141,37 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             // list cannot decide their state.
             if (parent != null && parent.Children != null && parent.ChildrenLoaded)
             {
-                bool temp = true;
-                bool? retVal = true;
-                bool? temp2 = true;
+                bool first = true;
+                bool? firstState = true;
+                bool? parentState = true;
                 foreach (var item in parent.Children)
                 {
                     if (item.Selected == null)
                     {
-                        temp2 = null;
+                        parentState = null;
                         break;
                     }
 
-                    if (temp)
+                    if (first)
                     {
-                        retVal = item.Selected;
-                        temp2 = retVal;
-                        temp = false;
+                        firstState = item.Selected;
+                        parentState = firstState;
+                        first = false;
                     }
                     else
                     {
                         // Any null child or any two children that disagree make the parent null;
                         // otherwise the parent takes the common value. An empty child list gives
                         // true.
-                        if (temp2 == retVal && item.Selected == !retVal)
+                        if (parentState == firstState && item.Selected == !firstState)
                         {
-                            temp2 = null;
+                            parentState = null;
                             break;
                         }
                     }
                 }
 
-                parent._selected = temp2;
+                parent._selected = parentState;
                 SetParentSelectedState(parent.Parent);
             }
         }
