@@ -32,7 +32,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug {
 		/// All is the union of every named flag (0x1000 | 0x1 | 0x2 | 0x8 = 0x100B); extend it when
 		/// adding a flag.
 		/// </summary>
-		All = 0x00001000 | 0x00000001 | 0x00000002 | 0x00000008
+		All = CopyFileNoBuffering | FailIfDestinationExists | Restartable | AllowDecryptedDestination
 	}
 
 	/// <summary>
