@@ -538,7 +538,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         {
                             if (_startMode == WorkerStartMode.Validate || _startMode == WorkerStartMode.ValidateAndRun)
                             {
-                                var infos = this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => !err.CanContinue);
+                                var infos = this._bo.ErrorMessages.Where(err => !err.CanContinue);
                                 if (infos != null)
                                 {
                                     if (!infos.Any())
@@ -562,7 +562,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         // Start handler then passes Rerun.
                         if (_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.Rerun || _startMode == WorkerStartMode.ValidateAndRun)
                         {
-                            if (this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any())
+                            if (this._bo.ErrorMessages.Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any())
                             {
                                 buttonCaption = "Übersprungene Dateien nochmals versuchen zu kopieren.";
                             }
@@ -706,7 +706,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 {
                     // Skipped files from the previous run make the next start a Rerun, but only
                     // when the previous mode was Run or ValidateAndRun.
-                    errorIgnore = this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any();
+                    errorIgnore = this._bo.ErrorMessages.Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any();
 
                     this.SetBoOptions();
                 }

@@ -349,7 +349,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
 
         private IEnumerable<TreeListNodeFileSystemItem> GetSelected(TreeListNodeFileSystemItems items)
         {
-            foreach (var item in items.Cast<TreeListNodeFileSystemItem>().Where(item => item.Selected == true || item.Selected == null))
+            foreach (var item in items.Where(item => item.Selected == true || item.Selected == null))
             {
                 return GetSelected(item.Children);
             }
