@@ -700,13 +700,13 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                bool errorIgnore = false;
+                bool hasSkippedFiles = false;
 
                 if (this._bo != null)
                 {
                     // Skipped files from the previous run make the next start a Rerun, but only
                     // when the previous mode was Run or ValidateAndRun.
-                    errorIgnore = this._bo.ErrorMessages.Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any();
+                    hasSkippedFiles = this._bo.ErrorMessages.Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any();
 
                     this.SetBoOptions();
                 }
@@ -722,7 +722,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 this.ResetBackgroundWorker();
 
                 // start Worker
-                this._backgroundWorkerMigration.RunWorkerAsync((_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.ValidateAndRun) && errorIgnore ? WorkerStartMode.Rerun : WorkerStartMode.Run);
+                this._backgroundWorkerMigration.RunWorkerAsync((_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.ValidateAndRun) && hasSkippedFiles ? WorkerStartMode.Rerun : WorkerStartMode.Run);
             }
             else
             {
