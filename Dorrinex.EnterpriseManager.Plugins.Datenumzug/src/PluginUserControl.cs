@@ -538,10 +538,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         {
                             if (_startMode == WorkerStartMode.Validate || _startMode == WorkerStartMode.ValidateAndRun)
                             {
-                                var infos = this._bo.ErrorMessages.Where(err => !err.CanContinue);
-                                if (infos != null)
+                                var blockingErrors = this._bo.ErrorMessages.Where(err => !err.CanContinue);
+                                if (blockingErrors != null)
                                 {
-                                    if (!infos.Any())
+                                    if (!blockingErrors.Any())
                                     {
                                         buttonCaption = "Starten, Fehler ignorieren";
                                         this._isValid = null;
