@@ -23,7 +23,7 @@ namespace Dorrinex.Tests.P003
     [Collection("Foundation")]
     public class DatenumzugTests : IDisposable
     {
-        private readonly string _root = Path.Combine(Path.GetTempPath(), "p003-" + Guid.NewGuid().ToString("N"));
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "datenumzug-" + Guid.NewGuid().ToString("N"));
         private readonly string _source;
         private readonly string _target;
         private HauptFenster _host;
@@ -64,7 +64,7 @@ namespace Dorrinex.Tests.P003
         private PluginUserControl Open()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Foundation.Application.Instance.CurrentConfiguration = new Configuration("P003", _target, Path.Combine(_root, "log"));
+            Foundation.Application.Instance.CurrentConfiguration = new Configuration("Ziel", _target, Path.Combine(_root, "log"));
             _host = new HauptFenster(Path.GetDirectoryName(new Uri(typeof(DatenumzugTests).Assembly.CodeBase).LocalPath));
             _host.Show();
             Assert.True(_host.ZeigePlugin(_host.Plugins.Single(p => (string)p.Metadata["Type"] == "Datenumzug")));
