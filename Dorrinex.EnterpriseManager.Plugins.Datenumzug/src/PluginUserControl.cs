@@ -35,7 +35,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         /// Start click. It stays None until the first run.
         /// </summary>
         private WorkerStartMode _startMode;
-        private ConnectUNCWithCredentials.UNCAccessWithCredentials _acc;
+        private ConnectUNCWithCredentials.UNCAccessWithCredentials _uncAccess;
 
         public PluginUserControl(ref PluginSettings settings)
         {
