@@ -35,7 +35,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
         /// Start click. It stays None until the first run.
         /// </summary>
         private WorkerStartMode _startMode;
-        private ConnectUNCWithCredentials.UNCAccessWithCredentials _acc;
+        private ConnectUNCWithCredentials.UNCAccessWithCredentials _uncAccess;
 
         public PluginUserControl(ref PluginSettings settings)
         {
@@ -538,10 +538,10 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         {
                             if (_startMode == WorkerStartMode.Validate || _startMode == WorkerStartMode.ValidateAndRun)
                             {
-                                var infos = this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => !err.CanContinue);
-                                if (infos != null)
+                                var blockingErrors = this._bo.ErrorMessages.Where(err => !err.CanContinue);
+                                if (blockingErrors != null)
                                 {
-                                    if (!infos.Any())
+                                    if (!blockingErrors.Any())
                                     {
                                         buttonCaption = "Starten, Fehler ignorieren";
                                         this._isValid = null;
@@ -562,7 +562,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                         // Start handler then passes Rerun.
                         if (_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.Rerun || _startMode == WorkerStartMode.ValidateAndRun)
                         {
-                            if (this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any())
+                            if (this._bo.ErrorMessages.Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any())
                             {
                                 buttonCaption = "Übersprungene Dateien nochmals versuchen zu kopieren.";
                             }
@@ -700,13 +700,13 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                bool errorIgnore = false;
+                bool hasSkippedFiles = false;
 
                 if (this._bo != null)
                 {
                     // Skipped files from the previous run make the next start a Rerun, but only
                     // when the previous mode was Run or ValidateAndRun.
-                    errorIgnore = this._bo.ErrorMessages.Cast<ErrorMessage>().Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any();
+                    hasSkippedFiles = this._bo.ErrorMessages.Where(err => err.Type == ErrorMessage.ErrorType.SkippedFile).Any();
 
                     this.SetBoOptions();
                 }
@@ -722,7 +722,7 @@ namespace Dorrinex.EnterpriseManager.Plugins.Datenumzug
                 this.ResetBackgroundWorker();
 
                 // start Worker
-                this._backgroundWorkerMigration.RunWorkerAsync((_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.ValidateAndRun) && errorIgnore ? WorkerStartMode.Rerun : WorkerStartMode.Run);
+                this._backgroundWorkerMigration.RunWorkerAsync((_startMode == WorkerStartMode.Run || _startMode == WorkerStartMode.ValidateAndRun) && hasSkippedFiles ? WorkerStartMode.Rerun : WorkerStartMode.Run);
             }
             else
             {
