@@ -41,7 +41,7 @@ namespace Common.App.Kanzlei.eEinspruch
         private List<KanzleiContext> _lstKanzleien;
 
         private IeEinspruch _einspruch;
-        private int _currentKanzleiNr;
+        private int _currentKanzleiIndex;
 
         private Dictionary<int, List<SteuernummerFinanzamt>> _MdtFinanzaemter;
         private Dictionary<int, String> _MdtMandantname;
@@ -69,7 +69,7 @@ namespace Common.App.Kanzlei.eEinspruch
             _MdtMandantname = new Dictionary<int, string>();
 
             _einspruch = null;
-            _currentKanzleiNr = -1;
+            _currentKanzleiIndex = -1;
 
             _pickerProvider = ModelSystemServiceLocator.Instance.GetSessionlessProviderOrDefault<IObjectPickerProvider>(null);
             _changeFlag = 0;
@@ -85,12 +85,12 @@ namespace Common.App.Kanzlei.eEinspruch
 
         public uint CurrentKanzleiNr
         {
-            get { return _lstKanzleien[_currentKanzleiNr]._topfId; }
+            get { return _lstKanzleien[_currentKanzleiIndex]._topfId; }
         }
 
         public uint CurrentStandortNr
         {
-            get { return _lstKanzleien[_currentKanzleiNr]._currentStandortNr; }
+            get { return _lstKanzleien[_currentKanzleiIndex]._currentStandortNr; }
         }
 
         internal void MarkChange(bool bAuftragRelevant = true)
@@ -151,11 +151,11 @@ namespace Common.App.Kanzlei.eEinspruch
                     using (var conn = new BoLibraryConnectionHelper())
                     {
                         // Selects the office by pot id and makes it current, so later calls using
-                        // _currentKanzleiNr work on it.
+                        // _currentKanzleiIndex work on it.
                         KanzleiContext ctxt = _lstKanzleien.Where((p) => p._topfId == kanzleiTopfId).FirstOrDefault();
                         if (ctxt != null)
                         {
-                            _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                            _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                             var eEspContainer = (conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2).GetEinspruchsContainer();
                             if (fristenKontrollNummer == 0)
                             {
@@ -198,7 +198,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
-                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                         if (ctxt != null)
                         {
                             IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
@@ -210,7 +210,7 @@ namespace Common.App.Kanzlei.eEinspruch
                                 ctxt = _lstKanzleien.Where((p) => p._topfId == _einspruch.KanzleiNr).FirstOrDefault();
                                 if (ctxt != null)
                                 {
-                                    _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                                    _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                                 }
                             }
                         }
@@ -232,7 +232,7 @@ namespace Common.App.Kanzlei.eEinspruch
                     {
                         using (var conn = new BoLibraryConnectionHelper())
                         {
-                            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                             if (ctxt != null)
                             {
                                 IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
@@ -291,7 +291,7 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = 0;
 
             standorte.Clear();
-            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
             if (ctxt._lstStandorte == null)
             {
                 lock (_boLibCtxt)
@@ -329,7 +329,7 @@ namespace Common.App.Kanzlei.eEinspruch
         public bool SetStandort(int selectedIndex)
         {
             bool bResult = false;
-            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
             // Only the upper bound is checked; callers must pass a non-negative index and load the
             // locations first via GetStandortAuswahl.
             if (selectedIndex < ctxt._lstStandorte.Count)
@@ -484,7 +484,7 @@ namespace Common.App.Kanzlei.eEinspruch
                     // change is marked.
                     if (bResult && _changeFlag > 0)
                     {
-                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                         IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                         if (kzl != null)
                         {
@@ -515,7 +515,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
-                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                         IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                         if (kzl != null)
                         {
@@ -542,7 +542,7 @@ namespace Common.App.Kanzlei.eEinspruch
             errorlist.Clear();
             try
             {
-                var ctxt = _lstKanzleien[_currentKanzleiNr];
+                var ctxt = _lstKanzleien[_currentKanzleiIndex];
 
                 var esp_kanzlei = c.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                 if (esp_kanzlei != null)
@@ -589,7 +589,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 {
                     try
                     {
-                        var ctxt = _lstKanzleien[_currentKanzleiNr];
+                        var ctxt = _lstKanzleien[_currentKanzleiIndex];
 
                         var esp_kanzlei = c.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                         if (esp_kanzlei != null)
@@ -628,7 +628,7 @@ namespace Common.App.Kanzlei.eEinspruch
             dct.Add(ID_DATENART, "Einspruch");
             dct.Add(ID_EMPFAENGERP, "F");
             dct.Add(ID_EMPFAENGER, esp.Finanzamt);
-            dct.Add(ID_DATENLIEFERANT, _lstKanzleien[_currentKanzleiNr]._kanzleiname);
+            dct.Add(ID_DATENLIEFERANT, _lstKanzleien[_currentKanzleiIndex]._kanzleiname);
             dct.Add(ID_ZEITRAUM, BuildZeitraum(esp));
             dct.Add(ID_VERWALTUNGSAKT, ((int)esp.Verwaltungsakt).ToString());
             auftrag.DataString = dct;
@@ -928,7 +928,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 {
                     if (isKanzlei)
                     {
-                        KanzleiContext curCtxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext curCtxt = _lstKanzleien[_currentKanzleiIndex];
                         var kanzleiname = curCtxt._lstStandorte.Where((p) => p.Item2 == curCtxt._currentStandortNr).Select((p) => p.Item1).FirstOrDefault();
                         if (String.IsNullOrEmpty(kanzleiname))
                         {
@@ -1220,7 +1220,7 @@ namespace Common.App.Kanzlei.eEinspruch
                         // IKanzlei2 and the list is still empty.
                         if (kanzleien.Count > 0)
                         {
-                            _currentKanzleiNr = 0;
+                            _currentKanzleiIndex = 0;
                         }
                     }
                 }
@@ -1237,7 +1237,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 KanzleiContext ctxt = _lstKanzleien.Where((p) => p._kanzleinr == kanzleiTopfId).FirstOrDefault();
                 if (ctxt != null)
                 {
-                    _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                    _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                 }
             }
             else
@@ -1245,7 +1245,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 KanzleiContext ctxt = _lstKanzleien.Where((p) => p._topfId == kanzleiTopfId).FirstOrDefault();
                 if (ctxt != null)
                 {
-                    _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                    _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                 }
             }
         }
@@ -1458,7 +1458,7 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
-                    KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                    KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                     IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                     if (kzl != null)
                     {
@@ -1473,7 +1473,7 @@ namespace Common.App.Kanzlei.eEinspruch
         {
             bool bResult = false;
             mitarbeiterName = string.Empty;
-            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
             if (ctxt._lstMitarbeiter == null)
             {
                 ctxt._lstMitarbeiter = new List<Tuple<string, int>>();
@@ -1506,7 +1506,7 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 kanzleiNamen.Add(c._kanzleiname);
             }
-            return _currentKanzleiNr;
+            return _currentKanzleiIndex;
         }
 
         public String LoadKanzleinameFromCache(UInt32 kanzleiTopfId)
@@ -1567,7 +1567,7 @@ namespace Common.App.Kanzlei.eEinspruch
         {
             if (0 <= index && index < _lstKanzleien.Count)
             {
-                _currentKanzleiNr = index;
+                _currentKanzleiIndex = index;
             }
         }
 
