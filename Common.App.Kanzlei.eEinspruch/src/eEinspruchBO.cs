@@ -2052,7 +2052,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // Here we map the fieldDescr to the actually visible label for the respective control ...
             bool bIsGeneralField = false;
             // check whether there is just the vaid given ....
-            var vaIdString = new List<String>();
+            var fieldLabels = new List<String>();
             // The error description uses '_' as path separator; it is rewritten to the
             // '/'-separated XPath-like form used inside messages, e.g. "Einspruchsfuehrer_Name"
             // becomes "/Einspruchsfuehrer/Name".
@@ -2119,7 +2119,7 @@ namespace Common.App.Kanzlei.eEinspruch
                             {
                                 name = "Verwaltungsakt";
                             }
-                            vaIdString.Add(name);
+                            fieldLabels.Add(name);
 
                             if (fieldCode == -1)
                             {
@@ -2128,7 +2128,7 @@ namespace Common.App.Kanzlei.eEinspruch
                         }
                     }
                 }
-                if (vaIdString.Count > 0)
+                if (fieldLabels.Count > 0)
                 {
                     // a) '$/Begruendung$'. Bitte geben Sie eine Begründungen an. '$/VaId$' '$/Zeitraum$'
                     // b) '$/VaId$' oder '$/Zeitraum$' darf nicht leer sein
@@ -2146,8 +2146,8 @@ namespace Common.App.Kanzlei.eEinspruch
                                     // name; once the last name is reached the counter stays on it,
                                     // so surplus markers repeat the last name instead of running
                                     // past the list.
-                                    sb.Append(vaIdString[count++]);
-                                    if (count == vaIdString.Count)
+                                    sb.Append(fieldLabels[count++]);
+                                    if (count == fieldLabels.Count)
                                     {
                                         count--;
                                     }
@@ -2175,7 +2175,7 @@ namespace Common.App.Kanzlei.eEinspruch
                     {
                         name = "Verwaltungsakt";
                     }
-                    vaIdString.Add(name);
+                    fieldLabels.Add(name);
 
                     fieldCode = RetrieveFieldCode(name);
                 }
@@ -2188,7 +2188,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // to check, plus the affected fields.
             if (bIsGeneralField)
             {
-                result = AppendErrorMessage(result, esp, vaIdString, fieldCode);
+                result = AppendErrorMessage(result, esp, fieldLabels, fieldCode);
             }
             return result;
         }
