@@ -743,7 +743,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 root.Add(new XElement("Bedarfsbewertungsaktenzeichen", stnr));
             }
             int iVaCode = (int)esp.Verwaltungsakt;
-            XElement block1 = new XElement("Verwaltungsakt"
+            XElement verwaltungsaktBlock = new XElement("Verwaltungsakt"
                                          , new XElement("VaId", iVaCode.ToString())
                                           );
             if (esp.Verwaltungsakt != eEinspruchType.Erbschaft && esp.Verwaltungsakt != eEinspruchType.Schenkung)
@@ -752,11 +752,11 @@ namespace Common.App.Kanzlei.eEinspruch
                 // digits, e.g. 2021 gives "2021".
                 if (esp.Veranlagungsjahr != 0)
                 {
-                    block1.Add(new XElement("Jahr", esp.Veranlagungsjahr.ToString("D4")));
+                    verwaltungsaktBlock.Add(new XElement("Jahr", esp.Veranlagungsjahr.ToString("D4")));
                 }
                 if (esp.Zeitraum != null)
                 {
-                    block1.Add(new XElement("Zeitraum", esp.Zeitraum.Value.ToString("D2")));
+                    verwaltungsaktBlock.Add(new XElement("Zeitraum", esp.Zeitraum.Value.ToString("D2")));
                 }
             }
             else
@@ -764,7 +764,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 if (esp.Stichdatum != null)
                 {
                     // Written as dd.MM.yyyy whatever the thread culture.
-                    block1.Add(new XElement("Stichtag", esp.Stichdatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
+                    verwaltungsaktBlock.Add(new XElement("Stichtag", esp.Stichdatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
                 }
             }
             // Thrown as an ArgumentException subtype so the callers' catch blocks turn it into a
@@ -773,23 +773,23 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 throw new ArgumentNullException(null, "Feld '$/Bescheiddatum$' ist nicht definiert");
             }
-            block1.Add(new XElement("Datum", esp.Bescheiddatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
+            verwaltungsaktBlock.Add(new XElement("Datum", esp.Bescheiddatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
 
             switch (esp.AussetzungVollziehung)
             {
                 case eEinspruchAussetzungstyp.true_:
-                    block1.Add(new XElement("AdV", "t"));
+                    verwaltungsaktBlock.Add(new XElement("AdV", "t"));
                     break;
                 case eEinspruchAussetzungstyp.versagt_:
-                    block1.Add(new XElement("AdV", "v"));
+                    verwaltungsaktBlock.Add(new XElement("AdV", "v"));
                     break;
                 default:
-                    block1.Add(new XElement("AdV", "k"));
+                    verwaltungsaktBlock.Add(new XElement("AdV", "k"));
                     break;
             }
             foreach (IBegruendung begr in esp.Begruendungen)
             {
-                XElement block2 = new XElement("Begruendung"
+                XElement begruendungBlock = new XElement("Begruendung"
                         , new XElement("Schlagwort", begr.Schlagwort)
                         , new XElement("Text", begr.Text)
                         );
@@ -797,11 +797,11 @@ namespace Common.App.Kanzlei.eEinspruch
                 // requested for the whole objection.
                 if (esp.AussetzungVollziehung == eEinspruchAussetzungstyp.true_ && begr.AdV == true)
                 {
-                    block2.Add(new XElement("AdV_aktiv", "X"));
+                    begruendungBlock.Add(new XElement("AdV_aktiv", "X"));
                 }
-                block1.Add(block2);
+                verwaltungsaktBlock.Add(begruendungBlock);
             }
-            root.Add(block1);
+            root.Add(verwaltungsaktBlock);
             return root.ToString();
         }
 
