@@ -1038,10 +1038,10 @@ namespace Common.App.Kanzlei.eEinspruch
                 {
                     // Keeps digits, '+', '-' and '/'. Only the first phone and the first e-mail address of at most 128
                     // characters are written.
-                    String caller = System.Text.RegularExpressions.Regex.Replace(kmm.Nummer, @"[^0-9+\-/]", "");
-                    if (caller.Length > 0)
+                    String telefon = System.Text.RegularExpressions.Regex.Replace(kmm.Nummer, @"[^0-9+\-/]", "");
+                    if (telefon.Length > 0)
                     {
-                        block.Add(new XElement("Telefon", caller));
+                        block.Add(new XElement("Telefon", telefon));
                         bTelAvlbl = true;
                     }
                 }
