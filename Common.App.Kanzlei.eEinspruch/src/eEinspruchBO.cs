@@ -621,7 +621,7 @@ namespace Common.App.Kanzlei.eEinspruch
             return nResult;
         }
 
-        private void FillAuftrag(IeEinspruch esp, IAuftrag auftrag, IBOLibrary library, IKanzlei2 xKanzlei, IAuftragContainer auftragContainer)
+        private void FillAuftrag(IeEinspruch esp, IAuftrag auftrag, IBOLibrary library, IKanzlei2 kanzlei, IAuftragContainer auftragContainer)
         {
             auftrag.Auftragsname = "ElsterNachricht";
             var dct = new Dictionary<uint, string>();
@@ -632,7 +632,7 @@ namespace Common.App.Kanzlei.eEinspruch
             dct.Add(ID_ZEITRAUM, BuildZeitraum(esp));
             dct.Add(ID_VERWALTUNGSAKT, ((int)esp.Verwaltungsakt).ToString());
             auftrag.DataString = dct;
-            string xmlData = CreateEinspruchXmlData(esp, library, xKanzlei, auftragContainer);
+            string xmlData = CreateEinspruchXmlData(esp, library, kanzlei, auftragContainer);
             // The XML is sent as ISO-8859-15 bytes; characters outside that code page are replaced
             // by the encoder.
             Encoding enc = Encoding.GetEncoding("ISO-8859-15");
