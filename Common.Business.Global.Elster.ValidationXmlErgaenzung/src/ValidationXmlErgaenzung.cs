@@ -174,14 +174,14 @@ namespace Common.Business.Global.Elster.ValidationXmlErgaenzung
             OleDbConnection oleDBConn = null;
             try
             {
-                OleDbConnectionStringBuilder conn = new OleDbConnectionStringBuilder();
-                conn.Provider = "Microsoft.ACE.OLEDB.12.0";
-                conn.DataSource = jahresdokumentationPfad;
+                OleDbConnectionStringBuilder connectionStringBuilder = new OleDbConnectionStringBuilder();
+                connectionStringBuilder.Provider = "Microsoft.ACE.OLEDB.12.0";
+                connectionStringBuilder.DataSource = jahresdokumentationPfad;
                 // HDR=YES takes the first sheet row as column names, which the WHERE clauses and
                 // reader indexers rely on.
-                conn.Add("Extended Properties", "Excel 12.0;HDR=YES");
+                connectionStringBuilder.Add("Extended Properties", "Excel 12.0;HDR=YES");
 
-                oleDBConn = new OleDbConnection(conn.ConnectionString);
+                oleDBConn = new OleDbConnection(connectionStringBuilder.ConnectionString);
                 oleDBConn.Open();
 
                 // ACE lists each worksheet as a table whose name ends in "$" and is quoted when it
