@@ -1,7 +1,7 @@
 // Stand-in for the office back end of the accounting system's API (RConnect.Definitions, .Kanzlei,
-// .Enums) as 010 (eEinspruch) calls it: offices with locations, staff and the objection container,
+// .Enums) as eEinspruch calls it: offices with locations, staff and the objection container,
 // clients with contacts and addresses, the ELSTER order container and its validator.
-// Only the members the callers use; the work is done in KanzleiDaten.p010.cs.
+// Only the members the callers use; the work is done in KanzleiDaten.cs.
 using System;
 using System.Collections.Generic;
 using RConnect.Definitions.Enums;

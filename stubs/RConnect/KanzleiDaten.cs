@@ -1,4 +1,4 @@
-// Stand-in for the office back end behind RConnect.Definitions.Kanzlei (used by 010, eEinspruch):
+// Stand-in for the office back end behind RConnect.Definitions.Kanzlei (used by eEinspruch):
 // offices, locations, staff, clients, the deadline book's notices, objections and ELSTER orders held
 // in the XML data file (ResourceConnection.DatenDatei); storing writes the file back. The root's
 // attribute "Umgebung" (Client/Server) gives the source type. One user only: no record locks.
