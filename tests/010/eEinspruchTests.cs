@@ -20,7 +20,7 @@ namespace Dorrinex.Tests.P010
     [Collection("RConnect.Daten")]
     public class eEinspruchTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "p010_" + Guid.NewGuid().ToString("N"));
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "eEinspruch_" + Guid.NewGuid().ToString("N"));
         private readonly string _daten;
         private readonly SynchronizationContext _kontext = SynchronizationContext.Current;
         private eEinspruchDlg _dlg;
@@ -127,7 +127,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job1_KanzleiStandortUndSachbearbeiterWaehlen()
+        public void KanzleiStandortUndSachbearbeiterWaehlen()
         {
             var dlg = Oeffnen();
             dlg.cbKanzlei.SelectedIndex = 1;
@@ -143,7 +143,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job2_NeuFuerMandantUndAusBescheid()
+        public void NeuFuerMandantUndAusBescheid()
         {
             var dlg = Oeffnen();
             Setze(dlg.tbMandant, "10002");
@@ -164,7 +164,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job2_AndererMandantBringtSeineFinanzaemter()
+        public void AndererMandantBringtSeineFinanzaemter()
         {
             var dlg = Oeffnen();
             Setze(dlg.tbMandant, "10002");
@@ -176,7 +176,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job1_AuswahlenBietenDieAktuelleKanzlei()
+        public void AuswahlenBietenDieAktuelleKanzlei()
         {
             var dlg = Oeffnen();
             Auswahl("…", 1, 1, "Jonas Krause");
@@ -195,7 +195,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job3_PruefungMarkiertUndLoeschtDieMarke()
+        public void PruefungMarkiertUndLoeschtDieMarke()
         {
             var dlg = Oeffnen();
             Assert.Equal("Die Angabe des Bescheiddatums ist erforderlich.", dlg.epFehler.GetError(dlg.tbBescheiddatum));
@@ -206,7 +206,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job4_SpeichernErstelltElsterAuftragUndOeffnenZeigtIhn()
+        public void SpeichernErstelltElsterAuftragUndOeffnenZeigtIhn()
         {
             var culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo("en-US");
@@ -237,7 +237,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job5_ListeLoeschenUndErledigt()
+        public void ListeLoeschenUndErledigt()
         {
             var dlg = Ausgefuellt();
             Assert.True(dlg.Speichern(false));
@@ -254,7 +254,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job6_Anschreiben()
+        public void Anschreiben()
         {
             var dlg = Ausgefuellt();
             Assert.False(dlg.Anschreiben());
@@ -266,7 +266,7 @@ namespace Dorrinex.Tests.P010
         }
 
         [Fact]
-        public void Job7_ClientFuehrtMandantenIdServerNurNummer()
+        public void ClientFuehrtMandantenIdServerNurNummer()
         {
             foreach (var umgebung in new[] { "Client", "Server" })
             {
