@@ -56,7 +56,7 @@ namespace Common.App.Kanzlei.eEinspruch
         private bool _wasWritten;
         eEinspruchDlg _eEinspruchDlg;
 
-        private object _boLibCtxt;
+        private object _boLibLock;
         #endregion
 
         #region Konstruktor
@@ -77,7 +77,7 @@ namespace Common.App.Kanzlei.eEinspruch
 
             _pendingQueue = new ConcurrentQueue<IeEinspruch>();
 
-            _boLibCtxt = new object();
+            _boLibLock = new object();
         }
         #endregion
 
@@ -146,7 +146,7 @@ namespace Common.App.Kanzlei.eEinspruch
             }
             if (_lstKanzleien.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -194,7 +194,7 @@ namespace Common.App.Kanzlei.eEinspruch
             }
             if (_lstKanzleien.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -228,7 +228,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 LoadKanzleien();
                 if (_lstKanzleien.Count > 0)
                 {
-                    lock (_boLibCtxt)
+                    lock (_boLibLock)
                     {
                         using (var conn = new BoLibraryConnectionHelper())
                         {
@@ -294,7 +294,7 @@ namespace Common.App.Kanzlei.eEinspruch
             KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
             if (ctxt._lstStandorte == null)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -356,7 +356,7 @@ namespace Common.App.Kanzlei.eEinspruch
             mandantId = 0;
             mdtTyp = MandantenType.Unbekannt;
 
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -388,7 +388,7 @@ namespace Common.App.Kanzlei.eEinspruch
             mandantName = string.Empty;
             mdtTyp = MandantenType.Unbekannt;
 
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -412,7 +412,7 @@ namespace Common.App.Kanzlei.eEinspruch
         {
             Boolean bResult = false;
             mdtTyp = MandantenType.Unbekannt;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -448,7 +448,7 @@ namespace Common.App.Kanzlei.eEinspruch
         public bool SaveEinspruch(bool bWithLock, List<Tuple<int, int, string>> errorList, bool newElsterAuftrag = false)
         {
             bool bResult = true;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -511,7 +511,7 @@ namespace Common.App.Kanzlei.eEinspruch
             LoadKanzleien();
             if (_lstKanzleien.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -583,7 +583,7 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = -1;
             IAuftrag auftrag = null;
             errorlist.Clear();
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var c = new BoLibraryConnectionHelper())
                 {
@@ -1180,7 +1180,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // The office list is loaded only once and never refreshed while this object lives.
             if (_lstKanzleien.Count == 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1252,7 +1252,7 @@ namespace Common.App.Kanzlei.eEinspruch
 
         private List<Tuple<String, uint>> LoadStandorte(uint kanzleiNr)
         {
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -1269,7 +1269,7 @@ namespace Common.App.Kanzlei.eEinspruch
         private Mitarbeiter LoadMitarbeiter(uint kanzleiNr, Int32 mitarbeiterNr)
         {
             Mitarbeiter rc = null;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -1289,7 +1289,7 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 if (!_MdtFinanzaemter.TryGetValue(mdtNr, out lstFA))
                 {
-                    lock (_boLibCtxt)
+                    lock (_boLibLock)
                     {
                         using (var conn = new BoLibraryConnectionHelper())
                         {
@@ -1325,7 +1325,7 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 if (!_MdtMandantname.TryGetValue(mdtNr, out sName))
                 {
-                    lock (_boLibCtxt)
+                    lock (_boLibLock)
                     {
                         using (var conn = new BoLibraryConnectionHelper())
                         {
@@ -1353,7 +1353,7 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = -1;
             if (eEinspruchNummern.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1397,7 +1397,7 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = -1;
             if (eEinspruchNummern.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1440,7 +1440,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // The source type is fetched once and cached.
             if (_environment == null)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1454,7 +1454,7 @@ namespace Common.App.Kanzlei.eEinspruch
         public Boolean StartAnschreiben()
         {
             Boolean bResult = false;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
