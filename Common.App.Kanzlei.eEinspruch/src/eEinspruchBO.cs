@@ -41,7 +41,7 @@ namespace Common.App.Kanzlei.eEinspruch
         private List<KanzleiContext> _lstKanzleien;
 
         private IeEinspruch _einspruch;
-        private int _currentKanzleiNr;
+        private int _currentKanzleiIndex;
 
         private Dictionary<int, List<SteuernummerFinanzamt>> _MdtFinanzaemter;
         private Dictionary<int, String> _MdtMandantname;
@@ -56,7 +56,7 @@ namespace Common.App.Kanzlei.eEinspruch
         private bool _wasWritten;
         eEinspruchDlg _eEinspruchDlg;
 
-        private object _boLibCtxt;
+        private object _boLibLock;
         #endregion
 
         #region Konstruktor
@@ -69,7 +69,7 @@ namespace Common.App.Kanzlei.eEinspruch
             _MdtMandantname = new Dictionary<int, string>();
 
             _einspruch = null;
-            _currentKanzleiNr = -1;
+            _currentKanzleiIndex = -1;
 
             _pickerProvider = ModelSystemServiceLocator.Instance.GetSessionlessProviderOrDefault<IObjectPickerProvider>(null);
             _changeFlag = 0;
@@ -77,7 +77,7 @@ namespace Common.App.Kanzlei.eEinspruch
 
             _pendingQueue = new ConcurrentQueue<IeEinspruch>();
 
-            _boLibCtxt = new object();
+            _boLibLock = new object();
         }
         #endregion
 
@@ -85,12 +85,12 @@ namespace Common.App.Kanzlei.eEinspruch
 
         public uint CurrentKanzleiNr
         {
-            get { return _lstKanzleien[_currentKanzleiNr]._topfId; }
+            get { return _lstKanzleien[_currentKanzleiIndex]._topfId; }
         }
 
         public uint CurrentStandortNr
         {
-            get { return _lstKanzleien[_currentKanzleiNr]._currentStandortNr; }
+            get { return _lstKanzleien[_currentKanzleiIndex]._currentStandortNr; }
         }
 
         internal void MarkChange(bool bAuftragRelevant = true)
@@ -146,16 +146,16 @@ namespace Common.App.Kanzlei.eEinspruch
             }
             if (_lstKanzleien.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
                         // Selects the office by pot id and makes it current, so later calls using
-                        // _currentKanzleiNr work on it.
+                        // _currentKanzleiIndex work on it.
                         KanzleiContext ctxt = _lstKanzleien.Where((p) => p._topfId == kanzleiTopfId).FirstOrDefault();
                         if (ctxt != null)
                         {
-                            _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                            _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                             var eEspContainer = (conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2).GetEinspruchsContainer();
                             if (fristenKontrollNummer == 0)
                             {
@@ -194,11 +194,11 @@ namespace Common.App.Kanzlei.eEinspruch
             }
             if (_lstKanzleien.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
-                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                         if (ctxt != null)
                         {
                             IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
@@ -210,7 +210,7 @@ namespace Common.App.Kanzlei.eEinspruch
                                 ctxt = _lstKanzleien.Where((p) => p._topfId == _einspruch.KanzleiNr).FirstOrDefault();
                                 if (ctxt != null)
                                 {
-                                    _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                                    _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                                 }
                             }
                         }
@@ -228,11 +228,11 @@ namespace Common.App.Kanzlei.eEinspruch
                 LoadKanzleien();
                 if (_lstKanzleien.Count > 0)
                 {
-                    lock (_boLibCtxt)
+                    lock (_boLibLock)
                     {
                         using (var conn = new BoLibraryConnectionHelper())
                         {
-                            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                             if (ctxt != null)
                             {
                                 IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
@@ -291,10 +291,10 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = 0;
 
             standorte.Clear();
-            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
             if (ctxt._lstStandorte == null)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -329,7 +329,7 @@ namespace Common.App.Kanzlei.eEinspruch
         public bool SetStandort(int selectedIndex)
         {
             bool bResult = false;
-            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
             // Only the upper bound is checked; callers must pass a non-negative index and load the
             // locations first via GetStandortAuswahl.
             if (selectedIndex < ctxt._lstStandorte.Count)
@@ -356,7 +356,7 @@ namespace Common.App.Kanzlei.eEinspruch
             mandantId = 0;
             mdtTyp = MandantenType.Unbekannt;
 
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -388,7 +388,7 @@ namespace Common.App.Kanzlei.eEinspruch
             mandantName = string.Empty;
             mdtTyp = MandantenType.Unbekannt;
 
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -412,7 +412,7 @@ namespace Common.App.Kanzlei.eEinspruch
         {
             Boolean bResult = false;
             mdtTyp = MandantenType.Unbekannt;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -448,7 +448,7 @@ namespace Common.App.Kanzlei.eEinspruch
         public bool SaveEinspruch(bool bWithLock, List<Tuple<int, int, string>> errorList, bool newElsterAuftrag = false)
         {
             bool bResult = true;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -484,7 +484,7 @@ namespace Common.App.Kanzlei.eEinspruch
                     // change is marked.
                     if (bResult && _changeFlag > 0)
                     {
-                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                         IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                         if (kzl != null)
                         {
@@ -511,11 +511,11 @@ namespace Common.App.Kanzlei.eEinspruch
             LoadKanzleien();
             if (_lstKanzleien.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
-                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                         IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                         if (kzl != null)
                         {
@@ -542,7 +542,7 @@ namespace Common.App.Kanzlei.eEinspruch
             errorlist.Clear();
             try
             {
-                var ctxt = _lstKanzleien[_currentKanzleiNr];
+                var ctxt = _lstKanzleien[_currentKanzleiIndex];
 
                 var esp_kanzlei = c.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                 if (esp_kanzlei != null)
@@ -583,13 +583,13 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = -1;
             IAuftrag auftrag = null;
             errorlist.Clear();
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var c = new BoLibraryConnectionHelper())
                 {
                     try
                     {
-                        var ctxt = _lstKanzleien[_currentKanzleiNr];
+                        var ctxt = _lstKanzleien[_currentKanzleiIndex];
 
                         var esp_kanzlei = c.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                         if (esp_kanzlei != null)
@@ -621,18 +621,18 @@ namespace Common.App.Kanzlei.eEinspruch
             return nResult;
         }
 
-        private void FillAuftrag(IeEinspruch esp, IAuftrag auftrag, IBOLibrary library, IKanzlei2 xKanzlei, IAuftragContainer auftragContainer)
+        private void FillAuftrag(IeEinspruch esp, IAuftrag auftrag, IBOLibrary library, IKanzlei2 kanzlei, IAuftragContainer auftragContainer)
         {
             auftrag.Auftragsname = "ElsterNachricht";
             var dct = new Dictionary<uint, string>();
             dct.Add(ID_DATENART, "Einspruch");
             dct.Add(ID_EMPFAENGERP, "F");
             dct.Add(ID_EMPFAENGER, esp.Finanzamt);
-            dct.Add(ID_DATENLIEFERANT, _lstKanzleien[_currentKanzleiNr]._kanzleiname);
+            dct.Add(ID_DATENLIEFERANT, _lstKanzleien[_currentKanzleiIndex]._kanzleiname);
             dct.Add(ID_ZEITRAUM, BuildZeitraum(esp));
             dct.Add(ID_VERWALTUNGSAKT, ((int)esp.Verwaltungsakt).ToString());
             auftrag.DataString = dct;
-            string xmlData = CreateEinspruchXmlData(esp, library, xKanzlei, auftragContainer);
+            string xmlData = CreateEinspruchXmlData(esp, library, kanzlei, auftragContainer);
             // The XML is sent as ISO-8859-15 bytes; characters outside that code page are replaced
             // by the encoder.
             Encoding enc = Encoding.GetEncoding("ISO-8859-15");
@@ -743,7 +743,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 root.Add(new XElement("Bedarfsbewertungsaktenzeichen", stnr));
             }
             int iVaCode = (int)esp.Verwaltungsakt;
-            XElement block1 = new XElement("Verwaltungsakt"
+            XElement verwaltungsaktBlock = new XElement("Verwaltungsakt"
                                          , new XElement("VaId", iVaCode.ToString())
                                           );
             if (esp.Verwaltungsakt != eEinspruchType.Erbschaft && esp.Verwaltungsakt != eEinspruchType.Schenkung)
@@ -752,11 +752,11 @@ namespace Common.App.Kanzlei.eEinspruch
                 // digits, e.g. 2021 gives "2021".
                 if (esp.Veranlagungsjahr != 0)
                 {
-                    block1.Add(new XElement("Jahr", esp.Veranlagungsjahr.ToString("D4")));
+                    verwaltungsaktBlock.Add(new XElement("Jahr", esp.Veranlagungsjahr.ToString("D4")));
                 }
                 if (esp.Zeitraum != null)
                 {
-                    block1.Add(new XElement("Zeitraum", esp.Zeitraum.Value.ToString("D2")));
+                    verwaltungsaktBlock.Add(new XElement("Zeitraum", esp.Zeitraum.Value.ToString("D2")));
                 }
             }
             else
@@ -764,7 +764,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 if (esp.Stichdatum != null)
                 {
                     // Written as dd.MM.yyyy whatever the thread culture.
-                    block1.Add(new XElement("Stichtag", esp.Stichdatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
+                    verwaltungsaktBlock.Add(new XElement("Stichtag", esp.Stichdatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
                 }
             }
             // Thrown as an ArgumentException subtype so the callers' catch blocks turn it into a
@@ -773,23 +773,23 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 throw new ArgumentNullException(null, "Feld '$/Bescheiddatum$' ist nicht definiert");
             }
-            block1.Add(new XElement("Datum", esp.Bescheiddatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
+            verwaltungsaktBlock.Add(new XElement("Datum", esp.Bescheiddatum.Value.ToString("dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture)));
 
             switch (esp.AussetzungVollziehung)
             {
                 case eEinspruchAussetzungstyp.true_:
-                    block1.Add(new XElement("AdV", "t"));
+                    verwaltungsaktBlock.Add(new XElement("AdV", "t"));
                     break;
                 case eEinspruchAussetzungstyp.versagt_:
-                    block1.Add(new XElement("AdV", "v"));
+                    verwaltungsaktBlock.Add(new XElement("AdV", "v"));
                     break;
                 default:
-                    block1.Add(new XElement("AdV", "k"));
+                    verwaltungsaktBlock.Add(new XElement("AdV", "k"));
                     break;
             }
             foreach (IBegruendung begr in esp.Begruendungen)
             {
-                XElement block2 = new XElement("Begruendung"
+                XElement begruendungBlock = new XElement("Begruendung"
                         , new XElement("Schlagwort", begr.Schlagwort)
                         , new XElement("Text", begr.Text)
                         );
@@ -797,11 +797,11 @@ namespace Common.App.Kanzlei.eEinspruch
                 // requested for the whole objection.
                 if (esp.AussetzungVollziehung == eEinspruchAussetzungstyp.true_ && begr.AdV == true)
                 {
-                    block2.Add(new XElement("AdV_aktiv", "X"));
+                    begruendungBlock.Add(new XElement("AdV_aktiv", "X"));
                 }
-                block1.Add(block2);
+                verwaltungsaktBlock.Add(begruendungBlock);
             }
-            root.Add(block1);
+            root.Add(verwaltungsaktBlock);
             return root.ToString();
         }
 
@@ -928,7 +928,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 {
                     if (isKanzlei)
                     {
-                        KanzleiContext curCtxt = _lstKanzleien[_currentKanzleiNr];
+                        KanzleiContext curCtxt = _lstKanzleien[_currentKanzleiIndex];
                         var kanzleiname = curCtxt._lstStandorte.Where((p) => p.Item2 == curCtxt._currentStandortNr).Select((p) => p.Item1).FirstOrDefault();
                         if (String.IsNullOrEmpty(kanzleiname))
                         {
@@ -1038,10 +1038,10 @@ namespace Common.App.Kanzlei.eEinspruch
                 {
                     // Keeps digits, '+', '-' and '/'. Only the first phone and the first e-mail address of at most 128
                     // characters are written.
-                    String caller = System.Text.RegularExpressions.Regex.Replace(kmm.Nummer, @"[^0-9+\-/]", "");
-                    if (caller.Length > 0)
+                    String telefon = System.Text.RegularExpressions.Regex.Replace(kmm.Nummer, @"[^0-9+\-/]", "");
+                    if (telefon.Length > 0)
                     {
-                        block.Add(new XElement("Telefon", caller));
+                        block.Add(new XElement("Telefon", telefon));
                         bTelAvlbl = true;
                     }
                 }
@@ -1180,7 +1180,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // The office list is loaded only once and never refreshed while this object lives.
             if (_lstKanzleien.Count == 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1220,7 +1220,7 @@ namespace Common.App.Kanzlei.eEinspruch
                         // IKanzlei2 and the list is still empty.
                         if (kanzleien.Count > 0)
                         {
-                            _currentKanzleiNr = 0;
+                            _currentKanzleiIndex = 0;
                         }
                     }
                 }
@@ -1237,7 +1237,7 @@ namespace Common.App.Kanzlei.eEinspruch
                 KanzleiContext ctxt = _lstKanzleien.Where((p) => p._kanzleinr == kanzleiTopfId).FirstOrDefault();
                 if (ctxt != null)
                 {
-                    _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                    _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                 }
             }
             else
@@ -1245,14 +1245,14 @@ namespace Common.App.Kanzlei.eEinspruch
                 KanzleiContext ctxt = _lstKanzleien.Where((p) => p._topfId == kanzleiTopfId).FirstOrDefault();
                 if (ctxt != null)
                 {
-                    _currentKanzleiNr = _lstKanzleien.IndexOf(ctxt);
+                    _currentKanzleiIndex = _lstKanzleien.IndexOf(ctxt);
                 }
             }
         }
 
         private List<Tuple<String, uint>> LoadStandorte(uint kanzleiNr)
         {
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -1269,7 +1269,7 @@ namespace Common.App.Kanzlei.eEinspruch
         private Mitarbeiter LoadMitarbeiter(uint kanzleiNr, Int32 mitarbeiterNr)
         {
             Mitarbeiter rc = null;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
@@ -1289,7 +1289,7 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 if (!_MdtFinanzaemter.TryGetValue(mdtNr, out lstFA))
                 {
-                    lock (_boLibCtxt)
+                    lock (_boLibLock)
                     {
                         using (var conn = new BoLibraryConnectionHelper())
                         {
@@ -1325,7 +1325,7 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 if (!_MdtMandantname.TryGetValue(mdtNr, out sName))
                 {
-                    lock (_boLibCtxt)
+                    lock (_boLibLock)
                     {
                         using (var conn = new BoLibraryConnectionHelper())
                         {
@@ -1353,7 +1353,7 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = -1;
             if (eEinspruchNummern.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1397,7 +1397,7 @@ namespace Common.App.Kanzlei.eEinspruch
             int nResult = -1;
             if (eEinspruchNummern.Count > 0)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1440,7 +1440,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // The source type is fetched once and cached.
             if (_environment == null)
             {
-                lock (_boLibCtxt)
+                lock (_boLibLock)
                 {
                     using (var conn = new BoLibraryConnectionHelper())
                     {
@@ -1454,11 +1454,11 @@ namespace Common.App.Kanzlei.eEinspruch
         public Boolean StartAnschreiben()
         {
             Boolean bResult = false;
-            lock (_boLibCtxt)
+            lock (_boLibLock)
             {
                 using (var conn = new BoLibraryConnectionHelper())
                 {
-                    KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+                    KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
                     IKanzlei2 kzl = conn.BoLibrary.GetKanzlei(ctxt._kanzleinr) as IKanzlei2;
                     if (kzl != null)
                     {
@@ -1473,7 +1473,7 @@ namespace Common.App.Kanzlei.eEinspruch
         {
             bool bResult = false;
             mitarbeiterName = string.Empty;
-            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiNr];
+            KanzleiContext ctxt = _lstKanzleien[_currentKanzleiIndex];
             if (ctxt._lstMitarbeiter == null)
             {
                 ctxt._lstMitarbeiter = new List<Tuple<string, int>>();
@@ -1506,7 +1506,7 @@ namespace Common.App.Kanzlei.eEinspruch
             {
                 kanzleiNamen.Add(c._kanzleiname);
             }
-            return _currentKanzleiNr;
+            return _currentKanzleiIndex;
         }
 
         public String LoadKanzleinameFromCache(UInt32 kanzleiTopfId)
@@ -1567,7 +1567,7 @@ namespace Common.App.Kanzlei.eEinspruch
         {
             if (0 <= index && index < _lstKanzleien.Count)
             {
-                _currentKanzleiNr = index;
+                _currentKanzleiIndex = index;
             }
         }
 
@@ -2052,7 +2052,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // Here we map the fieldDescr to the actually visible label for the respective control ...
             bool bIsGeneralField = false;
             // check whether there is just the vaid given ....
-            var vaIdString = new List<String>();
+            var fieldLabels = new List<String>();
             // The error description uses '_' as path separator; it is rewritten to the
             // '/'-separated XPath-like form used inside messages, e.g. "Einspruchsfuehrer_Name"
             // becomes "/Einspruchsfuehrer/Name".
@@ -2119,7 +2119,7 @@ namespace Common.App.Kanzlei.eEinspruch
                             {
                                 name = "Verwaltungsakt";
                             }
-                            vaIdString.Add(name);
+                            fieldLabels.Add(name);
 
                             if (fieldCode == -1)
                             {
@@ -2128,7 +2128,7 @@ namespace Common.App.Kanzlei.eEinspruch
                         }
                     }
                 }
-                if (vaIdString.Count > 0)
+                if (fieldLabels.Count > 0)
                 {
                     // a) '$/Begruendung$'. Bitte geben Sie eine Begründungen an. '$/VaId$' '$/Zeitraum$'
                     // b) '$/VaId$' oder '$/Zeitraum$' darf nicht leer sein
@@ -2146,8 +2146,8 @@ namespace Common.App.Kanzlei.eEinspruch
                                     // name; once the last name is reached the counter stays on it,
                                     // so surplus markers repeat the last name instead of running
                                     // past the list.
-                                    sb.Append(vaIdString[count++]);
-                                    if (count == vaIdString.Count)
+                                    sb.Append(fieldLabels[count++]);
+                                    if (count == fieldLabels.Count)
                                     {
                                         count--;
                                     }
@@ -2175,7 +2175,7 @@ namespace Common.App.Kanzlei.eEinspruch
                     {
                         name = "Verwaltungsakt";
                     }
-                    vaIdString.Add(name);
+                    fieldLabels.Add(name);
 
                     fieldCode = RetrieveFieldCode(name);
                 }
@@ -2188,7 +2188,7 @@ namespace Common.App.Kanzlei.eEinspruch
             // to check, plus the affected fields.
             if (bIsGeneralField)
             {
-                result = AppendErrorMessage(result, esp, vaIdString, fieldCode);
+                result = AppendErrorMessage(result, esp, fieldLabels, fieldCode);
             }
             return result;
         }
