@@ -78,11 +78,11 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             }
         }
 
-        private void backgroundWorkerTests_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void backgroundWorkerRead_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
         }
 
-        private void backgroundWorkerTests_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void backgroundWorkerRead_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // A view asked for during the read is read now instead of showing this one.
             if (this._pendingView != 0)
@@ -461,7 +461,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             {
                 this._workerRead = new BackgroundWorker();
                 this._workerRead.DoWork += new DoWorkEventHandler(this.backgroundWorkerRead_DoWork);
-                this._workerRead.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroundWorkerTests_RunWorkerCompleted);
+                this._workerRead.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.backgroundWorkerRead_RunWorkerCompleted);
                 this._workerRead.WorkerReportsProgress = true;
             }
             if (!this._workerRead.IsBusy)
