@@ -165,10 +165,10 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             report.DataSource = this._useGlobalReader ? this._globalReader.LogContent : this._reader.LogContent;
             report.DataMember = "";
             PrintingSystemBase ps = new ReportPrintTool(report).PrintingSystem;
-            object obj2 = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Clients\Mail", "", "");
+            object mailClient = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Clients\Mail", "", "");
             // The default value under Clients\Mail names the default mail program. When it is null
             // or empty, command 28 is hidden from the preview.
-            if ((obj2 == null) || string.IsNullOrEmpty(obj2.ToString()))
+            if ((mailClient == null) || string.IsNullOrEmpty(mailClient.ToString()))
             {
                 if (ps.GetCommandVisibility((PrintingSystemCommand)28) != CommandVisibility.None)
                 {
@@ -544,14 +544,14 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             this._pluginName = pluginName;
             // A name ending in ".log" selects a single file, which is read by combining it onto
             // the plugin name.
-            bool flag = !string.IsNullOrEmpty(fileName) && fileName.ToLower().EndsWith(".log");
+            bool isSingleFile = !string.IsNullOrEmpty(fileName) && fileName.ToLower().EndsWith(".log");
             LogfileType typeFromContentType = Dorrinex.EnterpriseManager.Foundation.Framework.Application.Instance.LogfileProvider.GetTypeFromContentType(contentType);
             // WebAndPlugin falls back to Web when no single .log file was given.
-            if (!flag && (typeFromContentType == LogfileType.WebAndPlugin))
+            if (!isSingleFile && (typeFromContentType == LogfileType.WebAndPlugin))
             {
                 typeFromContentType = LogfileType.Web;
             }
-            if (flag)
+            if (isSingleFile)
             {
                 pluginName = System.IO.Path.Combine(pluginName, fileName);
             }
