@@ -207,18 +207,18 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             // entry matches, the unfiltered list is shown instead of an empty grid.
             if (!string.IsNullOrEmpty(_server))
             {
-                List<DatenbankInfo> serversInList = new List<DatenbankInfo>();
+                List<DatenbankInfo> databasesOnServer = new List<DatenbankInfo>();
                 //Filtert die angezeigten Datenbanken.
                 foreach (DatenbankInfo datenbank in datenbankInfos)
                 {
                     if (datenbank.ServerName.ToUpper().Equals(_server.ToUpper()))
                     {
-                        serversInList.Add(datenbank);
+                        databasesOnServer.Add(datenbank);
                     }
                 }
-                if (serversInList.Count > 0)
+                if (databasesOnServer.Count > 0)
                 {
-                    datenbankInfos = serversInList;
+                    datenbankInfos = databasesOnServer;
                 }
             }
 
