@@ -302,12 +302,12 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                     _selectedDataPaths.Clear();
                 }
 
-                int[] handlers = _currentView.GetSelectedRows();
+                int[] handles = _currentView.GetSelectedRows();
                 // Rows are applied only when at least two are selected: the focused row is always
                 // selected, so one selected row is no choice. The ticks are.
-                if (handlers.Length > 1)
+                if (handles.Length > 1)
                 {
-                    foreach (int handle in handlers)
+                    foreach (int handle in handles)
                     {
                         DatenbankInfo info = _currentView.GetRow(handle) as DatenbankInfo;
                         if (info != null)
@@ -479,7 +479,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             DatenbankInfo editDatenbank = _currentView.GetFocusedRow() as DatenbankInfo;
             // The row handle is saved before the edit dialog so that focus can be restored after
             // rebinding.
-            int rowHandl = _currentView.FocusedRowHandle;
+            int rowHandle = _currentView.FocusedRowHandle;
             using (AddDatabaseForm addDbForm = new AddDatabaseForm(ref editDatenbank))
             {
                 if (addDbForm.ShowDialog() == DialogResult.OK)
@@ -487,7 +487,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                     _currentView.BeginDataUpdate();
                     gridControlDatenbankauswahl.DataSource = Application.Instance.AllDatabaseInfos;
                     _currentView.EndDataUpdate();
-                    _currentView.FocusedRowHandle = rowHandl;
+                    _currentView.FocusedRowHandle = rowHandle;
                     gridControlDatenbankauswahl.Focus();
                 }
             }
