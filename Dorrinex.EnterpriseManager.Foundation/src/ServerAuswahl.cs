@@ -72,7 +72,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 
             // Must run after the button setup above: with no custom entries it disables delete and
             // edit again, and the reverse order would re-enable them.
-            this.FillGridDatenbankauswahl();
+            this.FillGridServerauswahl();
             this.DatenauswahlModus(datenbankauswahlButtons);
         }
 
@@ -124,7 +124,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         /// <summary>
         /// Grid für DatenbankServer fuellen
         /// </summary>
-        private void FillGridDatenbankauswahl()
+        private void FillGridServerauswahl()
         {
             if (_includeCustom)
             {
@@ -288,7 +288,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                     _customServerInfos.Remove(sinfo);
                     // Rebinds the grid and disables delete and edit when the last custom entry was
                     // removed.
-                    FillGridDatenbankauswahl();
+                    FillGridServerauswahl();
                     gridViewServerAuswahl.EndDataUpdate();
                     gridViewServerAuswahl.RefreshData();
                 }
