@@ -190,8 +190,8 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             {
                 foreach (int rowIndex in selectedRows)
                 {
-                    if (gridViewServerAuswahl.GetRow(rowIndex) is ServerInfo dataInstallation)
-                        dataInstallation.IsActivated = true;
+                    if (gridViewServerAuswahl.GetRow(rowIndex) is ServerInfo server)
+                        server.IsActivated = true;
                 }
             }
 
