@@ -226,12 +226,12 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             
             if(oldFocusedNode != null)
             {
-                var focusedNodes = new List<TreeListNode>();
+                var expandedNodes = new List<TreeListNode>();
                 foreach (TreeListNode currentNode in treeListLogfiles.Nodes)
                 {
                     if (currentNode.Expanded)
                     {
-                        focusedNodes.Add(currentNode);
+                        expandedNodes.Add(currentNode);
                     }
                 }
                 // The data source is cleared and refilled between BeginUpdate and EndUpdate, so
