@@ -368,7 +368,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         private void treeListLogfiles_KeyUp(object sender, KeyEventArgs e)
         {
             //Down and Up Arrow Keys
-            if (e.KeyValue == 40 || e.KeyValue == 38)
+            if (e.KeyValue == (int)Keys.Down || e.KeyValue == (int)Keys.Up)
             {
                 var treeList = sender as TreeList;
                 if (treeList != null)
