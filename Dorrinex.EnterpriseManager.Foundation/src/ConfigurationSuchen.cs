@@ -87,8 +87,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
 		/// </summary>
 		public Configuration GetActivatedConfiguration()
 		{
-			Configuration configuration = gridViewErgebnisse.GetFocusedRow() as Configuration;
-			return configuration;
+			return gridViewErgebnisse.GetFocusedRow() as Configuration;
 		}
 
 
