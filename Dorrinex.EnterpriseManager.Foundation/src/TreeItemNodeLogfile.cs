@@ -37,14 +37,14 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             Name = name;
         }
 
-        public TreeItemNodeLogfile(string name, string path, string createDate, string modDdate, LogfileContentType type)
+        public TreeItemNodeLogfile(string name, string path, string createDate, string modificationDate, LogfileContentType type)
             : this(name)
         {
             Path = path;
 
             CreateDate = createDate;
 
-            ModificationDate = modDdate;
+            ModificationDate = modificationDate;
 
             ContentType = type;
         }
