@@ -117,7 +117,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                 _dlg = new ProgressBarForm(_actionName, _title);
             }
 
-            private delegate void SetFeedNameDlg(string actionName);
+            private delegate void SetActionNameDlg(string actionName);
             public void SetActionName(string actionName)
             {
                 // Stored even while no dialog exists, so a name set before Start becomes the
@@ -128,7 +128,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
                 // which waits for completion, and re-enter this method there.
                 if (_dlg.InvokeRequired)
                 {
-                    _dlg.Invoke(new SetFeedNameDlg(SetActionName), actionName);
+                    _dlg.Invoke(new SetActionNameDlg(SetActionName), actionName);
                     return;
                 }
                 _dlg.SetActionName(actionName);
