@@ -226,12 +226,12 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
             
             if(oldFocusedNode != null)
             {
-                var focusedNodes = new List<TreeListNode>();
+                var expandedNodes = new List<TreeListNode>();
                 foreach (TreeListNode currentNode in treeListLogfiles.Nodes)
                 {
                     if (currentNode.Expanded)
                     {
-                        focusedNodes.Add(currentNode);
+                        expandedNodes.Add(currentNode);
                     }
                 }
                 // The data source is cleared and refilled between BeginUpdate and EndUpdate, so
@@ -368,7 +368,7 @@ namespace Dorrinex.EnterpriseManager.Foundation.UI
         private void treeListLogfiles_KeyUp(object sender, KeyEventArgs e)
         {
             //Down and Up Arrow Keys
-            if (e.KeyValue == 40 || e.KeyValue == 38)
+            if (e.KeyValue == (int)Keys.Down || e.KeyValue == (int)Keys.Up)
             {
                 var treeList = sender as TreeList;
                 if (treeList != null)
